@@ -87,7 +87,7 @@ namespace ValdaVex
                 // Runs in the background and the result is discarded, so startup does not wait on
                 // it. Exceptions inside these tasks are not caught by the surrounding try.
                 Task.Factory.StartNew(() => (Validator.IsValidNumber("+92", "3001234567")));
-                Task.Factory.StartNew(() => (Utils.GetUserCountry()));
+                Task.Factory.StartNew(() => Utils.GetUserCountry());
             }
             catch
             { }

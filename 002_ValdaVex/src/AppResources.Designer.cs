@@ -167,6 +167,18 @@ namespace ValdaVex {
             }
         }
         
+        internal static string agreementRequried {
+            get {
+                return ResourceManager.GetString("agreementRequried", resourceCulture);
+            }
+        }
+        
+        internal static string agreementRequriedDesc {
+            get {
+                return ResourceManager.GetString("agreementRequriedDesc", resourceCulture);
+            }
+        }
+        
         internal static string all {
             get {
                 return ResourceManager.GetString("all", resourceCulture);
@@ -266,6 +278,12 @@ namespace ValdaVex {
         internal static string applyCredit {
             get {
                 return ResourceManager.GetString("applyCredit", resourceCulture);
+            }
+        }
+        
+        internal static string applyPromoCode {
+            get {
+                return ResourceManager.GetString("applyPromoCode", resourceCulture);
             }
         }
         
@@ -752,6 +770,12 @@ namespace ValdaVex {
         internal static string disableQuickAccess {
             get {
                 return ResourceManager.GetString("disableQuickAccess", resourceCulture);
+            }
+        }
+        
+        internal static string disableTouchID {
+            get {
+                return ResourceManager.GetString("disableTouchID", resourceCulture);
             }
         }
         
@@ -1259,6 +1283,12 @@ namespace ValdaVex {
             }
         }
         
+        internal static string inviteaffriends_lbl_USECREDIT {
+            get {
+                return ResourceManager.GetString("inviteaffriends_lbl_USECREDIT", resourceCulture);
+            }
+        }
+        
         internal static string inviteaFriend {
             get {
                 return ResourceManager.GetString("inviteaFriend", resourceCulture);
@@ -1301,6 +1331,12 @@ namespace ValdaVex {
             }
         }
         
+        internal static string italyCity {
+            get {
+                return ResourceManager.GetString("italyCity", resourceCulture);
+            }
+        }
+        
         internal static string lastName {
             get {
                 return ResourceManager.GetString("lastName", resourceCulture);
@@ -1325,6 +1361,12 @@ namespace ValdaVex {
             }
         }
         
+        internal static string loginForChange {
+            get {
+                return ResourceManager.GetString("loginForChange", resourceCulture);
+            }
+        }
+        
         internal static string loginToAccount {
             get {
                 return ResourceManager.GetString("loginToAccount", resourceCulture);
@@ -1346,6 +1388,18 @@ namespace ValdaVex {
         internal static string logout {
             get {
                 return ResourceManager.GetString("logout", resourceCulture);
+            }
+        }
+        
+        internal static string mainLblExchangeRates {
+            get {
+                return ResourceManager.GetString("mainLblExchangeRates", resourceCulture);
+            }
+        }
+        
+        internal static string mainLblYourBalance {
+            get {
+                return ResourceManager.GetString("mainLblYourBalance", resourceCulture);
             }
         }
         
@@ -1466,6 +1520,12 @@ namespace ValdaVex {
         internal static string msgExitApp {
             get {
                 return ResourceManager.GetString("msgExitApp", resourceCulture);
+            }
+        }
+        
+        internal static string msgGeneratingTransaction {
+            get {
+                return ResourceManager.GetString("msgGeneratingTransaction", resourceCulture);
             }
         }
         
@@ -2519,6 +2579,30 @@ namespace ValdaVex {
             }
         }
         
+        internal static string tcp_lbl_BRANCH {
+            get {
+                return ResourceManager.GetString("tcp_lbl_BRANCH", resourceCulture);
+            }
+        }
+        
+        internal static string tcp_lbl_CITY {
+            get {
+                return ResourceManager.GetString("tcp_lbl_CITY", resourceCulture);
+            }
+        }
+        
+        internal static string tcp_lbl_COUNTRY {
+            get {
+                return ResourceManager.GetString("tcp_lbl_COUNTRY", resourceCulture);
+            }
+        }
+        
+        internal static string tcp_lbl_RECEIVE_MODE {
+            get {
+                return ResourceManager.GetString("tcp_lbl_RECEIVE_MODE", resourceCulture);
+            }
+        }
+        
         internal static string termsandConditions {
             get {
                 return ResourceManager.GetString("termsandConditions", resourceCulture);
@@ -2846,6 +2930,12 @@ namespace ValdaVex {
         internal static string validate {
             get {
                 return ResourceManager.GetString("validate", resourceCulture);
+            }
+        }
+        
+        internal static string vaticanCity {
+            get {
+                return ResourceManager.GetString("vaticanCity", resourceCulture);
             }
         }
         

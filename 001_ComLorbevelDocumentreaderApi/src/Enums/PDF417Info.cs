@@ -97,7 +97,7 @@ namespace Com.Lorbevel.Documentreader.Api.Enums
 
         // Metadata.xml XPath constructor reference: path="/api/package[@name='com.lorbevel.documentreader.api.enums']/class[@name='PDF417Info']/constructor[@name='PDF417Info' and count(parameter)=0]"
         [Android.Runtime.Register(".ctor", "()V", "")]
-        public PDF417Info() : base(IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+        public unsafe PDF417Info() : base(IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
         {
             // A subclass or activation path may already have bound a Java instance through the
             // base constructor; creating another here would replace that handle.

@@ -18,7 +18,10 @@ namespace ValdaVex.Client
     public class RestClient
     {
         private const string PortalType = "com";
-        private const string BaseUrl = "https://api.remitportal.example/api/";
+        private const string DefaultBaseUrl = "https://api.remitportal.example/api/";
+        // The setting VALDAVEX_API_URL (an environment variable, ending with a slash) points the
+        // client at another server; unset, the constant above is used.
+        private static string BaseUrl => string.IsNullOrEmpty(Environment.GetEnvironmentVariable("VALDAVEX_API_URL")) ? DefaultBaseUrl : Environment.GetEnvironmentVariable("VALDAVEX_API_URL");
         private const string OpenUrlHash = "<OPEN_URL_HASH>";
         public RestClient()
         {

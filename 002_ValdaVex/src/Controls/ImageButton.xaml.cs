@@ -32,12 +32,13 @@ namespace ValdaVex.Controls
         }
 
         /// <summary>
-        /// Each assignment adds another handler and none is ever removed. The transparent button
-        /// spans both rows and both columns, so a tap anywhere on the row raises it.
+        /// Handlers are added to and removed from the transparent button, which spans both rows
+        /// and both columns, so a tap anywhere on the row raises it.
         /// </summary>
-        public System.EventHandler Clicked
+        public event System.EventHandler Clicked
         {
-            set => btn.Clicked += value;
+            add => btn.Clicked += value;
+            remove => btn.Clicked -= value;
         }
 
         public bool IsSeperatorVisible

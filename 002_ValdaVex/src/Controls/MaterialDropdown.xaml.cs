@@ -276,6 +276,7 @@ namespace ValdaVex.Controls
         public string SelectedValue
         {
             get { return lblId.Text; }
+            set { lblId.Text = value; }
         }
 
         public string Text

@@ -1,4 +1,3 @@
-using ValdaVex.CustomViews;
 using ValdaVex.Models;
 using System;
 using System.Collections.Generic;

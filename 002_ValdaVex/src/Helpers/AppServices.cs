@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Threading.Tasks;
+using ValdaVex.Interfaces;
+using ValdaVex.Models;
 using Xamarin.Forms;
 namespace ValdaVex.Helpers
 {
@@ -8,11 +11,51 @@ namespace ValdaVex.Helpers
     /// </summary>
     public enum ShareType { Email, Sms, Link, Clipboard, Other, Contacts, Notes }
     /// <summary>
-    /// Each method here only posts a MessagingCenter message; the platform code that subscribes to
-    /// that message name does the work, so a renamed string silently does nothing.
+    /// Most methods here only post a MessagingCenter message; the platform code that subscribes to
+    /// that message name does the work, so a renamed string silently does nothing. The
+    /// IAppServices members forward to the platform service registered with DependencyService.
     /// </summary>
     public static class AppServices
     {
+        public static void HideKeyboard()
+        {
+            DependencyService.Get<IAppServices>().HideKeyboard();
+        }
+
+        public static void ExitApp()
+        {
+            DependencyService.Get<IAppServices>().ExitApp();
+        }
+
+        public static bool RequestReview()
+        {
+            return DependencyService.Get<IAppServices>().RequestReview();
+        }
+
+        public static byte[] CompressImage(byte[] data, string path)
+        {
+            return DependencyService.Get<IAppServices>().CompressImage(data, path);
+        }
+
+        public static Task<DocumentData> ScanDocument()
+        {
+            return DependencyService.Get<IAppServices>().ScanDocument();
+        }
+
+        public static void PerformFraudCheck(string userId, string transactionNo)
+        {
+            DependencyService.Get<IAppServices>().PerformFraudCheck(userId, transactionNo);
+        }
+
+        public static Task<string> OpenGatewayPage(string url)
+        {
+            return DependencyService.Get<IAppServices>().OpenGatewayPage(url);
+        }
+
+        public static void OpenMail()
+        {
+            DependencyService.Get<IAppServices>().OpenMail();
+        }
 
         public static void OpenSettings()
         {

@@ -19,7 +19,7 @@ using Location = Xamarin.Essentials.Location;
 
 namespace ValdaVex.Helpers
 {
-    public class Utils
+    public static class Utils
     {
         #region Variables
         public static FirebasePushNotificationResponseEventArgs Notification;
@@ -35,6 +35,16 @@ namespace ValdaVex.Helpers
             new DataItem { id = "it", name = "Italiano" },
             new DataItem { id = "es", name = "Español" }
         };
+
+        /// <summary>
+        /// Kinds of list a DialogDropdown opens, by its Type value.
+        /// </summary>
+        public enum DialogTypes
+        {
+            beneficiaries = 1,
+            beneficiary_banks = 2,
+            payin_method = 3
+        }
         #endregion
 
         #region Methods
@@ -286,7 +296,7 @@ namespace ValdaVex.Helpers
         /// an encoded "&amp;lt;b&amp;gt;" also turns into a tag and gets stripped. Any failure
         /// returns the input unchanged.
         /// </summary>
-        public static string HtmlToPlainText(string html)
+        public static string HtmlToPlainText(this string html)
         {
             try
             {
@@ -1504,7 +1514,7 @@ namespace ValdaVex.Helpers
         /// case. The greeting leaves out the recipient's name for bill payment, mobile topup and au
         /// wallet, and any method not listed below gets the payout location line.
         /// </summary>
-        public static string GetMessage(string method, string beneName, string amount, string ccy, string bankName, string accNo, string mno, string phone, string company, string carrier, string consumerId, string location, string accLabel = "Account Number")
+        public static string GetMessage(string method, string beneName, string amount, string ccy, string bankName, string accNo, string mno, string phone, string company, string carrier, string consumerId, string location = "", string accLabel = "Account Number")
         {
             var sendingMsg = "";
             try
@@ -1602,6 +1612,33 @@ namespace ValdaVex.Helpers
 
         #region Get total gps address count
         public static int GAddressCount { get; set; } = 0;
+        #endregion
+
+        #region Get mime type
+        /// <summary>
+        /// Guesses the type from the file extension of a path or URL; an unknown extension gives
+        /// "application/octet-stream".
+        /// </summary>
+        public static string GetMimeType(string url)
+        {
+            var extension = System.IO.Path.GetExtension(url?.Split('?')[0] ?? "").TrimStart('.').ToLowerInvariant();
+            switch (extension)
+            {
+                case "pdf": return "application/pdf";
+                case "png": return "image/png";
+                case "jpg":
+                case "jpeg": return "image/jpeg";
+                case "gif": return "image/gif";
+                case "svg": return "image/svg+xml";
+                case "txt": return "text/plain";
+                case "doc": return "application/msword";
+                case "docx": return "application/vnd.openxmlformats-officedocument.wordprocessingml.document";
+                case "xls": return "application/vnd.ms-excel";
+                case "xlsx": return "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
+                case "xlsm": return "application/vnd.ms-excel.sheet.macroEnabled.12";
+                default: return "application/octet-stream";
+            }
+        }
         #endregion
         #endregion
     }

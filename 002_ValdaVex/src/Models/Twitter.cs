@@ -77,7 +77,7 @@ namespace ValdaVex.Models
                 var requestSecret = response.Where(p => p.Contains("oauth_token_secret")).FirstOrDefault().Split('=')[1];
                 var userId = response.Where(p => p.Contains("user_id")).FirstOrDefault().Split('=')[1];
 
-                if (!string.IsNullOrWhiteSpace(userId) && !string.IsNullOrWhiteSpace(requestSecret) && !string.IsNullOrWhiteSpace(requestSecret))
+                if (!string.IsNullOrWhiteSpace(userId) && !string.IsNullOrWhiteSpace(requestToken) && !string.IsNullOrWhiteSpace(requestSecret))
                 {
                     return new TwitterToken
                     {

@@ -251,6 +251,34 @@ namespace ValdaVex.ViewModels
 
         }
 
+        /// <summary>
+        /// Reloads the current From/To range from page 1 into Items, the collection the list binds,
+        /// and returns it for the caller to show. The request carries only the range; ticketId is
+        /// not sent.
+        /// </summary>
+        public async Task<InfiniteScrollCollection<Payment>> GetTransactions(string ticketId)
+        {
+            try
+            {
+                TransactionsInfo = "";
+                Items.Clear();
+                IsBusy = true;
+                page = 1;
+
+                var items = await GetData();
+                if (Items.Count > 0)
+                {
+                    Items.Clear();
+                }
+                Items.AddRange(items);
+            }
+            catch
+            {
+            }
+            IsBusy = false;
+            return Items;
+        }
+
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         protected virtual void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName]string propertyName = null)

@@ -7,8 +7,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ValdaVex.Controls;
-using ValdaVex.Services;
-using ValdaVex.DataServices;
 using ValdaVex.Interfaces;
 using Plugin.FirebasePushNotification;
 using Diacritics.Extensions;

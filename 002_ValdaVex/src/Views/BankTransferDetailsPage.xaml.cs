@@ -28,16 +28,15 @@ namespace ValdaVex.Views
         /// caller sets it false.
         /// </summary>
         public bool IsFinal { get { return toolbar.IsFinal; } set { toolbar.IsFinal = value; } }
-        public string TransCode { set { lblTransCode.Text = value; } }
+        /// <summary>
+        /// Also fills the {transCode} placeholder of the heading with the code.
+        /// </summary>
+        public string TransCode { set { lblTransCode.Text = value; lblTransactionCode.Text = AppResources.transactionCodeFor.Replace("{transCode}", value); } }
         public string Amount { set { lblAmount.Text = value; } }
         public string Currency { set { lblCcy.Text = value; } }
         public BankTransferDetailsPage()
         {
             InitializeComponent();
-            
-			// The label text comes from a resource template whose {transCode} placeholder is
-			// filled with the transactionCode resource, not the actual code.
-			lblTransactionCode.Text = AppResources.transactionCodeFor.Replace("{transCode}", AppResources.transactionCode);
         }
 	
 		private void OnPickerSelectedIndexChanged(object sender, EventArgs args)

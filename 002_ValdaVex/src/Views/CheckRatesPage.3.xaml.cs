@@ -1,7 +1,4 @@
-using ValdaVex.APIs;
 using ValdaVex.Controls;
-using ValdaVex.DB;
-using ValdaVex.DBQuery;
 using ValdaVex.Helpers;
 using FFImageLoading.Svg.Forms;
 using System;
@@ -10,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ValdaVex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CheckRatesPage : ContentPage
     {
         private ScrollView scroll;
@@ -45,8 +41,10 @@ namespace ValdaVex.Views
         private static T GetResource<T>(string key)
         {
             // A missing key throws from the resource dictionary indexer, and a resource of another
-            // type throws InvalidCastException.
-            return (T)Application.Current.Resources[key];
+            // type throws InvalidCastException. An OnPlatform<T> resource turns into T through its
+            // implicit conversion.
+            var value = Application.Current.Resources[key];
+            return value is OnPlatform<T> onPlatform ? onPlatform : (T)value;
         }
 
         /// <summary>

@@ -73,7 +73,7 @@ namespace ValdaVex.Views
 
                     if (response.code == 1000) // Success
                     {
-                        await DisplayAlert(AppResources.error, response.message, AppResources.ok); // Link was sent to the Email (successfully)
+                        await DisplayAlert(AppResources.success, response.message, AppResources.ok); // Link was sent to the Email (successfully)
                         await Navigation.PopAsync();
                     }
                     else

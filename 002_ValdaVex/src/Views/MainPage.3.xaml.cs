@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ValdaVex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MainPage : ContentPage
     {
         private void ben(App page)

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Specialized;
 using System.Web;
 using System.Threading.Tasks;
-using ValdaVex.Models.Reward;
 using Newtonsoft.Json.Linq;
 using Plugin.StoreReview;
 using Xamarin.Essentials;

@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ValdaVex.Helpers;
 using ValdaVex.ViewModels;
-using ValdaVex.Services;
 using ValdaVex.Controls;
 using FFImageLoading.Svg.Forms;
 using FFImageLoading.Transformations;
@@ -11,13 +10,30 @@ using ImageButton = ValdaVex.Controls.ImageButton;
 
 namespace ValdaVex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MorePage : ContentPage
     {
-        public MorePage()
-        {
-            InitializeComponent();
-        }
+        private ScrollView scroll;
+        private SvgCachedImage profilePic;
+        private Label lblName;
+        private Label lblCustomerCode;
+        private Span lblWalletAmount;
+        private Span lblCcy;
+        private ImageButton btnPersonalData;
+        private ImageButton btnNumber;
+        private ImageButton btnCards;
+        private ImageButton btnMessage;
+        private ImageButton btnAddress;
+        private ImageButton btnIdentityDocuments;
+        private ImageButton btnSettings;
+        private ImageButton btnRewards;
+        private ImageButton btnInviteFriend;
+        private ImageButton btnRemitance;
+        private ImageButton btnFeedback;
+        private ImageButton btnSupport;
+        private ImageButton btnAbout;
+        private ImageButton btnPrivacy;
+        private ImageButton btnTerms;
+        private Button btnLogout;
 
         /// <summary>
         /// Builds the whole page in code and assigns the named fields, so handlers and later
@@ -272,8 +288,10 @@ namespace ValdaVex.Views
         private static object Resource(string key)
         {
             // A missing key throws rather than returning null, and each caller casts the result to
-            // the type it expects.
-            return Application.Current.Resources[key];
+            // the type it expects. Font names held as OnPlatform<string> come back as the string
+            // for the running platform.
+            var value = Application.Current.Resources[key];
+            return value is OnPlatform<string> onPlatform ? (string)onPlatform : value;
         }
 
         private static string Translate(string key)

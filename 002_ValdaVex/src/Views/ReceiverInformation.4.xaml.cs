@@ -1,5 +1,4 @@
 using ValdaVex.Models;
-using ValdaVex.Services;
 using Newtonsoft.Json;
 using SkiaSharp;
 using PhoneNumbers;

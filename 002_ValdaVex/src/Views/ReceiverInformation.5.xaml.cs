@@ -1,8 +1,6 @@
 using ValdaVex.Controls;
 using ValdaVex.Helpers;
-using ValdaVex.Languages;
 using ValdaVex.Models;
-using ValdaVex.Presenters;
 using Plugin.Multilingual;
 using System;
 using System.Linq;

@@ -9,13 +9,11 @@ using ValdaVex.Helpers;
 using Xamarin.Essentials;
 using ValdaVex.Client;
 using Newtonsoft.Json;
-using static ValdaVex.Models.Enums;
 using System.Threading.Tasks;
 using System.Net;
 
 namespace ValdaVex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ReceiverInformation : ContentPage
     {
         /// <summary>

@@ -14,7 +14,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ValdaVex.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class ReceiverInformation : ContentPage
 	{
 		/// <summary>

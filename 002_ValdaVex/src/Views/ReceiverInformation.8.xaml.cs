@@ -4,7 +4,6 @@ namespace ValdaVex.Views
     using ValdaVex.Controls;
     using ValdaVex.Helpers;
     using ValdaVex.Models;
-    using ValdaVex.Validation;
     using Newtonsoft.Json;
     using PhoneNumbers;
     using Plugin.Multilingual;

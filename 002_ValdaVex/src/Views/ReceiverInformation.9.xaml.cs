@@ -1,7 +1,5 @@
-using ValdaVex.Cells;
 using ValdaVex.Controls;
 using ValdaVex.Models;
-using ValdaVex.Services;
 using Plugin.Multilingual;
 using Xamarin.Essentials;
 using Xamarin.Forms;

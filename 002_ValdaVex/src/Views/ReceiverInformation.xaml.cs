@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using ValdaVex.Controls;
-using ValdaVex.CustomClasses;
 using ValdaVex.Helpers;
 using ValdaVex.Interfaces;
 using ValdaVex.Models;
-using ValdaVex.Models.Enums;
-using ValdaVex.Views.TransactionDetails;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Plugin.Media;
@@ -26,7 +23,6 @@ namespace ValdaVex.Views
         /// Callers assign OnSelectionChanged to be told which receiver was chosen; it may be null
         /// until a listener is set.
         /// </summary>
-        public delegate void OnSelectionChangedDelegate(SelectionReceiverModel selectionReceiverModel);
         public OnSelectionChangedDelegate OnSelectionChanged { set; get; }
         public bool Initialized { set; get; } = false;
         private List<PayerBank> banksList = null;
@@ -62,13 +58,5 @@ namespace ValdaVex.Views
 
         public bool isVerified { set; get; } = false;
         private bool addLog = false;
-        /// <summary>
-        /// InitializeComponent must run before IsFinal is used, because IsFinal reads and writes
-        /// txtData, which exists only after the XAML loads.
-        /// </summary>
-        public ReceiverInformation()
-        {
-            InitializeComponent();
-        }
     }
 }

@@ -5,10 +5,8 @@ using System;
 using System.Linq;
 using System.Net;
 using ValdaVex.Client;
-using ValdaVex.Fonts;
 using ValdaVex.Helpers;
 using ValdaVex.Models;
-using ValdaVex.Multilingual;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -182,7 +180,7 @@ namespace ValdaVex.Views
                                 SendPacket.TransferFee = rate.transfer_fee;
                                 SendPacket.TotalDue = rate.total_due;
                                 SendPacket.SendAmount = rate.src_amount;
-                                SendPayment();
+                                SendMoney();
                                 return;
                             }
                             else
@@ -208,7 +206,7 @@ namespace ValdaVex.Views
                                 var formData = JsonConvert.DeserializeObject<FormData>(paymentResponse.form_data.ToString());
                                 if (formData != null)
                                 {
-                                    PayAgain(formData.transaction_code);
+                                    SubmitForm(formData.transaction_code);
                                     return;
                                 }
                             }

@@ -107,7 +107,7 @@ public partial class ReuseTrxPage : ContentPage
                 // A non-success compliance status leads to document upload, unless the compliance
                 // note was already read. Restrict hides the continue buttons there. If the status
                 // succeeds but restrict is true, nothing happens.
-                if (rate.rules.status != Constants.Success && !Utils.IsReadCompNote)
+                if (rate.rules.status != 1000 && !Utils.IsReadCompNote)
                 {
                     await Navigation.PushAsync(new AttachDocuments(Utils.HtmlToPlainText(rate.rules.message))
                     {
@@ -118,8 +118,8 @@ public partial class ReuseTrxPage : ContentPage
                 else if (rate?.rules?.restrict != true)
                 {
                     // Returns without the reset below. The counter and scroll lock stay set for
-                    // the payment request, and SubmitForm resets them when it ends.
-                    SendPayment();
+                    // the payment request, and SendMoney resets them when it ends.
+                    SendMoney();
                     return;
                 }
             }
@@ -152,7 +152,7 @@ public partial class ReuseTrxPage : ContentPage
             if (Connectivity.NetworkAccess.Equals(NetworkAccess.Internet))
             {
                 var response = JsonConvert.DeserializeObject<Response>(await new Client.RestClient().GetAsync($"payment/gateway/pay-again/{transactionCode}/{SendPacket.PayinMethodId}"));
-                if (response.code == Constants.Success)
+                if (response.code == 1000)
                 {
                     // A JSON null data field is a success with nothing to show, so nothing is
                     // opened.
@@ -178,7 +178,7 @@ public partial class ReuseTrxPage : ContentPage
                         }
                         else
                         {
-                            Analytics.TrackEvent(Constants.PAGamaPayForm + pay.gateway);
+                            Analytics.TrackEvent("Reuse Transaction Page - Redirect to Gateway Page - " + pay.gateway);
 
                             PayTransferPage payForm = new PayTransferPage();
                             payForm.IsFinal = true;

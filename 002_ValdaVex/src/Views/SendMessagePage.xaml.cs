@@ -8,7 +8,6 @@ using ValdaVex.Models;
 using ValdaVex.Client;
 using System.Linq;
 using ValdaVex.Controls;
-using ValdaVex.Controllers;
 using Microsoft.AppCenter.Analytics;
 using System.Net.Http;
 using ValdaVex.Helpers;

@@ -108,7 +108,7 @@ namespace ValdaVex.Views
                                 // "Female", including unexpected codes such as "X".
                                 txtGender.Text = "M".Equals(regulaData.Where(f => f.FieldType == "Sex").FirstOrDefault().VisualZone.Text, StringComparison.OrdinalIgnoreCase) ? "Male" : "Female";
                             }
-                            else if (!string.IsNullOrEmpty(regulaData.Where(f => f.FieldType == Constants.JSON_KEY_SEX).FirstOrDefault().MRZ.Text))
+                            else if (!string.IsNullOrEmpty(regulaData.Where(f => f.FieldType == "Sex").FirstOrDefault().MRZ.Text))
                             {
                                 txtGender.Text = "M".Equals(regulaData.Where(f => f.FieldType == "Sex").FirstOrDefault().MRZ.Text, StringComparison.OrdinalIgnoreCase) ? "Male" : "Female";
                             }

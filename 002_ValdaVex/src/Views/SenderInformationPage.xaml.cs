@@ -3,6 +3,7 @@ using System.Linq;
 using Xamarin.Forms;
 using ValdaVex.Models;
 using ValdaVex.Helpers;
+using ValdaVex.Controls;
 using Microsoft.AppCenter.Analytics;
 using Newtonsoft.Json;
 
@@ -323,7 +324,7 @@ namespace ValdaVex.Views
         {
             scroll.IsEnabled = false;
             loader.IsVisible = true;
-            var list = await Utils.GetCountries(txtCountry.Text);
+            var list = await Utils.GetAllCountries();
             if (list != null)
             {
                 var data = list.Select(c => new DataItem { id = c.iso_numeric_code, name = c.name }).ToList();
@@ -363,7 +364,7 @@ namespace ValdaVex.Views
                 if (txtNationality.Text == "-1")
                     txtNationality.SelectedValue = Utils.User.iso3_code;
 
-                var countries = await Utils.GetCountries(txtNationality.Text);
+                var countries = await Utils.GetAllCountries();
                 if (countries != null)
                     txtNationality.ItemsList = countries.Select(c => new DataItem { id = c.iso_numeric_code, name = c.name }).ToList();
                 else
@@ -397,73 +398,61 @@ namespace ValdaVex.Views
 
                     // Saved profile values are applied only when the profile has a first name;
                     // each other field is copied only if it is not null.
-                    if (Utils.User.firstName != null)
+                    var profile = await Utils.GetUserProfile();
+                    if (profile?.first_name != null)
                     {
-                        txtFirstName.Text = Utils.User.firstName;
-                        txtLastName.Text = Utils.User.lastName;
+                        txtFirstName.Text = profile.first_name;
+                        txtLastName.Text = profile.last_name;
 
-                        if (Utils.User.dateOfBirth != null)
+                        if (profile.date_of_birth != null)
                         {
-                            txtDOB.Text = Utils.User.dateOfBirth;
+                            txtDOB.Text = profile.date_of_birth;
                         }
 
-                        if (Utils.User.gender != null)
+                        if (profile.gender != null)
                         {
-                            txtGender.SelectedValue = Utils.User.gender;
+                            txtGender.Text = profile.gender;
                         }
 
-                        if (Utils.User.nationality != null)
+                        if (profile.nationality != null)
                         {
                             // The saved nationality is selected only if the server still returns a
                             // match for it; otherwise the "-1" default rule applies.
-                            var res = await Utils.GetCountries(Utils.User.nationality);
-                            if (res != null && res.Count > 0)
+                            var res = await Utils.GetAllCountries();
+                            if (res != null && res.Any(c => c.iso_numeric_code == profile.nationality))
                             {
-                                txtNationality.SelectedValue = Utils.User.nationality;
+                                txtNationality.SelectedValue = profile.nationality;
                             }
                             else if (txtNationality.Text == "-1")
                                 txtNationality.SelectedValue = Utils.User.iso3_code;
                         }
 
-                        if (Utils.User.houseNumber != null) txtHouseNo.Text = Utils.User.houseNumber;
-                        if (Utils.User.streetName != null) txtAddress.Text = Utils.User.streetName;
-                        if (Utils.User.countryOfBirth != null)
+                        if (profile.house != null) txtHouseNo.Text = profile.house;
+                        if (profile.street != null) txtAddress.Text = profile.street;
+                        if (profile.birth_place != null)
                         {
-                            txtPOB.SelectedValue = Utils.User.countryOfBirth;
+                            txtPOB.SelectedValue = profile.birth_place;
 
-                            if (Utils.User.cityOfBirth != null)
+                            if (profile.birth_city != null)
                             {
                                 // Same one-shot guard as above, so the saved birth city survives
                                 // the programmatic birth country change on the next line.
                                 isPOBCityIntialized = true;
-                                var cities1 = await Utils.GetCities(Utils.User.countryOfBirth);
+                                var cities1 = await Utils.GetCities(profile.birth_place);
                                 if (cities1 != null)
                                 {
                                     txtBirthCity.ItemsList = cities1.Select(c => new DataItem { id = c.id, name = c.name }).ToList();
-                                    txtBirthCity.SelectedValue = Utils.User.cityOfBirth;
+                                    txtBirthCity.SelectedValue = profile.birth_city;
                                 }
                             }
                         }
 
-                        if (Utils.User.postalCode != null)
+                        if (profile.postal_code != null)
                         {
-                            txtPostalCode.Text = Utils.User.postalCode;
-
-                            // With a postal code but no saved city, the city is looked up from the
-                            // postal code, escaped for use in the query string.
-                            if(Utils.User.city == null)
-                            {
-                                var response = await Utils.SendGetRequestAsync(Constants.GET_CITIES + $"?postalCode={Uri.EscapeDataString(Utils.User.postalCode)}");
-                                if (response.IsSuccessful)
-                                {
-                                    var data = JsonConvert.DeserializeObject<GetData>(response.Response);
-                                    txtCity.SelectedValue = data.id;
-                                    txtCity.Text = data.county;
-                                }
-                            }
+                            txtPostalCode.Text = profile.postal_code;
                         }
-                        if (Utils.User.occupation != null) txtOccupation.Text = Utils.User.occupation;
-                        if (Utils.User.fiscalCode != null) txtFiscalCode.Text = Utils.User.fiscalCode;
+                        if (profile.occupation != null) txtOccupation.Text = profile.occupation;
+                        if (profile.fiscal_code != null) txtFiscalCode.Text = profile.fiscal_code;
                     }
 
                 scroll.IsEnabled = true;

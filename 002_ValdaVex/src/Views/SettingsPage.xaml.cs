@@ -14,7 +14,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ValdaVex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SettingsPage : ContentPage
     {
         private bool _isSwitching = false;
@@ -34,11 +33,6 @@ namespace ValdaVex.Views
         private Switch promoSwitch;
         private Button btnPromo;
         private Loader loader;
-
-        public SettingsPage()
-        {
-            InitializeComponent();
-        }
 
         private void InitializeComponent()
         {
@@ -250,54 +244,10 @@ namespace ValdaVex.Views
             };
         }
 
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-            // Lets the view model know the settings page is the one showing.
-            viewModel._isSettingsPage = true;
-
-            // Only the culture name "en" maps to index 0; every other culture selects index 1.
-            txtLanguage.SelectIndex(CrossMultilingual.Current.CurrentCultureInfo.Name == "en" ? 0 : 1);
-            // Quick access is shown only when biometrics are available and a user can be
-            // authenticated; otherwise the switch is cleared and a stored enabled state is turned
-            // off so the two never disagree.
-            if (viewModel.CheckBiometricStatus() == Plugin.Fingerprint.Abstractions.FingerprintAvailability.Available &&
-                 viewModel.IsAuthenticateUserAvailable)
-            {
-                switchQuickAccess.IsToggled = viewModel.QuickAccessEnabled;
-            }
-            else
-            {
-                if (switchQuickAccess.IsToggled)
-                    switchQuickAccess.IsToggled = false;
-                if (viewModel.QuickAccessEnabled)
-                    viewModel.DisableBiometric();
-            }
-
-            // These handlers are added on every appearance and never removed here, so repeated
-            // visits attach them more than once.
-            btnNotify.PropertyChanged += PropertyChanged;
-            btnPromo.PropertyChanged += PropertyChanged;
-            btnQuickAccess.PropertyChanged += PropertyChanged;
-            btnRateUs.PropertyChanged += PropertyChanged;
-            btnChangePass.PropertyChanged += PropertyChanged;
-
-            // Two spaces separate the app version from the agent string.
-            lblVersion.Text = $"{viewModel.AppVersion}  {DependencyService.Get<Helper>().GetAgentStr()}";
-            btnPromo.Text = !viewModel.UserLogged ? "Sign-in" : "Sign-Out";
-
-            // The promotional switch reflects the stored account preference only for a signed-in
-            // user who is not forced offline; otherwise it keeps its current state.
-            if (viewModel.UserLogged && viewModel.OfflineMode != App.OFFLINE_FORCED)
-            {
-                promoSwitch.IsToggled = viewModel.UserRegistered.promotionalNotificationsAccepted;
-            }
-        }
-
         private void PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // Only SvgCachedImage senders whose parent is a Grid are handled; the first child of
-            // that grid is read as an SYBEFENLabel, so any other first child throws.
+            // that grid is read as a Label, so any other first child throws.
             if (sender.GetType() == typeof(SvgCachedImage))
             {
                 var arrow = (SvgCachedImage)sender;
@@ -305,7 +255,7 @@ namespace ValdaVex.Views
                 if (arrow.Parent.GetType() == typeof(Grid))
                 {
                     var grid = (Grid)arrow.Parent;
-                    var nota = (SYBEFENLabel)grid.Children[0];
+                    var nota = (Label)grid.Children[0];
                     nota.Text = defineNota(nota);
                 }
             }
@@ -316,7 +266,7 @@ namespace ValdaVex.Views
         /// Swaps the "tap to enable/disable" hint in English or Portuguese and sets the promotional
         /// switch to match; any other text is returned unchanged with the switch untouched.
         /// </summary>
-        private string defineNota(SYBEFENLabel nota)
+        private string defineNota(Label nota)
         {
             string note = "";
             switch (nota.Text)
@@ -401,19 +351,20 @@ namespace ValdaVex.Views
         #region Objectives
 
         /// <summary>
-        /// Passing true asks the view model to turn biometric sign-in off; on a true result the
-        /// switch is forced off and an alert is shown.
+        /// Passing true turns quick access off; on a true result the switch is forced off and an
+        /// alert is shown.
         /// </summary>
         async Task DisableQuickAccess(bool disable)
         {
-            var result = await viewModel.ToggleQuickAccess(disable);
+            Preferences.Set("quickAccess", !disable);
+            var result = disable;
 
             this.Dispatcher.BeginInvokeOnMainThread(() =>
             {
                 if (result)
                 {
                     switchQuickAccess.IsToggled = false;
-                    DisplayAlert(viewModel.Translate("error"), viewModel.Translate("disableTouchID"), viewModel.Translate("ok"));
+                    DisplayAlert(TranslateText("error"), TranslateText("disableTouchID"), TranslateText("ok"));
                 }                    
             });
 
@@ -423,19 +374,14 @@ namespace ValdaVex.Views
         }
 
         /// <summary>
-        /// Enabling push requires a signed-in user not in forced offline mode; otherwise the
-        /// language picker is re-synced to the current culture, an alert is shown and the switch
+        /// Enabling push requires a signed-in user; otherwise an alert is shown and the switch
         /// stays off.
         /// </summary>
         async Task ToggleNotification()
         {
-            App.SetStatusBar(false);
-            
-            if (!viewModel.UserLogged || viewModel.OfflineMode == App.OFFLINE_FORCED)
+            if (Utils.User == null)
             {
-                txtLanguage.SelectedIndex = CrossMultilingual.Current.CurrentCultureInfo.Name == "pt" ? 1 : 0;
-
-                await DisplayAlert(viewModel.Translate("error"), viewModel.Translate("loginForChange"), viewModel.Translate("ok"));
+                await DisplayAlert(TranslateText("error"), TranslateText("loginForChange"), TranslateText("ok"));
 
                 this.Dispatcher.BeginInvokeOnMainThread(() =>
                 {
@@ -444,29 +390,26 @@ namespace ValdaVex.Views
             }
             else
             {
-                // A false result from the view model leaves the switch off.
-                if (!await viewModel.TogglePushNotification(true))
-                {
-                    switchNotify.IsToggled = false;
-                }
+                switchNotify.IsToggled = true;
+                Preferences.Set("notifyConsent", true);
+                Plugin.FirebasePushNotification.CrossFirebasePushNotification.Current.RegisterForPushNotifications();
             }
 
             _isSwitching = false;
         }
 
         /// <summary>
-        /// Same rule as push notifications: a signed-in, online account is required, and a failed
+        /// Same rule as push notifications: a signed-in account is required, and a failed
         /// request leaves the switch off.
         /// </summary>
         async Task TogglePromotions()
         {
-            if (!viewModel.UserLogged || viewModel.OfflineMode == App.OFFLINE_FORCED)
+            if (Utils.User == null)
             {
                 // The notification switch is also forced off here, not only the promotional one.
                 switchNotify.IsToggled = false;
-                txtLanguage.SelectedIndex = CrossMultilingual.Current.CurrentCultureInfo.Name == "pt" ? 1 : 0;
 
-                await DisplayAlert(viewModel.Translate("error"), viewModel.Translate("loginForChange"), viewModel.Translate("ok"));
+                await DisplayAlert(TranslateText("error"), TranslateText("loginForChange"), TranslateText("ok"));
 
                 this.Dispatcher.BeginInvokeOnMainThread(() =>
                 {
@@ -475,10 +418,7 @@ namespace ValdaVex.Views
             }
             else
             {
-                if (!await viewModel.TogglePromotions(true))
-                {
-                    promoSwitch.IsToggled = false;
-                }
+                ChangePromoFlag();
             }
 
             _isSwitching = false;
@@ -494,12 +434,12 @@ namespace ValdaVex.Views
                 // otherwise the store page opens.
                 if (CrossStoreReview.IsSupported)
                 {
-                    await viewModel.AreaClickTapped(viewModel.isRateTheAppStr);
-                    CrossStoreReview.Current.RequestReview();
+                    Microsoft.AppCenter.Analytics.Analytics.TrackEvent("Settings - Rate Us Button Clicked");
+                    await CrossStoreReview.Current.RequestReview(false);
                 }
                 else
                 {
-                    await Launcher.OpenAsync(new Uri(viewModel.AppStoreUri));
+                    await Launcher.OpenAsync("https://play.google.com/store/apps/details?id=com.example.remitapp");
                 }
 
             });
@@ -510,12 +450,10 @@ namespace ValdaVex.Views
             Task.Delay(250);
             Dispatcher.BeginInvokeOnMainThread(async () =>
             {
-                // Without a signed-in online account, open modals are closed and the drawer is
-                // asked to show the sign-in page; otherwise the sign-in page opens modally with
-                // _isLogoutPressed set while it is pushed.
-                if (!viewModel.UserLogged || viewModel.OfflineMode == App.OFFLINE_FORCED)
+                // Without a signed-in account, open modals are closed and the drawer is asked to
+                // show the sign-in page; otherwise the sign-in page opens modally.
+                if (Utils.User == null)
                 {
-                    viewModel._isLogoutPressed = false;
                     if (Navigation.ModalStack.Count > 0)
                     {
                         await Navigation.PopModalAsync();
@@ -524,21 +462,19 @@ namespace ValdaVex.Views
                 }
                 else
                 {
-                    viewModel._isLogoutPressed = true;
-                    await Navigation.PushModalAsync(new LoginPage(viewModel));
-                    viewModel._isLogoutPressed = false;
+                    await Navigation.PushModalAsync(new LoginPage());
                 }
             });
         }
 
         /// <summary>
-        /// Does nothing unless a signed-in user is online.
+        /// Does nothing unless a user is signed in.
         /// </summary>
         async void OnChangePassword(object sender, EventArgs e)
         {
-            if (!viewModel.UserLogged || viewModel.OfflineMode == App.OFFLINE_FORCED) return;
+            if (Utils.User == null) return;
 
-            await Navigation.PushModalAsync(new ChangePasswordPage(viewModel));
+            await Navigation.PushModalAsync(new ChangePasswordPage());
         }
         #endregion
     }

@@ -1,11 +1,8 @@
 using System;
 using ValdaVex.Controls;
 using ValdaVex.Helpers;
-using ValdaVex.Progress;
-using ValdaVex.Services;
-using ValdaVex.Validations;
 using Xamarin.Forms;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
+using static Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page;
 using Xamarin.Forms.Xaml;
 using FFImageLoading;
 using Plugin.Share;
@@ -15,7 +12,6 @@ using PhoneNumbers;
 
 namespace ValdaVex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SignupPage : ContentPage
     {
         private IconEntry txtEmail;
@@ -35,16 +31,6 @@ namespace ValdaVex.Views
         private StackLayout stackSocialLogin;
         private Xamarin.Forms.Image btnApple;
         private Loader loader;
-
-        /// <summary>
-        /// SetUseSafeArea is set inside InitializeComponent too; the repeat here has no further
-        /// effect.
-        /// </summary>
-        public SignupPage()
-        {
-            InitializeComponent();
-            On<Xamarin.Forms.PlatformConfiguration.iOS>().SetUseSafeArea(true);            
-        }
 
         /// <summary>
         /// Rows 0 to 11 size to content, row 12 takes the spare height so the log-in link in row 13

@@ -7,7 +7,6 @@ using System.Text.RegularExpressions;
 using System.Web;
 using ValdaVex.Client;
 using ValdaVex.Controls;
-using ValdaVex.Data;
 using ValdaVex.Helpers;
 using ValdaVex.Interfaces;
 using ValdaVex.Models;

@@ -13,13 +13,8 @@ using Xamarin.Forms.Xaml;
 
 namespace ValdaVex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SignupPage : ContentPage
     {
-        public FaceBook fb { get; set; }
-        public TwitterUser twitter { get; set; }
-        public GoogleUser google { get; set; }
-        public AppleAccount apple { get; set; }
         /// <summary>
         /// Each tap handler disables the page until it finishes, so a second tap cannot start
         /// another sign-in in parallel. The handlers are async void, so anything thrown after the

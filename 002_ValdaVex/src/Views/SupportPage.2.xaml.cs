@@ -1,7 +1,5 @@
 using ValdaVex.Controls;
 using ValdaVex.Helpers;
-using ValdaVex.Helpers.Services;
-using ValdaVex.Services;
 
 
 using System;
@@ -10,34 +8,17 @@ using FFImageLoading.Svg.Forms;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
+using static Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page;
 using Xamarin.Forms.Xaml;
 
 namespace ValdaVex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SupportPage : ContentPage
     {
-        public SupportPage()
-        {
-            InitializeComponent();
-
-            On<iOS>().SetUseSafeArea(true);
-
-            On<iOS>().SetUseSafeArea(true);
-            this.BackgroundColor = (Color)Application.Current.Resources["sybefenInnerBg"];
-
-            NavigationPage.SetHasNavigationBar(this, false);
-
-            btnChat.Clicked += BtnChat_Clicked;
-            btnPhone.Clicked += BtnPhone_Clicked;
-            btnFaq.Clicked += BtnFaq_ClickedAsync;
-
-            // Two indentation tabs come before the translated text, and this replaces the empty
-            // text set when the button was created.
-            btnPhone.Text = SYBEFENConstants.IndentationTab + SYBEFENConstants.IndentationTab + Helpers.TranslateExtension.QuickTranslate("giveUs");
-
-        }
+        private ScrollView scrollView;
+        private Button btnChat;
+        private Button btnPhone;
+        private Button btnFaq;
 
         /// <summary>
         /// Builds the layout in code; the scroll view sits in row 3, while the red header, title
@@ -348,19 +329,19 @@ namespace ValdaVex.Views
 
         async void BtnChat_Clicked(object sender, EventArgs e)
         {
-            AnalyticsService.TrackEvent(SybefenAnalyticsEvent.SupportPage, SybefenAnalyticsData.SupportPopChat);
+            Microsoft.AppCenter.Analytics.Analytics.TrackEvent("Support Page - Chat Button Clicked");
 
             // The chat page opens only when the connection check passes; the analytics event is
             // still recorded on an offline tap.
-            if (await ExposedSettingsService.CheckConnection())
+            if (Connectivity.NetworkAccess.Equals(NetworkAccess.Internet))
             {
-                await Navigation.PushAsync(new LiveChatViewPage());
+                await Navigation.PushAsync(new WebViewPage { PageTitle = AppResources.chatTitle });
             }
         }
 
         void BtnPhone_Clicked(object sender, EventArgs e)
         {
-            CrossMessagingService.CallNumber(new Contacts().Number);
+            PhoneDialer.Open(Utils.User?.helpline);
         }
 
         async void BtnFaq_ClickedAsync(object sender, EventArgs e)
@@ -369,14 +350,7 @@ namespace ValdaVex.Views
             // so the FAQ button cannot start a second push while this one runs.
             scrollView.IsEnabled = false;
 
-            var splashScreenPool = DependencyService.Get<ISplashScreenPool>();
-            await splashScreenPool.FadeInAsync();
-
-            // Pushed while the overlay is faded in, so the overlay covers the transition; fading
-            // out only after the push completes keeps the order in-out.
-            await Navigation.PushAsync(new FaqsPage());
-
-            await splashScreenPool.FadeOutAsync();
+            await Navigation.PushAsync(new WebViewPage { PageTitle = btnFaq.Text });
 
             scrollView.IsEnabled = true;
         }

@@ -34,59 +34,6 @@ namespace ValdaVex.Views
         public TransactionDetails()
         {
             InitializeComponent();
-            btnReuse.Clicked += async (s, e) =>
-            {
-                try
-                {
-                    loader.IsVisible = true;
-                    scroll.IsEnabled = false;
-                    // When the PIN preference is on, reuse must pass Authenticate first; on
-                    // failure the UI is restored here because the early return skips the reset at
-                    // the end of the handler.
-                    if (Preferences.Get(Constants.IsPinCode, false))
-                    {
-                        bool authenticate = await Authenticate();
-                        if (!authenticate)
-                        {
-                            scroll.IsEnabled = true;
-                            loader.IsVisible = false;
-                            return;
-                        }
-                    }
-
-                    Analytics.TrackEvent("Reuse Button Clicked");
-                    var coupon = Transaction.coupon_id;
-                    if (!string.IsNullOrWhiteSpace(Transaction.sms_code))
-                    {
-                        coupon = Transaction.sms_code;
-                    }
-                    SendDataPacket sendPacket = new SendDataPacket
-                    {
-                        SendAmount = Transaction.src_amount,
-                        RecAmount = Transaction.dest_amount,
-                        RecCurrency = Transaction.dest_currency,
-                        CouponCode = Transaction.coupon_id,
-                        ReasonCode = Transaction.sending_reason,
-                        SourceIncome = Transaction.source_income,
-                        OccupationCode = Transaction.occupation,
-                    };
-                    // The new transfer starts at recipient selection with the old amounts,
-                    // currency, coupon, reason, income source and occupation prefilled, flagged as
-                    // a reuse.
-                    await Navigation.PushAsync(new RecipientPage()
-                    {
-                        SendPacket = sendPacket,
-                        IsReuse = true
-                    });
-                }
-                catch (Exception ex)
-                {
-                }
-                // Runs after the pushed page is awaited or after any exception, so the page
-                // becomes usable again.
-                scroll.IsEnabled = true;
-                loader.IsVisible = false;
-            };
             btnInquiry.Clicked += async (s, e) =>
             {
                 try

@@ -87,7 +87,7 @@ namespace ValdaVex.Views {
 				headingText.Spans.Add(beneNameSpan);
 				headingText.Spans.Add(new Span { Text = " " });
 				var countrySpan = new Span();
-				countrySpan.FontFamily = (string)Resource("PoppinsRegularFont");
+				countrySpan.FontFamily = (OnPlatform<string>)Resource("PoppinsRegularFont");
 				countrySpan.FontSize = smallFontSize;
 				countrySpan.SetBinding(Span.TextProperty, "receiving_country");
 				countrySpan.TextColor = (Color)Resource("sybefenGray");
@@ -151,7 +151,7 @@ namespace ValdaVex.Views {
 				paidAmountLabel.VerticalTextAlignment = TextAlignment.End;
 				var paidAmountText = new FormattedString();
 				var srcCurrencySpan = new Span();
-				srcCurrencySpan.FontFamily = (string)Resource("PoppinsRegularFont");
+				srcCurrencySpan.FontFamily = (OnPlatform<string>)Resource("PoppinsRegularFont");
 				srcCurrencySpan.FontSize = smallFontSize;
 				srcCurrencySpan.SetBinding(Span.TextProperty, "src_currency");
 				srcCurrencySpan.TextColor = (Color)Resource("sybefenGray");
@@ -168,7 +168,7 @@ namespace ValdaVex.Views {
 				Grid.SetColumn(codeLabel, 0);
 				// Set after the style would normally win, since a local value outranks a style
 				// setter; here it makes the code bold while keeping the style's size and colour.
-				codeLabel.FontFamily = (string)Resource("RubikBoldFont");
+				codeLabel.FontFamily = (OnPlatform<string>)Resource("RubikBoldFont");
 				codeLabel.Style = (Style)Resource("lblSmallStartGrayRubikRegular");
 				codeLabel.SetBinding(Label.TextProperty, "transaction_details.code");
 				detailsGrid.Children.Add(codeLabel);

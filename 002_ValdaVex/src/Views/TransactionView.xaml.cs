@@ -6,7 +6,6 @@ using ValdaVex.Models;
 using ValdaVex.Controls;
 using System.Collections.Generic;
 using ValdaVex.ViewModels;
-using FFImageLoading.Views;
 using Microsoft.AppCenter.Analytics;
 
 
@@ -35,6 +34,7 @@ namespace ValdaVex.Views
         public TransactionView()
         {
             InitializeComponent();
+            list.ItemTemplate = new DataTemplate(new TransactionCellTemplate().LoadDataTemplate);
             // Neither date may be in the future; the handlers below narrow these bounds further.
             txtFrom.MaximumDate = txtTo.MaximumDate = DateTime.Now;
             list.ItemSelected += async (s, e) =>

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 using ValdaVex.Controls;
 using ValdaVex.Helpers;
 using ValdaVex.Models;
-using ValdaVex.Services;
 
 using SkiaSharp;
 using SkiaSharp.Views.Forms;

@@ -2,7 +2,6 @@ using ValdaVex.Client;
 using ValdaVex.Helpers;
 using ValdaVex.Models;
 using FFImageLoading;
-using FFImageLoading.Cache;
 using Microsoft.AppCenter.Analytics;
 using Newtonsoft.Json;
 using Plugin.FacebookClient;

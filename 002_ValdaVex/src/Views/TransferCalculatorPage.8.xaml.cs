@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using ValdaVex.Helpers;
 using ValdaVex.Models;
-using ValdaVex.Services;
 using ValdaVex.ViewModels;
 using FFImageLoading.Forms;
 using FFImageLoading.Svg.Forms;
@@ -10,11 +9,9 @@ using PhoneNumbers;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static ValdaVex.ViewModels.BaseViewModel;
 
 namespace ValdaVex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TransferCalculatorPage : ContentPage
     {
         /// <summary>
@@ -492,11 +489,6 @@ namespace ValdaVex.Views
             {
 
             }
-        }
-
-        public TransferCalculatorPage()
-        {
-            InitializeComponent();
         }
     }
 }

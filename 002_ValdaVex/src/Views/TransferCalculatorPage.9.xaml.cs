@@ -1,5 +1,4 @@
 using ValdaVex.Client;
-using ValdaVex.CustomControls;
 using ValdaVex.Helpers;
 using ValdaVex.Models;
 using Microsoft.AppCenter.Analytics;

@@ -21,6 +21,30 @@ namespace ValdaVex.Views
         /// and it can be restored from a carried-over rate.
         /// </summary>
         char calcMode = 'S';
+
+        /// <summary>
+        /// Filled by the screen that opens the calculator (reuse, deep link) to preselect the
+        /// transfer, and then built up here and handed on to the next pages.
+        /// </summary>
+        public SendDataPacket SendPacket { get; set; }
+        /// <summary>
+        /// Wallet number prefilled into the consumer number for the "au wallet" method.
+        /// </summary>
+        public string WalletNo { get; set; }
+
+        RateData rateData;
+        RateResponse rate;
+        Response response;
+        WalletBalance BalanceData;
+        CarrierData topupData;
+        List<Payer> payersList;
+        List<City> citiesList;
+        List<Station> stationsList;
+        List<BillData> utilityData;
+        bool NewFlow;
+        bool IsInitialized;
+        bool TransactionCreated;
+
         public TransferCalculatorPage()
         {
             InitializeComponent();

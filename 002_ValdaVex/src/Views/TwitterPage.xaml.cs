@@ -136,7 +136,7 @@ namespace ValdaVex.Views
                 if (accessToken != null)
                 {
                     var twitterUser = await twitter.GetUser(accessToken);
-                    if (accessToken != null)
+                    if (twitterUser != null)
                     {
                         // Overwrites the token with a fresh random GUID before the profile is sent
                         // to the app.

@@ -1,0 +1,35 @@
+using System;
+using Android.Runtime;
+using Java.Interop;
+
+namespace Com.Lorbevel.Documentreader.Api.Params {
+	// Metadata.xml XPath class reference: path="/api/package[@name='com.lorbevel.documentreader.api.params']/class[@name='ParamsCustomization']"
+	[global::Android.Runtime.Register ("com/lorbevel/documentreader/api/params/ParamsCustomization", DoNotGenerateAcw=true)]
+	public class ParamsCustomization : global::Java.Lang.Object {
+		static readonly JniPeerMembers _members = new XAPeerMembers ("com/lorbevel/documentreader/api/params/ParamsCustomization", typeof (ParamsCustomization));
+
+		[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
+		[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Never)]
+		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
+			get { return _members; }
+		}
+
+		[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
+		[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Never)]
+		protected override IntPtr ThresholdClass {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
+		[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Never)]
+		protected override global::System.Type ThresholdType {
+			get { return _members.ManagedPeerType; }
+		}
+
+		/// <summary>
+		/// Used by the runtime to wrap a Java object the engine hands over; no other constructor is
+		/// bound, because the app never creates one itself.
+		/// </summary>
+		protected ParamsCustomization (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+	}
+}

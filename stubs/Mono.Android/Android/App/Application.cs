@@ -1,0 +1,52 @@
+// Stands in for android.app.Application: the process-wide application context
+// (Application.Context).
+using System;
+using Android.Content;
+using Android.Runtime;
+
+namespace Android.App
+{
+	[Register ("android/app/Application", DoNotGenerateAcw = true)]
+	public class Application : ContextWrapper
+	{
+		public Application ()
+		{
+		}
+
+		protected Application (IntPtr javaReference, JniHandleOwnership transfer)
+			: base (javaReference, transfer)
+		{
+		}
+
+		/// <summary>The application context of the process.</summary>
+		public static Context Context => ActivityThread.Application;
+
+		public override Context ApplicationContext => this;
+	}
+
+	/// <summary>Declares an activity (what the manifest would list).</summary>
+	[AttributeUsage (AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
+	public sealed class ActivityAttribute : Attribute
+	{
+		public string Label { get; set; }
+		public string Icon { get; set; }
+		public string Theme { get; set; }
+		public bool MainLauncher { get; set; }
+		public bool Exported { get; set; }
+		public string Name { get; set; }
+	}
+
+	/// <summary>Declares the intents a component receives.</summary>
+	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true, Inherited = false)]
+	public sealed class IntentFilterAttribute : Attribute
+	{
+		public IntentFilterAttribute (string [] actions)
+		{
+			Actions = actions ?? throw new ArgumentNullException (nameof (actions));
+		}
+
+		public string [] Actions { get; }
+		public string [] Categories { get; set; }
+		public int Priority { get; set; }
+	}
+}

@@ -3,8 +3,7 @@
 // MobileTracker.addCustomVariable records a variable (a later value replaces an earlier one of the
 // same name), and MobileTracker.performFraudCheck records a check with the variables it carries and
 // calls back onResult on the listener (before performFraudCheck returns) with a MobileTrackerResult
-// naming the check. No fraud service
-// is reached, so the result carries no score or verdict.
+// naming the check. No fraud service is reached, so the result carries no score or verdict.
 using System;
 using System.Collections.Generic;
 using Android.Runtime;

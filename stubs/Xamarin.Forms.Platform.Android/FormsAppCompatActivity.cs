@@ -14,6 +14,8 @@ namespace Xamarin.Forms.Platform.Android
 		Xamarin.Forms.Application application;
 		bool started, restarting, resumed;
 
+		internal bool LifecycleStateIsResumed => resumed;
+
 		public FormsAppCompatActivity ()
 		{
 		}

@@ -52,7 +52,18 @@ namespace Xamarin.Forms.Platform.Android
 		static FormsAppCompatActivity activity;
 		static Application application;
 		static Page current;
-		static bool refreshing, dirty, alertsSubscribed;
+		static bool refreshing, dirty, alertsSubscribed, covered;
+
+		static Screen ()
+		{
+			// another activity of the app (not hosting Forms) on top: it is what the screen shows
+			ActivityThread.ActivityResumed += a => {
+				if (a is FormsAppCompatActivity)
+					return;
+				covered = true;
+				Console.WriteLine ($"[screen] {a.GetType ().Name}");
+			};
+		}
 
 		/// <summary>The page on top of the screen: the top of the modal stack, else the page shown in MainPage.</summary>
 		public static Page Current {
@@ -264,7 +275,12 @@ namespace Xamarin.Forms.Platform.Android
 					foreach (var p in gone)
 						p.SendDisappearing ();
 					var top = chain.LastOrDefault ();
+					if (top != null && top == current && covered && activity.LifecycleStateIsResumed) {
+						covered = false;
+						Console.WriteLine (string.IsNullOrEmpty (top.Title) ? $"[screen] {top.GetType ().Name}" : $"[screen] {top.GetType ().Name} {top.Title}");
+					}
 					if (top != null && top != current) {
+						covered = false;
 						lock (Sync) {
 							current = top;
 							shown.Add (top);

@@ -17,6 +17,8 @@ using System.IO;
 using Android.Graphics;
 using Android.Gms.Auth.Api.Phone;
 
+[assembly: Xamarin.Forms.Dependency(typeof(AppServices))]
+
 namespace ValdaVex.Droid.Native
 {
     public class AppServices : IAppServices

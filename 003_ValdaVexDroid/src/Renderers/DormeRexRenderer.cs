@@ -5,6 +5,8 @@ using Android.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(Editor), typeof(DormeRexRenderer))]
+
 
 namespace ValdaVex.Droid.Renderers
 {

@@ -10,6 +10,8 @@ using Android.Runtime;
 using Android.Content.Res;
 using Android.Locations;
 
+[assembly: ExportRenderer(typeof(Entry), typeof(SYBEFENEntryRenderer))]
+
 namespace ValdaVex.Droid.Renderers
 {
     public class SYBEFENEntryRenderer : EntryRenderer

@@ -7,6 +7,7 @@ using Color = Android.Graphics.Color;
 
 
 [assembly: ResolutionGroupName("Status_bar_color_android")]
+[assembly: ExportEffect(typeof(ValdaVex.Droid.Effects.ChangeStatusBar), "ChangeStatusBar")]
 
 namespace ValdaVex.Droid.Effects
 {

@@ -5,7 +5,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
 
-[assembly: ResolutionGroupName("Status_bar_text_color_android")]
+[assembly: ExportEffect(typeof(ValdaVex.Droid.Effects.StatusBarTextColorEffect), "StatusBarTextColorEffect")]
 
 namespace ValdaVex.Droid.Effects
 {

@@ -43,6 +43,12 @@ namespace ValdaVex.Droid
             LoadApplication(new App());
         }
 
+        protected override void OnDestroy()
+        {
+            MessagingCenter.Unsubscribe<object, object>(this, "StartSmsReciever");
+            base.OnDestroy();
+        }
+
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);

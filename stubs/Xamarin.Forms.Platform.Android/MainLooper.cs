@@ -17,6 +17,29 @@ namespace Xamarin.Forms.Platform.Android
 		/// <summary>Queues an action for the main thread after <paramref name="delay"/>.</summary>
 		public static void PostDelayed (Action action, TimeSpan delay) => Looper.MainLooper.PostDelayed (action, delay);
 
+		/// <summary>Runs <paramref name="action"/> on the main thread (queued, then pumped until it has run, as a
+		/// user's input would be); its exception, if any, is rethrown here.</summary>
+		public static void Invoke (Action action, TimeSpan? timeout = null)
+		{
+			if (action == null)
+				throw new ArgumentNullException (nameof (action));
+			Exception error = null;
+			var done = false;
+			Post (() => {
+				try {
+					action ();
+				} catch (Exception e) {
+					error = e;
+				} finally {
+					done = true;
+				}
+			});
+			if (!RunUntil (() => done, timeout ?? TimeSpan.FromSeconds (30)))
+				throw new TimeoutException ("The main thread did not get to the action in time.");
+			if (error != null)
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture (error).Throw ();
+		}
+
 		/// <summary>Runs the queued actions that are due; returns how many ran.</summary>
 		public static int RunPending () => Looper.MainLooper.RunPending ();
 

@@ -116,13 +116,17 @@ namespace Xamarin.Forms.Platform.Android
 			PromptAnswer = DefaultPromptAnswer;
 		}
 
-		/// <summary>The user presses the back key on the app's activity. False when no activity shows the app.</summary>
+		/// <summary>The user presses the back key: the foreground activity (the app's Forms activity, or another
+		/// activity of the app on top of it) handles it on the main thread queue. False when nothing is shown.</summary>
 		public static bool PressBack ()
 		{
-			var a = activity;
+			var a = ActivityThread.ResumedActivity ?? activity;
 			if (a == null || a.IsDestroyed)
 				return false;
-			a.OnBackPressed ();
+			global::Android.OS.Looper.MainLooper.Post (() => {
+				if (!a.IsDestroyed)
+					a.OnBackPressed ();
+			});
 			return true;
 		}
 
@@ -258,7 +262,8 @@ namespace Xamarin.Forms.Platform.Android
 		/// <summary>Brings the screen up to date with the app's pages (lifecycle, printing, recording).</summary>
 		internal static void Refresh ()
 		{
-			if (activity == null || activity.IsDestroyed)
+			// pages come to the screen while the app's activity is in the foreground (again on its OnResume)
+			if (activity == null || activity.IsDestroyed || !activity.LifecycleStateIsResumed)
 				return;
 			if (refreshing) {
 				dirty = true;
@@ -275,7 +280,7 @@ namespace Xamarin.Forms.Platform.Android
 					foreach (var p in gone)
 						p.SendDisappearing ();
 					var top = chain.LastOrDefault ();
-					if (top != null && top == current && covered && activity.LifecycleStateIsResumed) {
+					if (top != null && top == current && covered) {
 						covered = false;
 						Console.WriteLine (string.IsNullOrEmpty (top.Title) ? $"[screen] {top.GetType ().Name}" : $"[screen] {top.GetType ().Name} {top.Title}");
 					}

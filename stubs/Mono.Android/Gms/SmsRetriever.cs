@@ -33,8 +33,6 @@ namespace Android.Gms.Common.Apis
 		}
 
 		public int StatusCode { get; }
-
-		public bool IsSuccess => StatusCode == CommonStatusCodes.Success;
 	}
 }
 

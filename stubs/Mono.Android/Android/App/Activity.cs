@@ -126,10 +126,5 @@ namespace Android.App
 		{
 			Window.SetContentView (view);
 		}
-
-		public void RunOnUiThread (Action action)
-		{
-			Looper.MainLooper.RunOrPost (action);
-		}
 	}
 }

@@ -61,7 +61,6 @@ namespace Android.App
 
 		public static event Action<Activity> ActivityCreated;
 		public static event Action<Activity> ActivityResumed;
-		public static event Action<Activity> ActivityPaused;
 		public static event Action<Activity> ActivityDestroyed;
 
 		/// <summary>Starts <paramref name="activity"/> as the root of the app's task, as the launcher does
@@ -110,7 +109,6 @@ namespace Android.App
 				return;
 			activity.PerformPause ();
 			activity.LifecycleState = State.Paused;
-			ActivityPaused?.Invoke (activity);
 		}
 
 		static void Stop (Activity activity)

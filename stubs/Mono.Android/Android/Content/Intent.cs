@@ -68,29 +68,11 @@ namespace Android.Content
 			return this;
 		}
 
-		public Intent AddFlags (ActivityFlags flags)
-		{
-			Flags |= flags;
-			return this;
-		}
-
 		Bundle EnsureExtras () => extras ?? (extras = new Bundle ());
 
 		public Intent PutExtra (string name, string value)
 		{
 			EnsureExtras ().PutString (name, value);
-			return this;
-		}
-
-		public Intent PutExtra (string name, int value)
-		{
-			EnsureExtras ().PutInt (name, value);
-			return this;
-		}
-
-		public Intent PutExtra (string name, bool value)
-		{
-			EnsureExtras ().PutBoolean (name, value);
 			return this;
 		}
 
@@ -101,10 +83,6 @@ namespace Android.Content
 		}
 
 		public string GetStringExtra (string name) => extras?.GetString (name);
-
-		public int GetIntExtra (string name, int defaultValue) => extras != null && extras.ContainsKey (name) ? extras.GetInt (name) : defaultValue;
-
-		public bool HasExtra (string name) => extras != null && extras.ContainsKey (name);
 
 		public override string ToString ()
 		{

@@ -35,29 +35,13 @@ namespace Android.OS
 					values [kv.Key] = kv.Value;
 		}
 
-		public ICollection<string> KeySet () => new List<string> (values.Keys);
-
 		public bool ContainsKey (string key) => values.ContainsKey (key);
-
-		public bool IsEmpty => values.Count == 0;
-
-		public int Size () => values.Count;
-
-		public void Remove (string key) => values.Remove (key);
 
 		public Java.Lang.Object Get (string key) => key != null && values.TryGetValue (key, out var v) ? v : null;
 
 		public void PutString (string key, string value) => values [key] = value == null ? null : new Java.Lang.String (value);
 
 		public string GetString (string key) => Get (key)?.ToString ();
-
-		public void PutInt (string key, int value) => values [key] = new Java.Lang.Integer (value);
-
-		public int GetInt (string key) => Get (key) is Java.Lang.Integer i ? i.IntValue () : 0;
-
-		public void PutBoolean (string key, bool value) => values [key] = new Java.Lang.Boolean (value);
-
-		public bool GetBoolean (string key) => Get (key) is Java.Lang.Boolean b && b.BooleanValue ();
 
 		public void PutParcelable (string key, IParcelable value) => values [key] = (Java.Lang.Object) value;
 

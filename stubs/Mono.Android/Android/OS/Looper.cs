@@ -66,9 +66,6 @@ namespace Android.OS
 
 		public static Looper MainLooper { get; } = new Looper ();
 
-		/// <summary>The looper of the calling thread: the main looper on the main thread, else null.</summary>
-		public static Looper MyLooper () => MainLooper.IsCurrentThread ? MainLooper : null;
-
 		readonly object sync = new object ();
 		readonly SortedSet<Message> queue = new SortedSet<Message> (new MessageOrder ());
 		readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew ();
@@ -98,11 +95,6 @@ namespace Android.OS
 
 		public event EventHandler<Exception> UnhandledException;
 
-		/// <summary>The number of queued actions (due now or later).</summary>
-		public int Count {
-			get { lock (sync) return queue.Count; }
-		}
-
 		/// <summary>Makes the calling thread the main thread (the thread that pumps).</summary>
 		public void Prepare ()
 		{
@@ -114,8 +106,6 @@ namespace Android.OS
 		}
 
 		public void Post (Action action) => PostDelayed (action, TimeSpan.Zero);
-
-		public void PostDelayed (Action action, long delayMillis) => PostDelayed (action, TimeSpan.FromMilliseconds (delayMillis));
 
 		public void PostDelayed (Action action, TimeSpan delay)
 		{

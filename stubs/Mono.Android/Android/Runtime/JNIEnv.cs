@@ -20,15 +20,11 @@ namespace Android.Runtime
 			return s;
 		}
 
-		public static IntPtr NewLocalRef (IntPtr jobject) => JavaStandIns.NewRefTo (jobject);
-
 		public static IntPtr NewGlobalRef (IntPtr jobject) => JavaStandIns.NewRefTo (jobject);
 
 		public static void DeleteLocalRef (IntPtr jobject) => JavaStandIns.DeleteRef (jobject);
 
 		public static void DeleteGlobalRef (IntPtr jobject) => JavaStandIns.DeleteRef (jobject);
-
-		public static void DeleteRef (IntPtr handle, JniHandleOwnership transfer) => Release (handle, transfer);
 
 		static void Release (IntPtr handle, JniHandleOwnership transfer)
 		{
@@ -41,13 +37,9 @@ namespace Android.Runtime
 			return value == null ? IntPtr.Zero : JavaStandIns.NewRefTo (value.Handle);
 		}
 
-		public static IntPtr FindClass (string classname) => JavaStandIns.NewRefTo (JavaStandIns.FindClass (classname.Replace ('.', '/')));
-
 		public static IntPtr GetObjectClass (IntPtr jobject) => JavaStandIns.GetObjectClass (jobject);
 
 		public static bool IsInstanceOf (IntPtr obj, IntPtr clazz) => obj != IntPtr.Zero && JavaStandIns.IsInstanceOf (obj, clazz);
-
-		public static bool IsSameObject (IntPtr ref1, IntPtr ref2) => JavaStandIns.IsSameObject (ref1, ref2);
 
 		/// <summary>The Java class name of an object in dotted form (e.g. "java.lang.String").</summary>
 		public static string GetClassNameFromInstance (IntPtr jobject)
@@ -59,8 +51,6 @@ namespace Android.Runtime
 
 		public static IntPtr GetMethodID (IntPtr kls, string name, string signature) => JavaStandIns.GetMethodID (kls, name, signature);
 
-		public static IntPtr GetStaticMethodID (IntPtr kls, string name, string signature) => JavaStandIns.GetMethodID (kls, name, signature);
-
 		static object Call (IntPtr jobject, IntPtr jmethod, JValue* parms)
 		{
 			var m = JavaStandIns.ResolveMethodID (jmethod);
@@ -70,38 +60,12 @@ namespace Android.Runtime
 
 		public static void CallVoidMethod (IntPtr jobject, IntPtr jmethod) => Call (jobject, jmethod, null);
 		public static void CallVoidMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => Call (jobject, jmethod, parms);
-		public static void CallVoidMethod (IntPtr jobject, IntPtr jmethod, JValue [] parms) { fixed (JValue* p = parms) Call (jobject, jmethod, p); }
-		public static bool CallBooleanMethod (IntPtr jobject, IntPtr jmethod) => (bool) Call (jobject, jmethod, null);
-		public static bool CallBooleanMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => (bool) Call (jobject, jmethod, parms);
 		public static int CallIntMethod (IntPtr jobject, IntPtr jmethod) => (int) Call (jobject, jmethod, null);
-		public static int CallIntMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => (int) Call (jobject, jmethod, parms);
-		public static long CallLongMethod (IntPtr jobject, IntPtr jmethod) => (long) Call (jobject, jmethod, null);
-		public static long CallLongMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => (long) Call (jobject, jmethod, parms);
-		public static float CallFloatMethod (IntPtr jobject, IntPtr jmethod) => (float) Call (jobject, jmethod, null);
-		public static float CallFloatMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => (float) Call (jobject, jmethod, parms);
-		public static double CallDoubleMethod (IntPtr jobject, IntPtr jmethod) => (double) Call (jobject, jmethod, null);
-		public static double CallDoubleMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => (double) Call (jobject, jmethod, parms);
-		public static IntPtr CallObjectMethod (IntPtr jobject, IntPtr jmethod) => (IntPtr) Call (jobject, jmethod, null);
 		public static IntPtr CallObjectMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => (IntPtr) Call (jobject, jmethod, parms);
-
-		static object CallStatic (IntPtr jclass, IntPtr jmethod, JValue* parms)
-		{
-			var m = JavaStandIns.ResolveMethodID (jmethod);
-			var args = JavaStandIns.ReadArguments (m.Signature, (JniArgumentValue*) parms);
-			return JavaStandIns.Invoke (IntPtr.Zero, m.Class, m.Name, m.Signature, args);
-		}
-
-		public static void CallStaticVoidMethod (IntPtr jclass, IntPtr jmethod) => CallStatic (jclass, jmethod, null);
-		public static void CallStaticVoidMethod (IntPtr jclass, IntPtr jmethod, JValue* parms) => CallStatic (jclass, jmethod, parms);
-		public static bool CallStaticBooleanMethod (IntPtr jclass, IntPtr jmethod, JValue* parms) => (bool) CallStatic (jclass, jmethod, parms);
-		public static int CallStaticIntMethod (IntPtr jclass, IntPtr jmethod, JValue* parms) => (int) CallStatic (jclass, jmethod, parms);
-		public static IntPtr CallStaticObjectMethod (IntPtr jclass, IntPtr jmethod, JValue* parms) => (IntPtr) CallStatic (jclass, jmethod, parms);
 
 		// ------------------------------------------------------------ arrays
 
 		public static IntPtr NewArray (byte [] array) => NewArrayCore (array);
-		public static IntPtr NewArray (int [] array) => NewArrayCore (array);
-		public static IntPtr NewArray (string [] array) => NewArrayCore (array);
 		public static IntPtr NewArray<T> (T [] array) => NewArrayCore (array);
 
 		static IntPtr NewArrayCore (Array array)
@@ -116,13 +80,10 @@ namespace Android.Runtime
 
 		/// <summary>Copies a Java array into a managed one.</summary>
 		public static void CopyArray (IntPtr src, byte [] dest) => CopyToManaged (src, dest);
-		public static void CopyArray (IntPtr src, int [] dest) => CopyToManaged (src, dest);
 		public static void CopyArray<T> (IntPtr src, T [] dest) => CopyToManaged (src, dest);
 
 		/// <summary>Copies a managed array into a Java one.</summary>
 		public static void CopyArray (byte [] src, IntPtr dest) => CopyToJava (src, dest);
-		public static void CopyArray (int [] src, IntPtr dest) => CopyToJava (src, dest);
-		public static void CopyArray<T> (T [] src, IntPtr dest) => CopyToJava (src, dest);
 
 		static void CopyToManaged (IntPtr src, Array dest)
 		{
@@ -151,11 +112,6 @@ namespace Android.Runtime
 		public static T [] GetArray<T> (IntPtr array_ptr, JniHandleOwnership transfer)
 		{
 			return (T []) GetArray (array_ptr, transfer, typeof (T));
-		}
-
-		public static T [] GetArray<T> (IntPtr array_ptr)
-		{
-			return GetArray<T> (array_ptr, JniHandleOwnership.DoNotTransfer);
 		}
 	}
 }

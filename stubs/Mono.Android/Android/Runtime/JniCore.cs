@@ -34,17 +34,8 @@ namespace Android.Runtime
 		[FieldOffset (0)] readonly IntPtr l;
 
 		public JValue (bool value) : this () { z = value; }
-		public JValue (sbyte value) : this () { b = value; }
-		public JValue (char value) : this () { c = value; }
-		public JValue (short value) : this () { s = value; }
 		public JValue (int value) : this () { i = value; }
-		public JValue (long value) : this () { j = value; }
-		public JValue (float value) : this () { f = value; }
-		public JValue (double value) : this () { d = value; }
 		public JValue (IntPtr value) : this () { l = value; }
-		public JValue (IJavaObject value) : this () { l = value == null ? IntPtr.Zero : value.Handle; }
-
-		public static readonly JValue Zero = new JValue (0L);
 	}
 
 	public static class JNINativeWrapper
@@ -62,11 +53,6 @@ namespace Android.Runtime
 	public class XAPeerMembers : JniPeerMembers
 	{
 		public XAPeerMembers (string jniPeerTypeName, Type managedPeerType)
-			: base (jniPeerTypeName, managedPeerType)
-		{
-		}
-
-		public XAPeerMembers (string jniPeerTypeName, Type managedPeerType, bool isInterface)
 			: base (jniPeerTypeName, managedPeerType)
 		{
 		}

@@ -116,10 +116,6 @@ namespace Android.Views
 		{
 		}
 
-		public int ChildCount => children.Count;
-
-		public View GetChildAt (int index) => index >= 0 && index < children.Count ? children [index] : null;
-
 		public void AddView (View child)
 		{
 			if (child == null)

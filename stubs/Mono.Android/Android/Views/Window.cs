@@ -54,8 +54,6 @@ namespace Android.Views
 
 		public View DecorView => decorView ?? (decorView = new ViewGroup (Context));
 
-		public View ContentView { get; private set; }
-
 		public void SetStatusBarColor (Color color)
 		{
 			StatusBarColor = color;
@@ -73,7 +71,6 @@ namespace Android.Views
 			decor.RemoveAllViews ();
 			if (view != null)
 				decor.AddView (view);
-			ContentView = view;
 		}
 	}
 }

@@ -97,12 +97,6 @@ namespace Android.Webkit
 		/// <summary>The address of the page shown (or being loaded).</summary>
 		public string Url { get; private set; }
 
-		/// <summary>The body of the page shown, as the server sent it.</summary>
-		public string Content { get; private set; }
-
-		/// <summary>True while a load is under way.</summary>
-		public bool IsLoading { get; private set; }
-
 		public void SetWebViewClient (WebViewClient client)
 		{
 			this.client = client ?? new WebViewClient ();
@@ -124,7 +118,6 @@ namespace Android.Webkit
 					return;
 				var url = baseUrl ?? "about:blank";
 				Url = url;
-				Content = data;
 				client.OnPageStarted (this, url, null);
 				if (gen == generation)
 					client.OnPageFinished (this, url);
@@ -134,7 +127,6 @@ namespace Android.Webkit
 		public void StopLoading ()
 		{
 			generation++;
-			IsLoading = false;
 		}
 
 		public void Reload ()
@@ -145,61 +137,51 @@ namespace Android.Webkit
 
 		async Task LoadAsync (string url, int gen)
 		{
-			IsLoading = true;
 			Url = url;
 			client.OnPageStarted (this, url, null);
 			if (gen != generation)
 				return;
 			var current = url;
-			try {
-				for (int hop = 0; hop <= MaxRedirects; hop++) {
-					if (!Uri.TryCreate (current, UriKind.Absolute, out var uri)) {
-						client.OnReceivedError (this, ClientError.BadUrl, "net::ERR_INVALID_URL", current);
-						break;
-					}
-					if (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps) {
-						// not a web address (about:, app links): nothing to fetch
-						break;
-					}
-					HttpResponseMessage response;
-					try {
-						response = await Http.GetAsync (uri);
-					} catch (HttpRequestException e) {
-						if (gen != generation)
-							return;
-						client.OnReceivedError (this, ClientError.Connect, "net::ERR_CONNECTION_REFUSED: " + e.Message, current);
-						break;
-					} catch (TaskCanceledException) {
-						if (gen != generation)
-							return;
-						client.OnReceivedError (this, ClientError.Timeout, "net::ERR_TIMED_OUT", current);
-						break;
-					}
-					if (gen != generation)
-						return;
-					using (response) {
-						var code = (int) response.StatusCode;
-						if (code >= 300 && code < 400 && response.Headers.Location != null) {
-							var next = new Uri (uri, response.Headers.Location).ToString ();
-							if (client.ShouldOverrideUrlLoading (this, next) || gen != generation)
-								return;
-							current = next;
-							Url = next;
-							continue;
-						}
-						Content = await response.Content.ReadAsStringAsync ();
-						if (gen != generation)
-							return;
-					}
+			for (int hop = 0; hop <= MaxRedirects; hop++) {
+				if (!Uri.TryCreate (current, UriKind.Absolute, out var uri)) {
+					client.OnReceivedError (this, ClientError.BadUrl, "net::ERR_INVALID_URL", current);
 					break;
 				}
-				Url = current;
-				IsLoading = false;
-				client.OnPageFinished (this, current);
-			} finally {
-				if (gen == generation)
-					IsLoading = false;
+				if (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps) {
+					// not a web address (about:, app links): nothing to fetch
+					break;
+				}
+				HttpResponseMessage response;
+				try {
+					response = await Http.GetAsync (uri);
+				} catch (HttpRequestException e) {
+					if (gen != generation)
+						return;
+					client.OnReceivedError (this, ClientError.Connect, "net::ERR_CONNECTION_REFUSED: " + e.Message, current);
+					break;
+				} catch (TaskCanceledException) {
+					if (gen != generation)
+						return;
+					client.OnReceivedError (this, ClientError.Timeout, "net::ERR_TIMED_OUT", current);
+					break;
+				}
+				if (gen != generation)
+					return;
+				using (response) {
+					var code = (int) response.StatusCode;
+					if (code >= 300 && code < 400 && response.Headers.Location != null) {
+						var next = new Uri (uri, response.Headers.Location).ToString ();
+						if (client.ShouldOverrideUrlLoading (this, next) || gen != generation)
+							return;
+						current = next;
+						Url = next;
+						continue;
+					}
+				}
+				break;
 			}
+			Url = current;
+			client.OnPageFinished (this, current);
 		}
 	}
 }

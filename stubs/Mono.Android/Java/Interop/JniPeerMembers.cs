@@ -137,30 +137,12 @@ namespace Java.Interop
 
 			public void InvokeVirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call (encodedMember, self, parameters);
 			public bool InvokeVirtualBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (bool) Call (encodedMember, self, parameters);
-			public sbyte InvokeVirtualSByteMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (sbyte) Call (encodedMember, self, parameters);
-			public char InvokeVirtualCharMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (char) Call (encodedMember, self, parameters);
-			public short InvokeVirtualInt16Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (short) Call (encodedMember, self, parameters);
-			public int InvokeVirtualInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (int) Call (encodedMember, self, parameters);
-			public long InvokeVirtualInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (long) Call (encodedMember, self, parameters);
-			public float InvokeVirtualSingleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (float) Call (encodedMember, self, parameters);
-			public double InvokeVirtualDoubleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (double) Call (encodedMember, self, parameters);
 			public JniObjectReference InvokeVirtualObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => new JniObjectReference ((IntPtr) Call (encodedMember, self, parameters));
 
 			public void InvokeAbstractVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call (encodedMember, self, parameters);
 			public bool InvokeAbstractBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (bool) Call (encodedMember, self, parameters);
-			public sbyte InvokeAbstractSByteMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (sbyte) Call (encodedMember, self, parameters);
-			public char InvokeAbstractCharMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (char) Call (encodedMember, self, parameters);
-			public short InvokeAbstractInt16Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (short) Call (encodedMember, self, parameters);
-			public int InvokeAbstractInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (int) Call (encodedMember, self, parameters);
-			public long InvokeAbstractInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (long) Call (encodedMember, self, parameters);
-			public float InvokeAbstractSingleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (float) Call (encodedMember, self, parameters);
-			public double InvokeAbstractDoubleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (double) Call (encodedMember, self, parameters);
 			public JniObjectReference InvokeAbstractObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => new JniObjectReference ((IntPtr) Call (encodedMember, self, parameters));
 
-			public void InvokeNonvirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call (encodedMember, self, parameters);
-			public bool InvokeNonvirtualBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (bool) Call (encodedMember, self, parameters);
-			public int InvokeNonvirtualInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => (int) Call (encodedMember, self, parameters);
-			public JniObjectReference InvokeNonvirtualObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => new JniObjectReference ((IntPtr) Call (encodedMember, self, parameters));
 		}
 
 		public sealed class JniInstanceFields
@@ -190,23 +172,9 @@ namespace Java.Interop
 				return new JniObjectReference (JavaStandIns.NewRef (v));
 			}
 
-			public bool GetBooleanValue (string encodedMember, IJavaPeerable self) => GetPrimitive<bool> (encodedMember, self);
-			public sbyte GetSByteValue (string encodedMember, IJavaPeerable self) => GetPrimitive<sbyte> (encodedMember, self);
-			public char GetCharValue (string encodedMember, IJavaPeerable self) => GetPrimitive<char> (encodedMember, self);
-			public short GetInt16Value (string encodedMember, IJavaPeerable self) => GetPrimitive<short> (encodedMember, self);
 			public int GetInt32Value (string encodedMember, IJavaPeerable self) => GetPrimitive<int> (encodedMember, self);
-			public long GetInt64Value (string encodedMember, IJavaPeerable self) => GetPrimitive<long> (encodedMember, self);
-			public float GetSingleValue (string encodedMember, IJavaPeerable self) => GetPrimitive<float> (encodedMember, self);
-			public double GetDoubleValue (string encodedMember, IJavaPeerable self) => GetPrimitive<double> (encodedMember, self);
 
-			public void SetValue (string encodedMember, IJavaPeerable self, bool value) => Set (encodedMember, self, value);
-			public void SetValue (string encodedMember, IJavaPeerable self, sbyte value) => Set (encodedMember, self, value);
-			public void SetValue (string encodedMember, IJavaPeerable self, char value) => Set (encodedMember, self, value);
-			public void SetValue (string encodedMember, IJavaPeerable self, short value) => Set (encodedMember, self, value);
 			public void SetValue (string encodedMember, IJavaPeerable self, int value) => Set (encodedMember, self, value);
-			public void SetValue (string encodedMember, IJavaPeerable self, long value) => Set (encodedMember, self, value);
-			public void SetValue (string encodedMember, IJavaPeerable self, float value) => Set (encodedMember, self, value);
-			public void SetValue (string encodedMember, IJavaPeerable self, double value) => Set (encodedMember, self, value);
 			public void SetValue (string encodedMember, IJavaPeerable self, JniObjectReference value) =>
 				Set (encodedMember, self, value.Handle == IntPtr.Zero ? null : JavaStandIns.Resolve (value.Handle));
 		}
@@ -229,13 +197,6 @@ namespace Java.Interop
 
 			public void InvokeVoidMethod (string encodedMember, JniArgumentValue* parameters) => Call (encodedMember, parameters);
 			public bool InvokeBooleanMethod (string encodedMember, JniArgumentValue* parameters) => (bool) Call (encodedMember, parameters);
-			public sbyte InvokeSByteMethod (string encodedMember, JniArgumentValue* parameters) => (sbyte) Call (encodedMember, parameters);
-			public char InvokeCharMethod (string encodedMember, JniArgumentValue* parameters) => (char) Call (encodedMember, parameters);
-			public short InvokeInt16Method (string encodedMember, JniArgumentValue* parameters) => (short) Call (encodedMember, parameters);
-			public int InvokeInt32Method (string encodedMember, JniArgumentValue* parameters) => (int) Call (encodedMember, parameters);
-			public long InvokeInt64Method (string encodedMember, JniArgumentValue* parameters) => (long) Call (encodedMember, parameters);
-			public float InvokeSingleMethod (string encodedMember, JniArgumentValue* parameters) => (float) Call (encodedMember, parameters);
-			public double InvokeDoubleMethod (string encodedMember, JniArgumentValue* parameters) => (double) Call (encodedMember, parameters);
 			public JniObjectReference InvokeObjectMethod (string encodedMember, JniArgumentValue* parameters) => new JniObjectReference ((IntPtr) Call (encodedMember, parameters));
 		}
 	}

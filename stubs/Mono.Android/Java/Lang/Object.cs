@@ -54,11 +54,6 @@ namespace Java.Lang
 			return GetObject<T> (handle, transfer);
 		}
 
-		public static Object GetObject (IntPtr handle, JniHandleOwnership transfer)
-		{
-			return GetObject<Object> (handle, transfer);
-		}
-
 		public void Dispose ()
 		{
 			Dispose (true);
@@ -84,11 +79,6 @@ namespace Java.Lang
 		public static explicit operator string (Object value)
 		{
 			return value?.ToString ();
-		}
-
-		public static implicit operator Object (string value)
-		{
-			return value == null ? null : new String (value);
 		}
 	}
 }

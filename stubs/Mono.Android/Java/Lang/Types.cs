@@ -19,62 +19,34 @@ namespace Java.Lang
 			: base (handle, transfer)
 		{
 		}
-
-		public int Length () => ToString ().Length;
 	}
 
 	[Register ("java/lang/Boolean", DoNotGenerateAcw = true)]
 	public sealed class Boolean : Object
 	{
-		public Boolean (bool value)
-			: base (JavaStandIns.ToHandle (value), JniHandleOwnership.TransferLocalRef)
-		{
-		}
-
 		internal Boolean (IntPtr handle, JniHandleOwnership transfer)
 			: base (handle, transfer)
 		{
 		}
-
-		public bool BooleanValue () => Convert.ToBoolean (JavaStandIns.Resolve (Handle).Value);
-
-		public static explicit operator bool (Boolean value) => value.BooleanValue ();
 	}
 
 	[Register ("java/lang/Integer", DoNotGenerateAcw = true)]
 	public sealed class Integer : Object
 	{
-		public Integer (int value)
-			: base (JavaStandIns.ToHandle (value), JniHandleOwnership.TransferLocalRef)
-		{
-		}
-
 		internal Integer (IntPtr handle, JniHandleOwnership transfer)
 			: base (handle, transfer)
 		{
 		}
-
-		public int IntValue () => Convert.ToInt32 (JavaStandIns.Resolve (Handle).Value);
-
-		public static explicit operator int (Integer value) => value.IntValue ();
 	}
 
 	[Register ("java/lang/Float", DoNotGenerateAcw = true)]
 	public sealed class Float : Object
 	{
-		public Float (float value)
-			: base (JavaStandIns.ToHandle (value), JniHandleOwnership.TransferLocalRef)
-		{
-		}
-
 		internal Float (IntPtr handle, JniHandleOwnership transfer)
 			: base (handle, transfer)
 		{
 		}
 
-		public float FloatValue () => Convert.ToSingle (JavaStandIns.Resolve (Handle).Value);
-
-		public static explicit operator float (Float value) => value.FloatValue ();
 	}
 
 	/// <summary>java.lang.Throwable: a managed exception whose message is Java's getMessage().</summary>
@@ -84,18 +56,6 @@ namespace Java.Lang
 		static readonly JniPeerMembers _members = new XAPeerMembers ("java/lang/Throwable", typeof (Throwable));
 
 		IntPtr handle;
-
-		public Throwable ()
-		{
-			handle = JavaStandIns.CreateObjectFor (this);
-		}
-
-		public Throwable (string message)
-			: base (message)
-		{
-			handle = JavaStandIns.CreateObjectFor (this);
-			JavaStandIns.SetField (handle, "detailMessage", message);
-		}
 
 		public Throwable (IntPtr handle, JniHandleOwnership transfer)
 		{
@@ -132,11 +92,6 @@ namespace Java.Lang
 			}
 		}
 
-		public static T GetObject<T> (IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
-		{
-			return Object.GetObject<T> (handle, transfer);
-		}
-
 		public void Dispose ()
 		{
 			Dispose (true);
@@ -158,19 +113,9 @@ namespace Java.IO
 	[Register ("java/io/File", DoNotGenerateAcw = true)]
 	public class File : Java.Lang.Object
 	{
-		public File (string pathname)
-		{
-			Path = pathname;
-			JavaStandIns.SetField (Handle, "path", pathname);
-		}
-
 		protected File (IntPtr handle, JniHandleOwnership transfer)
 			: base (handle, transfer)
 		{
 		}
-
-		public string Path { get; }
-
-		public string AbsolutePath => System.IO.Path.GetFullPath (Path ?? JavaStandIns.GetString ((IntPtr) JavaStandIns.GetField (Handle, "path")));
 	}
 }

@@ -1,0 +1,14 @@
+#!/usr/bin/env bash
+# Starts the REST server stand-in on a loopback port, then the app through the Android host stand-in
+# with the app's base address pointed at it; the server stops when the app finishes.
+set -euo pipefail
+cd "$(dirname "$0")"
+PORT="${PORT:-5099}"
+dotnet build ValdaVex.sln -v q -nologo
+dotnet stubs/RemitApi/bin/Debug/net10.0/RemitApi.dll --urls "http://127.0.0.1:$PORT" &
+server=$!
+trap 'kill $server 2>/dev/null' EXIT
+until curl -s -o /dev/null "http://127.0.0.1:$PORT/api/countries"; do sleep 0.5; done
+export VALDAVEX_API_URL="http://127.0.0.1:$PORT/api/"
+export VALDAVEX_DATA_DIR="${VALDAVEX_DATA_DIR:-$PWD/.data}"
+dotnet stubs/AndroidLauncher/bin/Debug/net10.0/AndroidLauncher.dll

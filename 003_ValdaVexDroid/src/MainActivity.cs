@@ -1,10 +1,17 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.OS;
+using Com.Lorbevel.Documentreader.Api;
+using Com.Lorbevel.Documentreader.Api.Completions;
+using Com.Lorbevel.Documentreader.Api.Errors;
+using Com.Lorbevel.Documentreader.Api.Results;
+using Newtonsoft.Json;
 using Plugin.CurrentActivity;
 using ValdaVex.Droid.Renderers;
+using ValdaVex.Helpers;
 using ValdaVex.Interfaces;
 using ValdaVex.Models;
 using Xamarin.Forms;
@@ -56,13 +63,62 @@ namespace ValdaVex.Droid
         }
 
         /// <summary>
-        /// Scans an identity document; null when no scan can be had, so the caller falls back to
+        /// Scans an identity document with the document reader; null when the reader cannot start
+        /// (its licence is refused), the user cancels or the scan fails, so the caller falls back to
         /// the camera.
         /// </summary>
-        public Task<DocumentData> ScanDocument()
+        public async Task<DocumentData> ScanDocument()
         {
-            // The document reader is reached through its binding; without it no scan can be made.
-            return Task.FromResult<DocumentData>(null);
+            var ready = new ReaderCompletion();
+            try
+            {
+                // The app ships no licence file of its own, so the reader gets none to check.
+                DocumentReader.Instance().InitializeReader(this, null, ready);
+                if (!await ready.Initialized.Task)
+                    return null;
+                var scan = new ReaderCompletion();
+                DocumentReader.Instance().ShowScanner(this, scan);
+                var raw = await scan.Scanned.Task;
+                if (raw == null)
+                    return null;
+                var container = JsonConvert.DeserializeObject<RegulaResultContainer>(raw);
+                var verified = container?.ContainerList?.List?.FirstOrDefault(r => r.ListVerifiedFields != null);
+                return new DocumentData { Fields = RegulaUtils.GetFields(verified) };
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("DocumentReader: " + ex.Message);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Receives the reader's answers; the activity keeps it until the reader has answered.
+        /// </summary>
+        class ReaderCompletion : Java.Lang.Object, IDocumentReaderInitCompletion, IDocumentReaderCompletion
+        {
+            // The first of the DocReaderAction names the completion lists: the scan is finished.
+            const int ActionComplete = 0;
+            const int ActionCancel = 2;
+            const int ActionError = 3;
+
+            public TaskCompletionSource<bool> Initialized { get; } = new TaskCompletionSource<bool>();
+            public TaskCompletionSource<string> Scanned { get; } = new TaskCompletionSource<string>();
+
+            public void OnInitCompleted(bool result, DocumentReaderException error)
+            {
+                if (!result)
+                    Console.WriteLine("DocumentReader: " + error?.Message);
+                Initialized.TrySetResult(result);
+            }
+
+            public void OnCompleted(int action, DocumentReaderResults results, DocumentReaderException error)
+            {
+                if (action == ActionComplete)
+                    Scanned.TrySetResult(results?.RawResult);
+                else if (action == ActionCancel || action == ActionError)
+                    Scanned.TrySetResult(null);
+            }
         }
     }
 }

@@ -31,5 +31,15 @@ namespace Com.Lorbevel.Documentreader.Api.Results {
 		/// bound, because the app never creates one itself.
 		/// </summary>
 		protected DocumentReaderResults (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.lorbevel.documentreader.api.results']/class[@name='DocumentReaderResults']/method[@name='getRawResult' and count(parameter)=0]"
+		public unsafe string RawResult {
+			[Register ("getRawResult", "()Ljava/lang/String;", "")]
+			get {
+				const string __id = "getRawResult.()Ljava/lang/String;";
+				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null);
+				return JNIEnv.GetString (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+			}
+		}
 	}
 }

@@ -1,0 +1,113 @@
+using System;
+using System.IO;
+using System.Linq;
+using Android.App;
+using RemitApi;
+using ValdaVex.Droid;
+using ValdaVex.Helpers;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ValdaVex.Tests
+{
+    /// <summary>
+    /// Starts RemitApi on a free loopback port and the app through MainActivity as the launcher
+    /// does, with a fresh data folder, and drives it as a user would: taps, typing, waiting for
+    /// pages. One app at a time: the tests do not run in parallel.
+    /// </summary>
+    public sealed class AppDriver : IDisposable
+    {
+        static readonly TimeSpan Patience = TimeSpan.FromSeconds(20);
+
+        public RemitServerHandle Server { get; }
+        public RemitState State => Server.State;
+        public MainActivity Activity { get; private set; }
+        public string DataDir { get; }
+
+        public AppDriver(Action<RemitState> seed = null)
+        {
+            Server = RemitServer.StartAsync("http://127.0.0.1:0").GetAwaiter().GetResult();
+            Environment.SetEnvironmentVariable("VALDAVEX_API_URL", Server.ApiBase);
+            DataDir = Path.Combine(Path.GetTempPath(), "valdavex-test-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("VALDAVEX_DATA_DIR", DataDir);
+            Environment.SetEnvironmentVariable("VALDAVEX_PICK_FILE", null);
+            Utils.User = null;
+            Screen.Clear();
+            seed?.Invoke(State);
+        }
+
+        /// <summary>Opens the app as the launcher does and waits for its first page.</summary>
+        public AppDriver Launch()
+        {
+            Activity = ActivityThread.Launch(new MainActivity());
+            WaitFor(() => Screen.Current != null, "the app shows a page");
+            return this;
+        }
+
+        public Page Page => Screen.Current;
+
+        public void WaitFor(Func<bool> done, string what, TimeSpan? timeout = null)
+        {
+            Assert.True(MainLooper.RunUntil(done, timeout ?? Patience), "timed out waiting until " + what + "; on " + Screen.Current?.GetType().Name);
+        }
+
+        public T WaitFor<T>(Func<T, bool> also = null) where T : Page
+        {
+            WaitFor(() => Screen.Current is T page && (also == null || also(page)), typeof(T).Name + " is shown");
+            return (T)Screen.Current;
+        }
+
+        /// <summary>Lets the app finish what it is doing for a while (server calls, timers).</summary>
+        public void Settle(int milliseconds = 300) => MainLooper.RunFor(TimeSpan.FromMilliseconds(milliseconds));
+
+        public T Find<T>(string name) where T : Element => Find<T>(Screen.Current, name);
+
+        public static T Find<T>(Element root, string name) where T : Element
+        {
+            var found = root.FindByName<T>(name);
+            Assert.True(found != null, name + " is on " + root.GetType().Name);
+            return found;
+        }
+
+        public void Run(Action action) => MainLooper.Invoke(action);
+
+        public void Tap(Button button) => Run(() => ((IButtonController)button).SendClicked());
+
+        public void Tap(string buttonName) => Tap(Find<Button>(buttonName));
+
+        /// <summary>Taps a view through its tap gesture recogniser (its command or Tapped handler).</summary>
+        public void TapGesture(View view)
+        {
+            var tap = view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
+            Assert.True(tap != null, view.GetType().Name + " can be tapped");
+            Run(() =>
+            {
+                if (tap.Command != null)
+                    tap.Command.Execute(tap.CommandParameter);
+                else
+                    tap.SendTapped(view);
+            });
+        }
+
+        public ShownAlert LastAlert => Screen.Alerts.LastOrDefault();
+
+        public void Dispose()
+        {
+            try
+            {
+                if (Activity != null && !Activity.IsDestroyed)
+                    Run(() => Activity.Finish());
+                MainLooper.RunFor(TimeSpan.FromMilliseconds(50));
+            }
+            finally
+            {
+                Server.StopAsync().GetAwaiter().GetResult();
+                Utils.User = null;
+                try { Directory.Delete(DataDir, true); } catch { }
+            }
+        }
+    }
+}

@@ -4,7 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 PORT="${PORT:-5099}"
-dotnet build ValdaVex.sln -v q -nologo
+dotnet build ValdaVex.sln -v q -nologo -clp:ErrorsOnly
 dotnet stubs/RemitApi/bin/Debug/net10.0/RemitApi.dll --urls "http://127.0.0.1:$PORT" &
 server=$!
 trap 'kill $server 2>/dev/null' EXIT

@@ -251,7 +251,7 @@ namespace RemitApi
                 privacy_flag = u.PrivacyFlag,
                 rate_flag = u.RateFlag,
                 wallet_flag = state.Settings.WalletPromotion,
-                splash = new { status = false, payload = (string)null },
+                splash = new { status = state.Settings.SplashPath != null, payload = state.Settings.SplashPath == null ? null : state.PublicBase + state.Settings.SplashPath },
                 otp = Otp(state, u),
                 account = new
                 {

@@ -628,7 +628,8 @@ namespace RemitApi
                 return Reply.Fail("Please request a code first.");
             foreach (var old in s.Otps.Where(o => o.UserId == user.Id && o.Type == type && !o.Used))
                 old.Used = true;
-            var code = s.Digits(6);
+            // The app's code boxes (OtpEntry) take four digits.
+            var code = s.Digits(4);
             var ttl = s.Settings.OtpTtlMinutes;
             s.Otps.Add(new OtpCode { UserId = user.Id, Type = type, Destination = destination, Code = code, ExpiresAt = DateTime.Now.AddMinutes(ttl) });
             if (type == "sms")

@@ -68,6 +68,8 @@ namespace RemitApi
         public int PageSize { get; set; } = 10;
         public string PrivacyPath { get; set; } = "/pages/privacy";
         public string WalletPath { get; set; } = "/pages/wallet";
+        /// <summary>The picture of the splash promotion shown once after login; none when null.</summary>
+        public string SplashPath { get; set; }
         public List<string> CommercialKeywords { get; set; } = new List<string>();
     }
 

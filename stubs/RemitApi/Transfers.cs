@@ -874,8 +874,8 @@ namespace RemitApi
                 {
                     transaction_details = new
                     {
-                        p_currency_symbol = "€",
-                        agent_cur = s.Payer(p.PayerId)?.Currency,
+                        p_currency_symbol = s.Payer(p.PayerId)?.Currency,
+                        agent_cur = s.Settings.SendingCurrency,
                         c_name = s.Country(p.Country)?.Name,
                         p_s_payment_no = p.Code,
                         p_total_due = (double)p.Total,
@@ -1534,6 +1534,14 @@ namespace RemitApi
                 var title = CultureInfo.InvariantCulture.TextInfo.ToTitleCase(slug.Replace('-', ' '));
                 return Html(ctx, title, "<p>" + WebUtility.HtmlEncode(title) + " — served by the RemitApi stand-in.</p>");
             }));
+
+            // The site's pages the app's web view opens at the site's address (WebViewPage: FAQ,
+            // terms, privacy policy, about us, chat), each with its wallet variant where it has one.
+            foreach (var path in new[] { "/faq", "/faq-wallet", "/terms-and-conditions", "/terms-and-conditions-wallet", "/privacy-policy", "/company-profile", "/app/chat" })
+            {
+                var title = CultureInfo.InvariantCulture.TextInfo.ToTitleCase(path.Substring(path.LastIndexOf('/') + 1).Replace('-', ' '));
+                app.MapGet(path, (RequestDelegate)(ctx => Html(ctx, title, "<p>" + WebUtility.HtmlEncode(title) + " — served by the RemitApi stand-in.</p>")));
+            }
 
             app.MapGet("/static/{name}", (RequestDelegate)(ctx =>
             {

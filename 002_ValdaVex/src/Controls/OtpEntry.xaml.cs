@@ -16,6 +16,8 @@ namespace ValdaVex.Controls
         public OtpEntry()
         {
             InitializeComponent();
+            // The boxes start empty rather than null, so Text can join them from the first digit.
+            txt1.Text = txt2.Text = txt3.Text = txt4.Text = "";
 
             txt1.TextChanged += (s, e) =>
             {

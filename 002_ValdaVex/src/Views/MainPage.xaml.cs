@@ -77,6 +77,9 @@ namespace ValdaVex.Views
             MessagingCenter.Unsubscribe<App>(Xamarin.Forms.Application.Current, "Login");
             MessagingCenter.Subscribe<App>(Xamarin.Forms.Application.Current, "Login", (App page) =>
             {
+                // After a login: the pending redirect or notification, the forced phone check
+                // and a saved calculation (MainPage.3).
+                ben(page);
             });
 
             MessagingCenter.Unsubscribe<App>(Xamarin.Forms.Application.Current, "Logout");

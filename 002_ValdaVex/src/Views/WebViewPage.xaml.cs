@@ -216,7 +216,9 @@ namespace ValdaVex.Views
             }
         }
 
-        string baseURL = "https://remit.example";
+        // The setting VALDAVEX_WEB_URL (an environment variable, the site's address without a
+        // trailing slash) points the web pages at another site; unset, the constant is used.
+        string baseURL = string.IsNullOrEmpty(Environment.GetEnvironmentVariable("VALDAVEX_WEB_URL")) ? "https://remit.example" : Environment.GetEnvironmentVariable("VALDAVEX_WEB_URL");
 
         protected override void OnAppearing()
         {

@@ -41,6 +41,11 @@ namespace Plugins
             Directory.CreateDirectory(dir);
 
             var target = Path.Combine(dir, string.IsNullOrWhiteSpace(name) ? Path.GetFileName(source) : name);
+            // A second picture under a name already taken gets a numbered name (photo_1.jpg), so an
+            // earlier picture the app still holds is not overwritten.
+            var stem = Path.GetFileNameWithoutExtension(target);
+            for (int i = 1; File.Exists(target) && !string.Equals(Path.GetFullPath(source), Path.GetFullPath(target), StringComparison.Ordinal); i++)
+                target = Path.Combine(dir, stem + "_" + i + Path.GetExtension(target));
             if (!string.Equals(Path.GetFullPath(source), Path.GetFullPath(target), StringComparison.Ordinal))
                 File.Copy(source, target, true);
             return target;

@@ -31,6 +31,7 @@ namespace ValdaVex.Tests
         {
             Server = RemitServer.StartAsync("http://127.0.0.1:0").GetAwaiter().GetResult();
             Environment.SetEnvironmentVariable("VALDAVEX_API_URL", Server.ApiBase);
+            Environment.SetEnvironmentVariable("VALDAVEX_WEB_URL", Server.Address);
             DataDir = Path.Combine(Path.GetTempPath(), "valdavex-test-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("VALDAVEX_DATA_DIR", DataDir);
             Environment.SetEnvironmentVariable("VALDAVEX_PICK_FILE", null);
@@ -44,7 +45,27 @@ namespace ValdaVex.Tests
         {
             Activity = ActivityThread.Launch(new MainActivity());
             WaitFor(() => Screen.Current != null, "the app shows a page");
+            ForgetEarlierApps();
             return this;
+        }
+
+        /// <summary>
+        /// A phone process hosts one App; this test process hosts one a test. Pages of earlier runs
+        /// subscribed to the app's messages ("Login", "SendMoney", "WalletFlag" ...) with their App
+        /// as subscriber and would answer this run's messages too: their subscriptions are dropped.
+        /// </summary>
+        static void ForgetEarlierApps()
+        {
+            var center = MessagingCenter.Instance;
+            var subscriptions = (System.Collections.IDictionary)center.GetType()
+                .GetField("_subscriptions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(center);
+            foreach (System.Collections.IList list in subscriptions.Values)
+                for (int i = list.Count - 1; i >= 0; i--)
+                {
+                    var subscriber = ((WeakReference)list[i].GetType().GetProperty("Subscriber").GetValue(list[i])).Target;
+                    if (subscriber is App earlier && earlier != Xamarin.Forms.Application.Current)
+                        list.RemoveAt(i);
+                }
         }
 
         public Page Page => Screen.Current;

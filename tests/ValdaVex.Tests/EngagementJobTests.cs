@@ -20,34 +20,8 @@ namespace ValdaVex.Tests
         const string DemoEmail = "demo@valdavex.test";
         const string DemoPassword = "Demo1234";
 
-        /// <summary>Starts RemitApi and the app, with the app's web pages pointed at RemitApi too.</summary>
-        static AppDriver Start(Action<RemitApi.RemitState> seed = null)
-        {
-            var app = new AppDriver(seed);
-            Environment.SetEnvironmentVariable("VALDAVEX_WEB_URL", app.Server.Address);
-            app.Launch();
-            ForgetEarlierApps();
-            return app;
-        }
-
-        /// <summary>
-        /// A phone process hosts one App; this test process hosts one a test. Pages of earlier runs
-        /// subscribed to the app's messages ("Login", "SendMoney", "WalletFlag" ...) with their App
-        /// as subscriber and would answer this run's messages too: their subscriptions are dropped.
-        /// </summary>
-        static void ForgetEarlierApps()
-        {
-            var center = MessagingCenter.Instance;
-            var subscriptions = (System.Collections.IDictionary)center.GetType()
-                .GetField("_subscriptions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(center);
-            foreach (System.Collections.IList list in subscriptions.Values)
-                for (int i = list.Count - 1; i >= 0; i--)
-                {
-                    var subscriber = ((WeakReference)list[i].GetType().GetProperty("Subscriber").GetValue(list[i])).Target;
-                    if (subscriber is App earlier && earlier != Application.Current)
-                        list.RemoveAt(i);
-                }
-        }
+        /// <summary>Starts RemitApi and the app (its web pages are pointed at RemitApi too).</summary>
+        static AppDriver Start(Action<RemitApi.RemitState> seed = null) => new AppDriver(seed).Launch();
 
         /// <summary>Logs in through StartPage and LoginPage; returns the dashboard (another page may come on top of it).</summary>
         static MainPage LogIn(AppDriver app, string email = DemoEmail, string password = DemoPassword)

@@ -8,7 +8,6 @@ using ValdaVex.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace ValdaVex.Tests
 {
@@ -16,9 +15,6 @@ namespace ValdaVex.Tests
     // remittance certificate, each walked from the app's first page.
     public class ProfileJobTests
     {
-        readonly ITestOutputHelper output;
-        public ProfileJobTests(ITestOutputHelper output) => this.output = output;
-
         const string Email = "ada@valdavex.test", Password = "Secret123";
 
         // Starts the app on a fresh server holding a Dutch customer (seeded further by the test)
@@ -63,6 +59,8 @@ namespace ValdaVex.Tests
         }
 
         static string T(string key) => (string)new TranslateExtension { Text = key }.ProvideValue(null);
+
+        static Plugin.Share.ShareStandIn Browser => (Plugin.Share.ShareStandIn)Plugin.Share.CrossShare.Current;
 
         static User Ada(AppDriver app) => app.State.UserByEmail(Email);
 
@@ -160,13 +158,44 @@ namespace ValdaVex.Tests
             Assert.Equal(("12, Prinsengracht, 1015DV, Amsterdam", 1), (ada.GoogleAddress, ada.GoogleCheck));
         }
 
-        // A small real photo for the camera / gallery stand-ins to return.
-        static string Photo(string name, SKColor colour)
+        [Fact]
+        public void ASavedAddressInAnotherCountryIsMovedByPickingTheCountryAndItsCity()
         {
-            var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "vv-" + Guid.NewGuid().ToString("N") + "-" + name);
+            using var app = LoggedIn((s, u) =>
+            {
+                s.CompleteProfile(u, city: "Madrid", street: "Calle Mayor", house: "5", postalCode: "28013");
+                u.AddressCountry = "ES";
+            });
+            var page = OpenFromMore<AddressPage>(app, T("address"));
+            var country = page.FindByName<MaterialDropdown>("txtCountry");
+            var city = page.FindByName<MaterialDropdown>("txtCity");
+            app.WaitFor(() => city.Text == "Madrid", "the saved address is shown");
+            Assert.True(country.IsVisible);
+            Assert.Equal("Spain", country.Text);
+            Assert.True(page.FindByName<MaterialEntry>("txtAddress").Enabled);
+
+            app.Run(() => country.Text = "Netherlands");
+            app.WaitFor(() => city.ItemsList?.Any(c => c.name == "Amsterdam") == true, "the Dutch cities are offered");
+            Assert.Equal("", city.Text);
+            app.Run(() =>
+            {
+                city.Text = "Amsterdam";
+                page.FindByName<MaterialEntry>("txtAddress").FindByName<Entry>("txt").Text = "Damrak";
+            });
+            app.Tap(page.FindByName<Button>("btnUpdate"));
+            app.WaitFor(() => Screen.Current is MorePage, "the page closes after saving");
+            var ada = Ada(app);
+            Assert.Equal(("NL", "Amsterdam", "Damrak", "5", "28013"), (ada.AddressCountry, ada.City, ada.Street, ada.House, ada.PostalCode));
+        }
+
+        // A small real picture (PNG) for the camera / gallery stand-ins to return, in the app's
+        // data folder (removed with the app).
+        static string Photo(AppDriver app, string name, SKColor colour)
+        {
+            var path = System.IO.Path.Combine(System.IO.Directory.CreateDirectory(System.IO.Path.Combine(app.DataDir, "phone")).FullName, name);
             using var bitmap = new SKBitmap(64, 40);
             bitmap.Erase(colour);
-            using var data = bitmap.Encode(SKEncodedImageFormat.Jpeg, 90);
+            using var data = bitmap.Encode(SKEncodedImageFormat.Png, 100);
             System.IO.File.WriteAllBytes(path, data.ToArray());
             return path;
         }
@@ -176,6 +205,7 @@ namespace ValdaVex.Tests
         {
             var list = OpenFromMore<IdentityDocuments>(app, T("identityDocuments"));
             app.WaitFor(() => list.FindByName<ListView>("list").ItemsSource != null, "the documents are listed");
+            Assert.Equal(app.State.Documents.Count(d => d.UserId == Ada(app).Id), list.FindByName<ListView>("list").ItemsSource.Cast<object>().Count());
             app.Tap(list.FindByName<Button>("btnAdd"));
             var picker = app.WaitFor<SelectionPage>();
             var add = (AddNewDocumentPage)Screen.Shown.Last(p => p is AddNewDocumentPage);
@@ -191,16 +221,16 @@ namespace ValdaVex.Tests
         [Fact]
         public void AnIdentityCardIsPhotographedFrontAndBackUploadedAddedAndListed()
         {
-            using var app = LoggedIn();
+            using var app = LoggedIn((s, u) => s.AddDocument(u, "4", "BILL-2026-11"));
             var refusals = JavaSdks.DocumentReaderStandIn.Refusals.Count;
             var add = AddDocumentOfType(app, "Identity card");
             app.Tap(app.WaitFor<DocGuidePage>().FindByName<Button>("btnAgree"));
             app.WaitFor<AddNewDocumentPage>();
 
-            Environment.SetEnvironmentVariable("VALDAVEX_PICK_FILE", Photo("front.jpg", SKColors.Teal));
+            Environment.SetEnvironmentVariable("VALDAVEX_PICK_FILE", Photo(app, "front.png", SKColors.Teal));
             app.Tap(add.FindByName<Button>("btnUpload"));
             app.WaitFor(() => add.FindByName<ImageEx>("img").IsVisible, "the front photo is shown");
-            Environment.SetEnvironmentVariable("VALDAVEX_PICK_FILE", Photo("back.jpg", SKColors.Orange));
+            Environment.SetEnvironmentVariable("VALDAVEX_PICK_FILE", Photo(app, "back.png", SKColors.Orange));
             app.Tap(add.FindByName<Button>("btn2Upload"));
             app.WaitFor(() => add.FindByName<ImageEx>("imgBack").IsVisible, "the back photo is shown");
             Assert.Equal(refusals + 2, JavaSdks.DocumentReaderStandIn.Refusals.Count);
@@ -214,13 +244,14 @@ namespace ValdaVex.Tests
             app.Tap(add.FindByName<Button>("btnSave"));
             var list = app.WaitFor<IdentityDocuments>();
             Assert.Contains(Screen.Alerts, a => a.Title == T("success") && a.Message == "The document has been added.");
-            var document = Assert.Single(app.State.Documents, d => d.UserId == Ada(app).Id);
+            var document = Assert.Single(app.State.Documents, d => d.UserId == Ada(app).Id && d.TypeId == "2");
             Assert.Equal(("2", "NL7781234", "528"), (document.TypeId, document.DocumentNo, document.IssuanceCountry));
             var front = app.State.UploadByRef(document.Images["document_image"]);
             var back = app.State.UploadByRef(document.Images["document_image_back"]);
-            Assert.Equal(new byte[] { 0xFF, 0xD8 }, front.Bytes.Take(2).ToArray());
+            Assert.All(new[] { front, back }, u => Assert.Equal(new byte[] { 0xFF, 0xD8 }, u.Bytes.Take(2).ToArray()));
             Assert.Equal(SKColors.Orange, SKBitmap.Decode(back.Bytes).GetPixel(5, 5), new ColourNear());
             app.WaitFor(() => list.FindByName<ListView>("list").ItemsSource?.Cast<ValdaVex.Models.IdDocument>().Any(d => d.document_no == "NL7781234") == true, "the new document is listed");
+            Assert.Equal(2, list.FindByName<ListView>("list").ItemsSource.Cast<object>().Count());
         }
 
         sealed class ColourNear : System.Collections.Generic.IEqualityComparer<SKColor>
@@ -253,7 +284,7 @@ namespace ValdaVex.Tests
             using var app = LoggedIn();
             app.Tap(app.Find<Button>("btnMore"));
             var more = app.WaitFor<MorePage>();
-            Environment.SetEnvironmentVariable("VALDAVEX_PICK_FILE", Photo("me.jpg", SKColors.Purple));
+            Environment.SetEnvironmentVariable("VALDAVEX_PICK_FILE", Photo(app, "me.png", SKColors.Purple));
             Screen.AlertAnswer = alert => alert.Cancel != T("pickPicture");
             app.TapGesture(Descendants(more).OfType<FFImageLoading.Svg.Forms.SvgCachedImage>().Single(i => i.GestureRecognizers.Count > 0));
             app.WaitFor(() => Ada(app).ProfilePicture != null, "the picture is saved for the user");
@@ -302,7 +333,21 @@ namespace ValdaVex.Tests
             var certificate = app.State.Certificates.Single();
             Assert.Equal(new[] { mariaId }, certificate.BeneficiaryIds);
             Assert.Equal((DateTime.Today.AddDays(-6), DateTime.Today), (certificate.From, certificate.To));
-            app.WaitFor(() => ((Plugin.Share.ShareStandIn)Plugin.Share.CrossShare.Current).LastOpened == app.State.PublicBase + "/certificates/" + certificate.Id + "?key=" + certificate.Key, "the link opens in the browser");
+            app.WaitFor(() => Browser.LastOpened == app.State.PublicBase + "/certificates/" + certificate.Id + "?key=" + certificate.Key, "the link opens in the browser");
+        }
+
+        [Fact]
+        public void ACertificateForAPeriodWithoutPaidTransfersShowsTheServersMessage()
+        {
+            using var app = LoggedIn();
+            var page = OpenFromMore<RemittanceCertificatePage>(app, T("remittanceCertificate"));
+            var opened = Browser.LastOpened;
+            app.WaitFor(() => page.FindByName<MaterialDropdown>("txtNames").ItemsList != null, "the beneficiaries are loaded");
+            app.Tap(page.FindByName<Button>("btnSave"));
+            app.WaitFor(() => app.LastAlert?.Title == T("error"), "the page shows the server's message");
+            Assert.Equal("There are no paid transfers in this period.", app.LastAlert.Message);
+            Assert.Empty(app.State.Certificates);
+            Assert.Equal(opened, Browser.LastOpened);
         }
     }
 }

@@ -120,7 +120,7 @@ namespace ValdaVex.Tests
 
             PickDate(app, view.FindByName<Controls.DatePicker>("txtFrom"), DateTime.Today.AddDays(-40));
             var model = (ViewModels.TransactionViewModel)view.BindingContext;
-            app.WaitFor(() => !model.IsBusy && model.TransactionsInfo.Contains("14") && Rows(list).Count == 10, "the wider range is listed");
+            app.WaitFor(() => !model.IsBusy && model.TransactionsInfo?.Contains("14") == true && Rows(list).Count == 10, "the wider range is listed");
             PickDate(app, view.FindByName<Controls.DatePicker>("txtTo"), DateTime.Today.AddDays(-20));
             app.WaitFor(() => Codes(list).OrderBy(c => c).SequenceEqual(old.OrderBy(c => c)), "only the transfers of the range are listed");
 

@@ -773,8 +773,6 @@ namespace ValdaVex.Views
 				txtBank.IsVisible =
 					frameNotification.IsVisible =
 					txtIban.IsVisible = txtAcc.IsVisible = txtAccType.IsVisible = txtBranchSelect.IsVisible = txtBranch.IsVisible = txtBankText.IsVisible = false;
-				// ...and unvalidated until listed as required below (a MaterialEntry starts Required).
-				txtIban.Required = txtAcc.Required = txtBranch.Required = txtBankText.Required = false;
 
 				// Only required fields are iterated, so every is_required assignment below sets
 				// true.

@@ -19,8 +19,8 @@ namespace ValdaVex.Tests
     // Issue 7: account and sign-in jobs, each walked from the app's first page.
     public class AccountJobTests
     {
-        const string DemoEmail = "demo@valdavex.test";
-        const string DemoPassword = "Demo1234";
+        const string DemoEmail = AppDriver.DemoEmail;
+        const string DemoPassword = AppDriver.DemoPassword;
 
         /// <summary>A named part of a page: its x:Name, or the field a page built in code keeps it in.</summary>
         static T Part<T>(Element page, string name) where T : class
@@ -44,38 +44,15 @@ namespace ValdaVex.Tests
         });
 
         /// <summary>Start → Login → email and password → MainPage.</summary>
-        static MainPage LogIn(AppDriver app, string email = DemoEmail, string password = DemoPassword)
-        {
-            app.Tap(Part<Button>(app.WaitFor<StartPage>(), "btnLogin"));
-            return LogInOnLoginPage(app, email, password);
-        }
+        static MainPage LogIn(AppDriver app, string email = DemoEmail, string password = DemoPassword) => app.LogIn(email, password);
 
         static MainPage LogInOnLoginPage(AppDriver app, string email, string password)
         {
-            SubmitLogin(app, email, password);
+            app.SubmitLogin(email, password);
             return app.WaitFor<MainPage>();
         }
 
-        static void SubmitLogin(AppDriver app, string email, string password)
-        {
-            var login = app.WaitFor<LoginPage>();
-            TypeInto(app, Part<IconEntry>(login, "txtEmail"), email);
-            TypeInto(app, Part<PasswordEntry>(login, "txtPassword"), password);
-            app.Tap(Part<Button>(login, "btnLogin"));
-        }
-
-        /// <summary>Every element under <paramref name="root"/>.</summary>
-        static IEnumerable<Element> All(Element root)
-        {
-            foreach (var child in ((IElementController)root).LogicalChildren)
-            {
-                yield return child;
-                foreach (var below in All(child))
-                    yield return below;
-            }
-        }
-
-        static Image Icon(Page page, string file) => All(page).OfType<Image>().First(i => (i.Source as FileImageSource)?.File == file);
+        static Image Icon(Page page, string file) => AppDriver.Descendants(page).OfType<Image>().First(i => (i.Source as FileImageSource)?.File == file);
 
         /// <summary>Credentials and a PIN kept from an earlier session with quick access on.</summary>
         static void RememberQuickLogin(string pin = "1234")
@@ -282,7 +259,7 @@ namespace ValdaVex.Tests
             app.Tap(Part<Button>(app.WaitFor<StartPage>(), "btnLogin"));
             var login = app.WaitFor<LoginPage>();
             TypeInto(app, Part<IconEntry>(login, "txtEmail"), DemoEmail);
-            app.TapGesture(All(login).OfType<Label>().First(l => l.Text == "Forgot password?"));
+            app.TapGesture(AppDriver.Descendants(login).OfType<Label>().First(l => l.Text == "Forgot password?"));
             var forgot = app.WaitFor<ForgotPasswordPage>();
             app.Tap(Part<Button>(forgot, "btnContinue"));
             app.WaitFor(() => app.LastAlert?.Message == "We have e-mailed your password reset link.", "the link is sent");
@@ -328,7 +305,7 @@ namespace ValdaVex.Tests
         {
             using var app = new AppDriver(UnverifiedPhone).Launch();
             app.Tap(Part<Button>(app.WaitFor<StartPage>(), "btnLogin"));
-            SubmitLogin(app, "phone@example.com", "Secret123");
+            app.SubmitLogin("phone@example.com", "Secret123");
             app.Tap(Part<Button>(app.WaitFor<PhoneVerificationPage>(), "btnVerify"));
             var verify = app.WaitFor<VerifyOTPPage>();
             Assert.Equal("+393123450000", app.State.LastSms.To);

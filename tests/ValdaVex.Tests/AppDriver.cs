@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Android.App;
 using RemitApi;
 using ValdaVex.Droid;
+using ValdaVex.Controls;
 using ValdaVex.Helpers;
+using ValdaVex.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
@@ -114,6 +117,40 @@ namespace ValdaVex.Tests
         }
 
         public ShownAlert LastAlert => Screen.Alerts.LastOrDefault();
+
+        /// <summary>The customer RemitApi holds from its start.</summary>
+        public const string DemoEmail = "demo@valdavex.test", DemoPassword = "Demo1234";
+
+        /// <summary>Types the e-mail and password into the LoginPage shown and taps Log in.</summary>
+        public void SubmitLogin(string email, string password)
+        {
+            var login = WaitFor<LoginPage>();
+            Run(() =>
+            {
+                login.FindByName<IconEntry>("txtEmail").FindByName<Entry>("txt").Text = email;
+                login.FindByName<PasswordEntry>("txtPassword").FindByName<Entry>("txt").Text = password;
+            });
+            Tap(login.FindByName<Button>("btnLogin"));
+        }
+
+        /// <summary>StartPage → LoginPage → the dashboard, as the user logs in.</summary>
+        public MainPage LogIn(string email = DemoEmail, string password = DemoPassword)
+        {
+            Tap(WaitFor<StartPage>().FindByName<Button>("btnLogin"));
+            SubmitLogin(email, password);
+            return WaitFor<MainPage>();
+        }
+
+        /// <summary>Every element below <paramref name="root"/>.</summary>
+        public static IEnumerable<Element> Descendants(Element root)
+        {
+            foreach (var child in ((IElementController)root).LogicalChildren)
+            {
+                yield return child;
+                foreach (var below in Descendants(child))
+                    yield return below;
+            }
+        }
 
         public void Dispose()
         {

@@ -17,8 +17,8 @@ namespace ValdaVex.Tests
     // the privacy update, push notifications and the web pages, each walked from the app's start.
     public class EngagementJobTests
     {
-        const string DemoEmail = "demo@valdavex.test";
-        const string DemoPassword = "Demo1234";
+        const string DemoEmail = AppDriver.DemoEmail;
+        const string DemoPassword = AppDriver.DemoPassword;
 
         /// <summary>Starts RemitApi and the app (its web pages are pointed at RemitApi too).</summary>
         static AppDriver Start(Action<RemitApi.RemitState> seed = null) => new AppDriver(seed).Launch();
@@ -27,31 +27,15 @@ namespace ValdaVex.Tests
         static MainPage LogIn(AppDriver app, string email = DemoEmail, string password = DemoPassword)
         {
             app.Tap(app.WaitFor<StartPage>().FindByName<Button>("btnLogin"));
-            var login = app.WaitFor<LoginPage>();
-            app.Run(() =>
-            {
-                login.FindByName<IconEntry>("txtEmail").FindByName<Entry>("txt").Text = email;
-                login.FindByName<PasswordEntry>("txtPassword").FindByName<Entry>("txt").Text = password;
-            });
-            app.Tap(login.FindByName<Button>("btnLogin"));
+            app.SubmitLogin(email, password);
             app.WaitFor(() => Utils.User != null && !(app.Page is LoginPage), "the user is logged in");
             return (MainPage)((NavigationPage)Application.Current.MainPage).RootPage;
-        }
-
-        static IEnumerable<Element> Descendants(Element root)
-        {
-            foreach (var child in ((IElementController)root).LogicalChildren)
-            {
-                yield return child;
-                foreach (var d in Descendants(child))
-                    yield return d;
-            }
         }
 
         /// <summary>Taps a row of the More page (the app's ImageButton) by its text.</summary>
         static void TapRow(AppDriver app, string text)
         {
-            var row = Descendants(app.Page).OfType<ValdaVex.Controls.ImageButton>().FirstOrDefault(b => b.Text == text);
+            var row = AppDriver.Descendants(app.Page).OfType<ValdaVex.Controls.ImageButton>().FirstOrDefault(b => b.Text == text);
             Assert.True(row != null, "a row '" + text + "' is on " + app.Page.GetType().Name);
             app.Tap(row.FindByName<Button>("btn"));
         }
@@ -69,7 +53,7 @@ namespace ValdaVex.Tests
 
         static T FindView<T>(Element root, Func<T, bool> match) where T : Element
         {
-            var found = Descendants(root).OfType<T>().FirstOrDefault(match);
+            var found = AppDriver.Descendants(root).OfType<T>().FirstOrDefault(match);
             Assert.True(found != null, "a " + typeof(T).Name + " is on " + root.GetType().Name);
             return found;
         }

@@ -26,15 +26,7 @@ namespace ValdaVex.Tests
                 var user = s.AddUser(Email, Password, "+31612345678", "NL", "PH", "Ada", "Visser");
                 seed?.Invoke(s, user);
             }).Launch();
-            app.Tap(app.WaitFor<StartPage>().FindByName<Button>("btnLogin"));
-            var login = app.WaitFor<LoginPage>();
-            app.Run(() =>
-            {
-                login.FindByName<IconEntry>("txtEmail").FindByName<Entry>("txt").Text = Email;
-                login.FindByName<PasswordEntry>("txtPassword").FindByName<Entry>("txt").Text = Password;
-            });
-            app.Tap(login.FindByName<Button>("btnLogin"));
-            app.WaitFor<MainPage>();
+            app.LogIn(Email, Password);
             return app;
         }
 
@@ -43,19 +35,9 @@ namespace ValdaVex.Tests
         {
             app.Tap(app.Find<Button>("btnMore"));
             var more = app.WaitFor<MorePage>();
-            var row = Descendants(more).OfType<ValdaVex.Controls.ImageButton>().Single(b => b.Text == caption);
+            var row = AppDriver.Descendants(more).OfType<ValdaVex.Controls.ImageButton>().Single(b => b.Text == caption);
             app.Tap(row.FindByName<Button>("btn"));
             return app.WaitFor<T>();
-        }
-
-        static System.Collections.Generic.IEnumerable<Element> Descendants(Element root)
-        {
-            foreach (var child in ((IElementController)root).LogicalChildren)
-            {
-                yield return child;
-                foreach (var d in Descendants(child))
-                    yield return d;
-            }
         }
 
         static string T(string key) => (string)new TranslateExtension { Text = key }.ProvideValue(null);
@@ -286,7 +268,7 @@ namespace ValdaVex.Tests
             var more = app.WaitFor<MorePage>();
             Environment.SetEnvironmentVariable("VALDAVEX_PICK_FILE", Photo(app, "me.png", SKColors.Purple));
             Screen.AlertAnswer = alert => alert.Cancel != T("pickPicture");
-            app.TapGesture(Descendants(more).OfType<FFImageLoading.Svg.Forms.SvgCachedImage>().Single(i => i.GestureRecognizers.Count > 0));
+            app.TapGesture(AppDriver.Descendants(more).OfType<FFImageLoading.Svg.Forms.SvgCachedImage>().Single(i => i.GestureRecognizers.Count > 0));
             app.WaitFor(() => Ada(app).ProfilePicture != null, "the picture is saved for the user");
             Assert.Equal(Ada(app).ProfilePicture, app.State.UploadUrl(app.State.UploadByRef(Ada(app).ProfilePicture).Name));
             app.WaitFor(() => Utils.User.user_profile_picture == Ada(app).ProfilePicture, "the app keeps the picture address");

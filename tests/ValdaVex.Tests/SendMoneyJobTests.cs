@@ -64,7 +64,7 @@ namespace ValdaVex.Tests
         // Logs in and opens the transfer from MainPage's history.
         static TransactionDetails OpenTransfer(AppDriver app, string code)
         {
-            var main = LogIn(app);
+            var main = app.LogIn();
             app.Tap(main.FindByName<Button>("btnHistory"));
             var list = main.FindByName<TransactionView>("transView").FindByName<ListView>("list");
             app.WaitFor(() => list.ItemsSource?.Cast<ValdaVex.Models.Payment>().Any(p => p.transaction_code == code) == true, "the transfer is listed");
@@ -75,23 +75,10 @@ namespace ValdaVex.Tests
         }
 
         // Logs in through StartPage and LoginPage and waits for MainPage.
-        static MainPage LogIn(AppDriver app, string email = "demo@valdavex.test", string password = "Demo1234")
-        {
-            app.Tap(app.WaitFor<StartPage>().FindByName<Button>("btnLogin"));
-            var login = app.WaitFor<LoginPage>();
-            app.Run(() =>
-            {
-                login.FindByName<IconEntry>("txtEmail").FindByName<Entry>("txt").Text = email;
-                login.FindByName<PasswordEntry>("txtPassword").FindByName<Entry>("txt").Text = password;
-            });
-            app.Tap(login.FindByName<Button>("btnLogin"));
-            return app.WaitFor<MainPage>();
-        }
-
         // Logs in, MainPage Send → TransferCalculatorPage with the country and payout method picked.
         static TransferCalculatorPage OpenCalculator(AppDriver app, string country, string method)
         {
-            app.Tap(LogIn(app).FindByName<Button>("btnSendMoney"));
+            app.Tap(app.LogIn().FindByName<Button>("btnSendMoney"));
             var calc = app.WaitFor<TransferCalculatorPage>();
             var countries = calc.FindByName<MaterialDropdown>("txtCountry");
             app.WaitFor(() => countries.ItemsList != null, "the payout countries are listed");

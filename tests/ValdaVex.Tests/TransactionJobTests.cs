@@ -14,25 +14,12 @@ namespace ValdaVex.Tests
     // Issue 9: transactions and beneficiaries, each job walked from the app's first page.
     public class TransactionJobTests
     {
-        const string Email = "demo@valdavex.test";
-        const string Password = "Demo1234";
+        const string Email = AppDriver.DemoEmail;
+        const string Password = AppDriver.DemoPassword;
 
         #region Helpers
 
         /// <summary>Logs the demo user in through StartPage and LoginPage and waits for the dashboard.</summary>
-        static MainPage LogIn(AppDriver app)
-        {
-            app.Tap(app.WaitFor<StartPage>().FindByName<Button>("btnLogin"));
-            var login = app.WaitFor<LoginPage>();
-            app.Run(() =>
-            {
-                Inner<Entry>(login, "txtEmail").Text = Email;
-                Inner<Entry>(login, "txtPassword").Text = Password;
-            });
-            app.Tap(login.FindByName<Button>("btnLogin"));
-            return app.WaitFor<MainPage>();
-        }
-
         /// <summary>The inner view named "txt" of one of the app's own controls.</summary>
         static T Inner<T>(Element root, string control) where T : Element => AppDriver.Find<T>(AppDriver.Find<Element>(root, control), "txt");
 
@@ -80,7 +67,7 @@ namespace ValdaVex.Tests
         /// <summary>Logs in, opens History and taps the transfer's row: its details page, loaded.</summary>
         static TransactionDetails OpenTransfer(AppDriver app, string code)
         {
-            var list = HistoryList(app, LogIn(app));
+            var list = HistoryList(app, app.LogIn(Email, Password));
             app.WaitFor(() => Codes(list).Contains(code), "the transfer is listed");
             TapRow(app, list, Array.IndexOf(Codes(list), code));
             return app.WaitFor<TransactionDetails>(d => d.FindByName<ScrollView>("scroll").IsVisible && d.FindByName<Label>("lblStatus").Text != null);
@@ -110,7 +97,7 @@ namespace ValdaVex.Tests
                     AddPayment(s, i % 4);
                 old = new[] { AddPayment(s, 30).Code, AddPayment(s, 31).Code };
             }).Launch();
-            var list = HistoryList(app, LogIn(app));
+            var list = HistoryList(app, app.LogIn(Email, Password));
             var view = (TransactionView)list.Parent;
 
             app.WaitFor(() => Rows(list).Count == 10, "the first page of the last week is listed");
@@ -258,7 +245,7 @@ namespace ValdaVex.Tests
                 var b = s.AddBeneficiary(Demo(s), "Jose", "Reyes", "+639181112222", "PH", "Friend");
                 b.Status = "Inactive";
             }).Launch();
-            var main = LogIn(app);
+            var main = app.LogIn(Email, Password);
             app.Tap(main.FindByName<Button>("btnBeneficiary"));
             var view = main.FindByName<BeneficiariesView>("beneView");
             var list = view.FindByName<ListView>("list");
@@ -283,7 +270,7 @@ namespace ValdaVex.Tests
         public void ABeneficiaryIsAddedFromAPickedContactWithConsentForABusinessName()
         {
             using var app = new AppDriver().Launch();
-            var main = LogIn(app);
+            var main = app.LogIn(Email, Password);
             app.Tap(main.FindByName<Button>("btnBeneficiary"));
             var view = main.FindByName<BeneficiariesView>("beneView");
             app.WaitFor(() => Rows(view.FindByName<ListView>("list")).Count == 1, "the beneficiaries are listed");
@@ -352,7 +339,7 @@ namespace ValdaVex.Tests
         public void DecliningTheConsentForABusinessNameAddsNoBeneficiary()
         {
             using var app = new AppDriver().Launch();
-            var main = LogIn(app);
+            var main = app.LogIn(Email, Password);
             app.Tap(main.FindByName<Button>("btnBeneficiary"));
             var view = main.FindByName<BeneficiariesView>("beneView");
             app.WaitFor(() => Rows(view.FindByName<ListView>("list")).Count == 1, "the beneficiaries are listed");
@@ -381,7 +368,7 @@ namespace ValdaVex.Tests
         {
             Payment last = null;
             using var app = new AppDriver(s => { AddPayment(s, 3); last = AddPayment(s, 0, "T004"); }).Launch();
-            var main = LogIn(app);
+            var main = app.LogIn(Email, Password);
             var dashboard = main.FindByName<DashboardView>("dashboardView");
             var card = dashboard.FindByName<Frame>("lastTrans");
             app.WaitFor(() => card.IsVisible, "the last transfer is shown");

@@ -11,5 +11,6 @@ trap 'kill $server 2>/dev/null' EXIT
 until curl -s -o /dev/null "http://127.0.0.1:$PORT/api/countries"; do sleep 0.5; done
 export VALDAVEX_API_URL="http://127.0.0.1:$PORT/api/"
 export VALDAVEX_WEB_URL="http://127.0.0.1:$PORT"
+export VALDAVEX_TWITTER_URL="http://127.0.0.1:$PORT/twitter/"
 export VALDAVEX_DATA_DIR="${VALDAVEX_DATA_DIR:-$PWD/.data}"
 dotnet stubs/AndroidLauncher/bin/Debug/net10.0/AndroidLauncher.dll

@@ -1543,6 +1543,15 @@ namespace RemitApi
                 app.MapGet(path, (RequestDelegate)(ctx => Html(ctx, title, "<p>" + WebUtility.HtmlEncode(title) + " — served by the RemitApi stand-in.</p>")));
             }
 
+            // Stands in for the Twitter sign-in service (the app's VALDAVEX_TWITTER_URL points at
+            // /twitter/): a sign-in service is not rebuilt, so every OAuth step is refused and the
+            // sign-in never completes.
+            app.MapPost("/twitter/{**step}", (RequestDelegate)(ctx =>
+            {
+                ctx.Response.StatusCode = 401;
+                return ctx.Response.WriteAsync("sign-in not completed");
+            }));
+
             app.MapGet("/static/{name}", (RequestDelegate)(ctx =>
             {
                 var name = Path.GetFileNameWithoutExtension(ctx.Request.RouteValues["name"]?.ToString() ?? "");

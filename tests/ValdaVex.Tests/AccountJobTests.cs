@@ -368,6 +368,12 @@ namespace ValdaVex.Tests
                 app.Settle();
                 Assert.Same(login, app.Page);
             }
+            // Twitter's sign-in runs on its own page, which the refused request token leaves empty.
+            app.TapGesture(Icon(login, "twitter.png"));
+            var twitter = app.WaitFor<TwitterPage>();
+            app.WaitFor(() => !twitter.FindByName<Loader>("loader").IsVisible, "the Twitter page gave up");
+            Assert.True(Screen.PressBack());
+            app.WaitFor<LoginPage>();
 
             Assert.True(Screen.PressBack());
             app.Tap(Part<Button>(app.WaitFor<StartPage>(), "btnCreateAccount"));

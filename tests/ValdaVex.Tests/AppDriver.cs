@@ -35,6 +35,7 @@ namespace ValdaVex.Tests
             Server = RemitServer.StartAsync("http://127.0.0.1:0").GetAwaiter().GetResult();
             Environment.SetEnvironmentVariable("VALDAVEX_API_URL", Server.ApiBase);
             Environment.SetEnvironmentVariable("VALDAVEX_WEB_URL", Server.Address);
+            Environment.SetEnvironmentVariable("VALDAVEX_TWITTER_URL", Server.Address + "/twitter/");
             DataDir = Path.Combine(Path.GetTempPath(), "valdavex-test-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("VALDAVEX_DATA_DIR", DataDir);
             Environment.SetEnvironmentVariable("VALDAVEX_PICK_FILE", null);

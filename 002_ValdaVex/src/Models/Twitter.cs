@@ -14,7 +14,9 @@ namespace ValdaVex.Models
     /// </summary>
     public class Twitter
     {
-        readonly string baseUrl = "https://api.twitter.com/";
+        // The setting VALDAVEX_TWITTER_URL (an environment variable) points sign-in at another
+        // address; unset, Twitter's own is used.
+        readonly string baseUrl = Environment.GetEnvironmentVariable("VALDAVEX_TWITTER_URL") ?? "https://api.twitter.com/";
         readonly string key = "YOUR_TWITTER_CONSUMER_KEY";
         readonly string secret = "YOUR_TWITTER_CONSUMER_SECRET";
         /// <summary>

@@ -74,11 +74,11 @@ namespace ValdaVex.Tests
             return details;
         }
 
-        // Logs in through StartPage and LoginPage and waits for MainPage.
-        // Logs in, MainPage Send → TransferCalculatorPage with the country and payout method picked.
-        static TransferCalculatorPage OpenCalculator(AppDriver app, string country, string method)
+        // Logs in (the demo user unless another e-mail is given; same password), MainPage Send →
+        // TransferCalculatorPage with the country and payout method picked.
+        static TransferCalculatorPage OpenCalculator(AppDriver app, string country, string method, string email = AppDriver.DemoEmail)
         {
-            app.Tap(app.LogIn().FindByName<Button>("btnSendMoney"));
+            app.Tap(app.LogIn(email).FindByName<Button>("btnSendMoney"));
             var calc = app.WaitFor<TransferCalculatorPage>();
             var countries = calc.FindByName<MaterialDropdown>("txtCountry");
             app.WaitFor(() => countries.ItemsList != null, "the payout countries are listed");
@@ -90,9 +90,9 @@ namespace ValdaVex.Tests
         }
 
         // MainPage Send → TransferCalculatorPage with the country, payout method and payer picked and an amount typed.
-        static TransferCalculatorPage Calculate(AppDriver app, string country, string method, string payerName, string amount, string city = null, string branch = null)
+        static TransferCalculatorPage Calculate(AppDriver app, string country, string method, string payerName, string amount, string city = null, string branch = null, string email = AppDriver.DemoEmail)
         {
-            var calc = OpenCalculator(app, country, method);
+            var calc = OpenCalculator(app, country, method, email);
             var payer = calc.FindByName<MaterialDropdown>("txtPayer");
             app.WaitFor(() => payer.ItemsList?.Any(i => i.name.StartsWith(payerName)) == true, "the payers are listed");
             app.Run(() => payer.Text = payer.ItemsList.First(i => i.name.StartsWith(payerName)).name);
@@ -122,6 +122,13 @@ namespace ValdaVex.Tests
             calc ??= Calculate(app, "Philippines", "Bank", "Luzon Savings Bank", "200");
             app.Tap(calc.FindByName<Button>("btnNext"));
             Answer(app, calc, success: false); // the wallet credit offer: skip
+            ChooseMaria(app);
+            return PickPayin(app, payinMethod);
+        }
+
+        // ReceiverInformation: the saved beneficiary Maria Santos (and her bank account) is chosen and Next tapped.
+        static void ChooseMaria(AppDriver app)
+        {
             var receiver = app.WaitFor<ReceiverInformation>();
             var bene = receiver.FindByName<BorderedDropdown>("txtBene");
             app.WaitFor(() => bene.ItemsList?.Count > 0, "the beneficiaries are listed");
@@ -130,6 +137,11 @@ namespace ValdaVex.Tests
             var first = receiver.FindByName<MaterialEntry>("txtFirstName");
             app.WaitFor(() => first.Text == "Maria" && (!receiver.FindByName<View>("bankStack").IsVisible || account.Text == "001234567890"), "the beneficiary (and bank account) is filled");
             app.Tap(receiver.FindByName<Button>("btnNext"));
+        }
+
+        // PaymentMethodPage: a reason and the payin method are picked; returns the page before Send is tapped.
+        static PaymentMethodPage PickPayin(AppDriver app, string payinMethod)
+        {
             var pay = app.WaitFor<PaymentMethodPage>();
             var methods = pay.FindByName<PayinMethodView>("txtPayinMethod");
             var reasons = pay.FindByName<MaterialDropdown>("txtReasons");
@@ -158,6 +170,45 @@ namespace ValdaVex.Tests
 
             app.TapGesture(details.FindByName<Label>("lblTransCode"));
             app.WaitFor(() => Xamarin.Essentials.Clipboard.GetTextAsync().Result == payment.Code, "the code is copied");
+        }
+
+        [Fact]
+        public void ASenderWithAnIncompleteProfileFillsItInBeforeChoosingHowToPay()
+        {
+            const string email = "ada@valdavex.test";
+            using var app = new AppDriver(s =>
+            {
+                var ada = s.AddUser(email, AppDriver.DemoPassword, "+31612345678", "NL", "PH", "Ada", "Visser"); // no birth date, nationality or address
+                s.VerifyPhone(ada);
+                s.AddDocument(ada);
+                s.AddBeneficiaryBank(s.AddBeneficiary(ada, "Maria", "Santos", "+639171234567", "PH"), "101", "Luzon Savings Bank", "001234567890");
+            }).Launch();
+            app.Tap(Calculate(app, "Philippines", "Bank", "Luzon Savings Bank", "200", email: email).FindByName<Button>("btnNext"));
+            ChooseMaria(app);
+
+            var sender = app.WaitFor<SenderInformationPage>();
+            app.WaitFor(() => sender.FindByName<MaterialEntry>("txtFirstName").Text == "Ada" && sender.FindByName<MaterialDropdown>("txtPOB").ItemsList != null, "the form is loaded");
+            app.Tap(sender.FindByName<FetchifyEntry>("txtGoogleAddress").Children.OfType<Button>().Single());
+            var lookup = app.WaitFor<WebViewPage>(); // the lookup service's page answers with its result address
+            app.Run(() => lookup.FindByName<WebView>("browser").Source = "https://remittance.example/app/fetchify/result?house_no=12&street_address=Prinsengracht&postal_code=1015DV&city=Amsterdam");
+            app.WaitFor<SenderInformationPage>(p => p == sender);
+            app.Run(() =>
+            {
+                sender.FindByName<ValdaVex.Controls.DatePicker>("txtDOB").FindByName<Xamarin.Forms.DatePicker>("datePicker").Date = new DateTime(1985, 3, 21);
+                sender.FindByName<MaterialDropdown>("txtNationality").Text = "Netherlands";
+                sender.FindByName<MaterialDropdown>("txtPOB").Text = "Netherlands";
+                sender.FindByName<MaterialEntry>("txtOccupation").FindByName<Entry>("txt").Text = "Engineer";
+            });
+            app.Tap(sender.FindByName<GenderButton>("txtGender").FindByName<Button>("btnRadioFemale"));
+            app.Tap(sender.FindByName<Button>("btnNext"));
+
+            var pay = PickPayin(app, "Bank Transfer");
+            var user = app.State.UserByEmail(email);
+            Assert.True(app.State.ProfileComplete(user) && app.State.AddressComplete(user), "RemitApi holds the completed profile");
+            Assert.Equal(("1985-03-21", "NL", "Amsterdam", "Prinsengracht", "Engineer"), (user.DateOfBirth, user.Nationality, user.City, user.Street, user.Occupation));
+            app.Tap(pay.FindByName<Button>("btnPaymentMethod"));
+            app.WaitFor<BankTransferDetailsPage>();
+            Assert.Equal(user.Id, app.State.Payments.Single().UserId);
         }
 
         [Fact]

@@ -24,13 +24,7 @@ namespace Android.Runtime
 	public struct JValue
 	{
 		[FieldOffset (0)] readonly bool z;
-		[FieldOffset (0)] readonly sbyte b;
-		[FieldOffset (0)] readonly char c;
-		[FieldOffset (0)] readonly short s;
 		[FieldOffset (0)] readonly int i;
-		[FieldOffset (0)] readonly long j;
-		[FieldOffset (0)] readonly float f;
-		[FieldOffset (0)] readonly double d;
 		[FieldOffset (0)] readonly IntPtr l;
 
 		public JValue (bool value) : this () { z = value; }

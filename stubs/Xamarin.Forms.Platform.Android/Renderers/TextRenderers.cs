@@ -17,89 +17,50 @@ namespace Xamarin.Forms.Platform.Android
 		}
 	}
 
-	public abstract class EntryRendererBase<TControl> : ViewRenderer<Entry, TControl> where TControl : global::Android.Views.View
+	/// <summary>The part Entry and Editor renderers share: a FormsEditText showing the element's text.</summary>
+	public abstract class InputRenderer<TElement> : ViewRenderer<TElement, FormsEditText> where TElement : InputView
 	{
-		protected EntryRendererBase (Context context)
+		protected InputRenderer (Context context)
 			: base (context)
 		{
 		}
 
-		protected abstract TControl CreateNativeControl ();
-
-		protected override void OnElementChanged (ElementChangedEventArgs<Entry> e)
+		protected override void OnElementChanged (ElementChangedEventArgs<TElement> e)
 		{
 			base.OnElementChanged (e);
 			if (e.NewElement == null)
 				return;
 			if (Control == null)
-				SetNativeControl (CreateNativeControl ());
+				SetNativeControl (new FormsEditText (Context));
 			UpdateText ();
 		}
 
 		protected override void OnElementPropertyChanged (object sender, PropertyChangedEventArgs e)
 		{
 			base.OnElementPropertyChanged (sender, e);
-			if (e.PropertyName == Entry.TextProperty.PropertyName)
+			if (e.PropertyName == InputView.TextProperty.PropertyName)
 				UpdateText ();
 		}
 
 		void UpdateText ()
 		{
-			if (Control is TextView text)
-				text.Text = Element?.Text ?? "";
+			Control.Text = Element?.Text ?? "";
 		}
 	}
 
-	public class EntryRenderer : EntryRendererBase<FormsEditText>
+	public class EntryRenderer : InputRenderer<Entry>
 	{
 		public EntryRenderer (Context context)
 			: base (context)
 		{
 		}
-
-		protected override FormsEditText CreateNativeControl () => new FormsEditText (Context);
 	}
 
-	public abstract class EditorRendererBase<TControl> : ViewRenderer<Editor, TControl> where TControl : global::Android.Views.View
-	{
-		protected EditorRendererBase (Context context)
-			: base (context)
-		{
-		}
-
-		protected abstract TControl CreateNativeControl ();
-
-		protected override void OnElementChanged (ElementChangedEventArgs<Editor> e)
-		{
-			base.OnElementChanged (e);
-			if (e.NewElement == null)
-				return;
-			if (Control == null)
-				SetNativeControl (CreateNativeControl ());
-			UpdateText ();
-		}
-
-		protected override void OnElementPropertyChanged (object sender, PropertyChangedEventArgs e)
-		{
-			base.OnElementPropertyChanged (sender, e);
-			if (e.PropertyName == Editor.TextProperty.PropertyName)
-				UpdateText ();
-		}
-
-		void UpdateText ()
-		{
-			if (Control is TextView text)
-				text.Text = Element?.Text ?? "";
-		}
-	}
-
-	public class EditorRenderer : EditorRendererBase<FormsEditText>
+	public class EditorRenderer : InputRenderer<Editor>
 	{
 		public EditorRenderer (Context context)
 			: base (context)
 		{
 		}
-
-		protected override FormsEditText CreateNativeControl () => new FormsEditText (Context);
 	}
 }

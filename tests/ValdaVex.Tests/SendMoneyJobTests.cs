@@ -140,6 +140,18 @@ namespace ValdaVex.Tests
         }
 
         // PaymentMethodPage: a reason and the payin method are picked; returns the page before Send is tapped.
+        // Next on the calculator, the wallet credit offer skipped, then paid by card.
+        static void PayByCardWithoutCredit(AppDriver app, TransferCalculatorPage calc)
+        {
+            app.Tap(calc.FindByName<Button>("btnNext"));
+            Answer(app, calc, success: false); // the wallet credit offer: skip
+            var pay = app.WaitFor<PaymentMethodPage>();
+            var stack = pay.FindByName<PayinMethodView>("txtPayinMethod").FindByName<StackLayout>("stack");
+            app.WaitFor(() => stack.Children.Count > 0, "the payin methods are listed");
+            app.Tap(stack.Children.OfType<PayinMethodItem>().First(m => m.Text == "Debit / Credit Card").FindByName<Button>("btn"));
+            app.Tap(pay.FindByName<Button>("btnPaymentMethod"));
+        }
+
         static PaymentMethodPage PickPayin(AppDriver app, string payinMethod)
         {
             var pay = app.WaitFor<PaymentMethodPage>();
@@ -393,13 +405,7 @@ namespace ValdaVex.Tests
             TypeAmount(app, send, "10");
             var rate = calc.FindByName<Label>("lblRate");
             app.WaitFor(() => send.Text == "10.00" && !string.IsNullOrEmpty(rate.Text), "the top-up of 10 EUR is quoted");
-            app.Tap(calc.FindByName<Button>("btnNext"));
-            Answer(app, calc, success: false); // the wallet credit offer: skip
-            var pay = app.WaitFor<PaymentMethodPage>();
-            var stack = pay.FindByName<PayinMethodView>("txtPayinMethod").FindByName<StackLayout>("stack");
-            app.WaitFor(() => stack.Children.Count > 0, "the payin methods are listed");
-            app.Tap(stack.Children.OfType<PayinMethodItem>().First(m => m.Text == "Debit / Credit Card").FindByName<Button>("btn"));
-            app.Tap(pay.FindByName<Button>("btnPaymentMethod"));
+            PayByCardWithoutCredit(app, calc);
 
             app.WaitFor(() => app.State.Payments.Count == 1, "the top-up is created");
             var payment = app.State.Payments.Single();
@@ -424,13 +430,7 @@ namespace ValdaVex.Tests
             var scroll = calc.FindByName<ScrollView>("scroll");
             app.WaitFor(() => consumer.Text == "Maria Santos" && scroll.IsEnabled && calc.FindByName<Label>("lblTotalDue").Text?.Length > 0, "the bill is found and quoted");
             Assert.Equal(2500m, decimal.Parse(calc.FindByName<AmountEntry>("txtRecAmount").Text, System.Globalization.CultureInfo.InvariantCulture));
-            app.Tap(calc.FindByName<Button>("btnNext"));
-            Answer(app, calc, success: false); // the wallet credit offer: skip
-            var pay = app.WaitFor<PaymentMethodPage>();
-            var stack = pay.FindByName<PayinMethodView>("txtPayinMethod").FindByName<StackLayout>("stack");
-            app.WaitFor(() => stack.Children.Count > 0, "the payin methods are listed");
-            app.Tap(stack.Children.OfType<PayinMethodItem>().First(m => m.Text == "Debit / Credit Card").FindByName<Button>("btn"));
-            app.Tap(pay.FindByName<Button>("btnPaymentMethod"));
+            PayByCardWithoutCredit(app, calc);
 
             app.WaitFor(() => app.State.Payments.Count == 1, "the bill payment is created");
             var payment = app.State.Payments.Single();

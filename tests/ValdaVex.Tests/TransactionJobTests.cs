@@ -20,6 +20,17 @@ namespace ValdaVex.Tests
         #region Helpers
 
         /// <summary>Logs the demo user in through StartPage and LoginPage and waits for the dashboard.</summary>
+        /// <summary>Logs in, Beneficiaries tab → Add; the form once its relationships are loaded.</summary>
+        static AddBenePage OpenAddBeneficiary(AppDriver app)
+        {
+            var main = app.LogIn(Email, Password);
+            app.Tap(main.FindByName<Button>("btnBeneficiary"));
+            var view = main.FindByName<BeneficiariesView>("beneView");
+            app.WaitFor(() => Rows(view.FindByName<ListView>("list")).Count == 1, "the beneficiaries are listed");
+            app.Tap(view.FindByName<Button>("btnAdd"));
+            return app.WaitFor<AddBenePage>(a => a.FindByName<MaterialDropdown>("txtRelationship").ItemsList != null);
+        }
+
         /// <summary>The inner view named "txt" of one of the app's own controls.</summary>
         static T Inner<T>(Element root, string control) where T : Element => AppDriver.Find<T>(AppDriver.Find<Element>(root, control), "txt");
 
@@ -270,12 +281,7 @@ namespace ValdaVex.Tests
         public void ABeneficiaryIsAddedFromAPickedContactWithConsentForABusinessName()
         {
             using var app = new AppDriver().Launch();
-            var main = app.LogIn(Email, Password);
-            app.Tap(main.FindByName<Button>("btnBeneficiary"));
-            var view = main.FindByName<BeneficiariesView>("beneView");
-            app.WaitFor(() => Rows(view.FindByName<ListView>("list")).Count == 1, "the beneficiaries are listed");
-            app.Tap(view.FindByName<Button>("btnAdd"));
-            var add = app.WaitFor<AddBenePage>(a => a.FindByName<MaterialDropdown>("txtRelationship").ItemsList != null);
+            var add = OpenAddBeneficiary(app);
 
             Environment.SetEnvironmentVariable("VALDAVEX_PICK_CONTACT", "{\"GivenName\":\"Rosa\",\"FamilyName\":\"Trading\",\"Phones\":[\"+639175550101\"]}");
             try
@@ -339,12 +345,7 @@ namespace ValdaVex.Tests
         public void DecliningTheConsentForABusinessNameAddsNoBeneficiary()
         {
             using var app = new AppDriver().Launch();
-            var main = app.LogIn(Email, Password);
-            app.Tap(main.FindByName<Button>("btnBeneficiary"));
-            var view = main.FindByName<BeneficiariesView>("beneView");
-            app.WaitFor(() => Rows(view.FindByName<ListView>("list")).Count == 1, "the beneficiaries are listed");
-            app.Tap(view.FindByName<Button>("btnAdd"));
-            var add = app.WaitFor<AddBenePage>(a => a.FindByName<MaterialDropdown>("txtRelationship").ItemsList != null);
+            var add = OpenAddBeneficiary(app);
             app.Run(() =>
             {
                 Inner<Entry>(add, "txtFirstName").Text = "Rosa";

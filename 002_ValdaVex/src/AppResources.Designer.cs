@@ -167,18 +167,6 @@ namespace ValdaVex {
             }
         }
         
-        internal static string agreementRequried {
-            get {
-                return ResourceManager.GetString("agreementRequried", resourceCulture);
-            }
-        }
-        
-        internal static string agreementRequriedDesc {
-            get {
-                return ResourceManager.GetString("agreementRequriedDesc", resourceCulture);
-            }
-        }
-        
         internal static string all {
             get {
                 return ResourceManager.GetString("all", resourceCulture);
@@ -1283,12 +1271,6 @@ namespace ValdaVex {
             }
         }
         
-        internal static string inviteaffriends_lbl_USECREDIT {
-            get {
-                return ResourceManager.GetString("inviteaffriends_lbl_USECREDIT", resourceCulture);
-            }
-        }
-        
         internal static string inviteaFriend {
             get {
                 return ResourceManager.GetString("inviteaFriend", resourceCulture);
@@ -1328,12 +1310,6 @@ namespace ValdaVex {
         internal static string issuingCountry {
             get {
                 return ResourceManager.GetString("issuingCountry", resourceCulture);
-            }
-        }
-        
-        internal static string italyCity {
-            get {
-                return ResourceManager.GetString("italyCity", resourceCulture);
             }
         }
         
@@ -1394,12 +1370,6 @@ namespace ValdaVex {
         internal static string mainLblExchangeRates {
             get {
                 return ResourceManager.GetString("mainLblExchangeRates", resourceCulture);
-            }
-        }
-        
-        internal static string mainLblYourBalance {
-            get {
-                return ResourceManager.GetString("mainLblYourBalance", resourceCulture);
             }
         }
         
@@ -1520,12 +1490,6 @@ namespace ValdaVex {
         internal static string msgExitApp {
             get {
                 return ResourceManager.GetString("msgExitApp", resourceCulture);
-            }
-        }
-        
-        internal static string msgGeneratingTransaction {
-            get {
-                return ResourceManager.GetString("msgGeneratingTransaction", resourceCulture);
             }
         }
         
@@ -2930,12 +2894,6 @@ namespace ValdaVex {
         internal static string validate {
             get {
                 return ResourceManager.GetString("validate", resourceCulture);
-            }
-        }
-        
-        internal static string vaticanCity {
-            get {
-                return ResourceManager.GetString("vaticanCity", resourceCulture);
             }
         }
         

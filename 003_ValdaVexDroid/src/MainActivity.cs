@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
+using Android.Content.PM;
 using Android.OS;
 using Com.Lorbevel.Documentreader.Api;
 using Com.Lorbevel.Documentreader.Api.Completions;
@@ -19,7 +20,12 @@ using Xamarin.Forms.Platform.Android;
 
 namespace ValdaVex.Droid
 {
-    [Activity(Label = "ValdaVex", MainLauncher = true)]
+    [Activity(Label = "ValdaVex", MainLauncher = true, LaunchMode = LaunchMode.SingleTask)]
+    // The e-mailed links (activation, password reset) and the payment and history links on the API's
+    // host open the app, which hands them to App.OnAppLinkRequestReceived.
+    [IntentFilter(new[] { Intent.ActionView }, Categories = new[] { Intent.CategoryDefault, Intent.CategoryBrowsable },
+        DataScheme = "https", DataHost = "api.remitportal.example",
+        DataPathPrefixes = new[] { "/api/user/activate/", "/password/reset/", "/transfer-", "/my-transactions" })]
     public class MainActivity : FormsAppCompatActivity
     {
         /// <summary>

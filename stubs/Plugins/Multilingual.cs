@@ -1,5 +1,6 @@
 // Stands in for Plugin.Multilingual: CrossMultilingual.Current.CurrentCultureInfo reads and really sets the
-// culture of the app (CultureInfo.CurrentCulture / CurrentUICulture, also as the default for new threads).
+// culture of the app (CultureInfo.CurrentCulture / CurrentUICulture, also as the default for new threads),
+// and keeps the culture it was given.
 using System;
 using System.Globalization;
 
@@ -19,11 +20,16 @@ namespace Plugin.Multilingual
 
     internal class MultilingualStandIn : IMultilingual
     {
+        // The culture given, kept as the app's: .NET flows CurrentCulture with the async context, so a
+        // culture set inside an async handler would be undone when the handler returns.
+        CultureInfo culture;
+
         public CultureInfo CurrentCultureInfo
         {
-            get => CultureInfo.CurrentUICulture;
+            get => culture ?? CultureInfo.CurrentUICulture;
             set
             {
+                culture = value;
                 CultureInfo.DefaultThreadCurrentCulture = value;
                 CultureInfo.DefaultThreadCurrentUICulture = value;
                 CultureInfo.CurrentCulture = value;

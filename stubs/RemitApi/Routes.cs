@@ -822,8 +822,17 @@ namespace RemitApi
             bank_id = p.BankId?.ToString(),
             utility_id = (p.Method == "Bill Payment" || p.Method == "Mobile Topup") ? p.BeneficiaryId?.ToString() : null,
             calculation_mode = p.CalcMode.ToString(),
-            reuse_flag = true
+            reuse_flag = CanRepeat(s, p)
         };
+
+        // A transfer can be repeated as it was while its beneficiary is still active and its payer
+        // is still offered for that country and method; otherwise the app opens the calculator.
+        static bool CanRepeat(RemitState s, Payment p)
+        {
+            var payer = s.Payer(p.PayerId);
+            return s.Beneficiaries.Any(b => b.Id == p.BeneficiaryId && b.UserId == p.UserId && b.Status == "Active")
+                && payer != null && payer.Country == p.Country && payer.Method == p.Method;
+        }
 
         #endregion
     }

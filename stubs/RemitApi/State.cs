@@ -86,6 +86,8 @@ namespace RemitApi
         public bool Sending { get; set; }
         public bool Receiving { get; set; }
         public List<string> Cities { get; set; } = new List<string>();
+        /// <summary>The addresses the address lookup finds in this country.</summary>
+        public List<AddressData> Addresses { get; set; } = new List<AddressData>();
 
         /// <summary>City ids are the country's numeric code and the city's position, e.g. "608-2".</summary>
         public string CityId(string city)
@@ -112,6 +114,14 @@ namespace RemitApi
     {
         public decimal UpTo { get; set; }
         public decimal Fee { get; set; }
+    }
+
+    public class AddressData
+    {
+        public string HouseNo { get; set; }
+        public string Street { get; set; }
+        public string PostalCode { get; set; }
+        public string City { get; set; }
     }
 
     public class PayerData
@@ -707,10 +717,9 @@ namespace RemitApi
         public List<ContactRequest> Contacts { get; } = new List<ContactRequest>();
         public List<Certificate> Certificates { get; } = new List<Certificate>();
 
-        /// <summary>When set, the payment gateway page declines every payment.</summary>
-        public bool DeclineGatewayPayments { get; set; }
-        /// <summary>Transaction codes the gateway declines.</summary>
-        public HashSet<string> DeclinedPayments { get; } = new HashSet<string>();
+        /// <summary>The payment gateway is a billing service: it declines every payment (no money
+        /// taken) unless a test's own call sets this. No start, setting or data file sets it.</summary>
+        public bool ApproveGatewayPayments { get; set; }
 
         public OutboxMessage LastSms => Outbox.LastOrDefault(m => m.Channel == "sms");
         public OutboxMessage LastEmail => Outbox.LastOrDefault(m => m.Channel == "email");

@@ -783,6 +783,10 @@ namespace RemitApi
                 var payment = s.PaymentOf(c.User, c.Text("id", "reference"));
                 if (payment == null)
                     return Reply.Fail("The transfer was not found.");
+                // A transfer past its payout (or already closed) can't be cancelled: the refused
+                // request changes nothing.
+                if (!new[] { "T001", "T002", "T003", "T004" }.Contains(payment.Status))
+                    return Reply.Fail("This transfer can no longer be cancelled.");
                 var reasons = c.List("reasons").Select(r => ItemName(s.Data.CancelReasons, r) ?? r).ToList();
                 if (reasons.Count == 0)
                     return Reply.Field("reasons", "Choose at least one reason.");
@@ -803,12 +807,8 @@ namespace RemitApi
                     s.SetStatus(payment, "T006", "The transfer was cancelled." + refund);
                     return Reply.Ok(Views.StatusDetails(s, payment), "Your transfer has been cancelled.");
                 }
-                if (payment.Status == "T003" || payment.Status == "T004")
-                {
-                    s.SetStatus(payment, "T005", "We asked the payout partner to stop the transfer. We will let you know.");
-                    return Reply.Ok(Views.StatusDetails(s, payment), "Your cancellation request has been received.");
-                }
-                return Reply.Fail("This transfer can no longer be cancelled.");
+                s.SetStatus(payment, "T005", "We asked the payout partner to stop the transfer. We will let you know.");
+                return Reply.Ok(Views.StatusDetails(s, payment), "Your cancellation request has been received.");
             });
 
             api.Get("payment/canceling/reasons", c => Reply.Ok(Items(c.State.Data.CancelReasons)));
@@ -1389,8 +1389,10 @@ namespace RemitApi
 
             app.MapGet("/", (RequestDelegate)(ctx => Html(ctx, "RemitApi", "<p>Stand-in for the app's REST server. The API is under /api/.</p>")));
 
-            // The payment page payment/create points to: it takes the payment and redirects to the
-            // app's success address (/transfer-success), or to /transfer-failed with the reason.
+            // The payment page payment/create points to: it declines (no money taken) and redirects
+            // to /transfer-failed with the reason, unless a test approved payments
+            // (ApproveGatewayPayments): then it takes the payment and redirects to the app's success
+            // address (/transfer-success).
             app.MapGet("/gateway/{gateway}", (RequestDelegate)(ctx =>
             {
                 var gateway = ctx.Request.RouteValues["gateway"]?.ToString() ?? "";
@@ -1426,7 +1428,7 @@ namespace RemitApi
                     {
                         target = Failed("The amount does not match the transfer.");
                     }
-                    else if (state.DeclineGatewayPayments || state.DeclinedPayments.Contains(payment.Code))
+                    else if (!state.ApproveGatewayPayments)
                     {
                         target = Failed("The payment was declined. No money was taken.");
                     }
@@ -1466,6 +1468,30 @@ namespace RemitApi
             app.MapGet("/transfer-failed", (RequestDelegate)(ctx => Html(ctx, "Payment failed", "<p>" + WebUtility.HtmlEncode(ctx.Request.Query["gateway_error_message"].ToString()) + "</p>")));
             app.MapGet("/transfer-pending", (RequestDelegate)(ctx => Html(ctx, "Payment pending", "<p>Your payment is being processed.</p>")));
             app.MapGet("/my-transactions", (RequestDelegate)(ctx => Html(ctx, "My transfers", "<p>Open the app to see your transfers.</p>")));
+
+            // The address lookup the app's address entry opens (/app/fetchify?country_code=XX): a
+            // search by postal code or street over the country's addresses in the data file; each
+            // match links to the result address the app reads, and one link lets the user enter the
+            // address by hand, starting from what they typed (as the street).
+            app.MapGet("/app/fetchify", (RequestDelegate)(ctx =>
+            {
+                var iso = ctx.Request.Query["country_code"].ToString();
+                var query = ctx.Request.Query["q"].ToString().Trim();
+                var country = state.Country(iso);
+                string Compact(string text) => Regex.Replace(text ?? "", @"\s", "").ToLowerInvariant();
+                var matches = country == null || query.Length == 0 ? new List<AddressData>() : country.Addresses.Where(a =>
+                    Compact(a.PostalCode).StartsWith(Compact(query)) || (a.Street ?? "").Contains(query, StringComparison.OrdinalIgnoreCase)).ToList();
+                string Link(string text, string href) => "<li><a href=\"" + WebUtility.HtmlEncode(href) + "\">" + WebUtility.HtmlEncode(text) + "</a></li>";
+                string Result(AddressData a) => "/app/fetchify/result?house_no=" + Uri.EscapeDataString(a.HouseNo ?? "") + "&street_address=" + Uri.EscapeDataString(a.Street ?? "")
+                    + "&postal_code=" + Uri.EscapeDataString(a.PostalCode ?? "") + "&city=" + Uri.EscapeDataString(a.City ?? "");
+                var body = new StringBuilder("<form method=\"get\" action=\"/app/fetchify\"><input type=\"hidden\" name=\"country_code\" value=\"" + WebUtility.HtmlEncode(iso)
+                    + "\"><input type=\"text\" name=\"q\" value=\"" + WebUtility.HtmlEncode(query) + "\" placeholder=\"Postal code or street\"><button type=\"submit\">Search</button></form>");
+                if (query.Length > 0)
+                    body.Append(matches.Count == 0 ? "<p>No address found.</p>" : "<ul>" + string.Concat(matches.Select(a => Link($"{a.HouseNo} {a.Street}, {a.PostalCode} {a.City}", Result(a)))) + "</ul>");
+                body.Append("<ul>" + Link("Enter the address manually", Result(new AddressData { Street = query }) + "&manually=true") + "</ul>");
+                return Html(ctx, "Find your address", body.ToString());
+            }));
+            app.MapGet("/app/fetchify/result", (RequestDelegate)(ctx => Html(ctx, "Address chosen", "<p>You can go back to the app.</p>")));
 
             app.MapGet("/password/reset/{token}", (RequestDelegate)(ctx => Html(ctx, "Reset your password", "<p>Open this link on your phone to choose a new password in the app.</p>")));
 

@@ -1,9 +1,12 @@
 // Stands in for Xamarin.Forms.Platform.Android.FormsAppCompatActivity: the Android activity that hosts
 // a Forms application. LoadApplication makes the app current and puts its pages on the stand-in
 // screen; the activity's lifecycle drives the app's as Forms does (OnCreate + OnStart: OnStart of
-// the app; OnStop: OnSleep; OnRestart + OnStart: OnResume); the back key goes to the pages first.
+// the app; OnStop: OnSleep; OnRestart + OnStart: OnResume); the back key goes to the pages first;
+// the address of a VIEW intent (the activity created with one, or given one in OnNewIntent) goes to
+// the app's OnAppLinkRequestReceived.
 using System;
 using Android.App;
+using Android.Content;
 using Android.OS;
 using Android.Runtime;
 
@@ -36,6 +39,21 @@ namespace Xamarin.Forms.Platform.Android
 			Screen.Attach (this, application);
 			if (resumed)
 				Screen.Refresh ();
+			CheckForAppLink (Intent);
+		}
+
+		protected override void OnNewIntent (Intent intent)
+		{
+			base.OnNewIntent (intent);
+			CheckForAppLink (intent);
+		}
+
+		// An activity opened by a link (a VIEW intent with its address) hands the address to the app.
+		void CheckForAppLink (Intent intent)
+		{
+			if (application == null || intent?.Action != Intent.ActionView || intent.Data == null)
+				return;
+			application.SendOnAppLinkRequestReceived (new Uri (intent.DataString));
 		}
 
 		protected override void OnStart ()

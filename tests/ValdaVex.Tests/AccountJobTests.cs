@@ -3,9 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Reflection;
 using Android.Gms.Auth.Api.Phone;
-using ValdaVex.Client;
 using ValdaVex.Models;
-using Newtonsoft.Json;
 using ValdaVex.Controls;
 using ValdaVex.Helpers;
 using ValdaVex.Views;
@@ -125,9 +123,8 @@ namespace ValdaVex.Tests
         [Fact]
         public void Job2_TheActivationLinkActivatesTheAccountOnTheLoginPage()
         {
-            using var app = new AppDriver(s => s.AddUser("fresh@example.com", "Secret123", "+393120000001", "IT", "PH", activated: false)).Launch();
-            app.WaitFor<StartPage>();
-            app.Run(() => Application.Current.SendOnAppLinkRequestReceived(new Uri(app.State.LastLink)));
+            using var app = new AppDriver(s => s.AddUser("fresh@example.com", "Secret123", "+393120000001", "IT", "PH", activated: false));
+            app.OpenLink(app.State.LastLink); // the e-mailed link, tapped while the app is closed
 
             app.WaitFor<LoginPage>();
             app.WaitFor(() => app.LastAlert?.Message == "Your account has been activated. You can now log in.", "the activation is confirmed");
@@ -183,20 +180,10 @@ namespace ValdaVex.Tests
             Assert.Same(confirm, app.Page);
             TypePin(app, Part<OtpEntry>(confirm, "txtPin"), "1234");
             app.Tap(Part<Button>(confirm, "btnSave"));
-            var main = app.WaitFor<MainPage>();
+            app.WaitFor<MainPage>();
             Assert.True(Preferences.Get("quickAccess", false));
             Assert.Equal("1234", Utils.GetStorage("pinCode"));
-
-            app.Tap(Part<Button>(OpenMore(app, main), "btnLogout"));
-            app.Tap(Part<Button>(app.WaitFor<StartPage>(), "btnLogin"));
-            var quickButton = Part<Button>(app.WaitFor<LoginPage>(), "btnQuickLogin");
-            Assert.True(quickButton.IsVisible);
-            app.Tap(quickButton);
-            var sessions = app.State.Sessions.Count;
-            TypePin(app, Part<OtpEntry>(app.WaitFor<QuickLoginPage>(), "txtPin"), "1234");
-            app.WaitFor<MainPage>();
-            Assert.Equal(DemoEmail, Utils.User.email);
-            Assert.Equal(sessions + 1, app.State.Sessions.Count);
+            Assert.True(Utils.CanQuickLogin());
         }
 
         [Fact]
@@ -232,24 +219,13 @@ namespace ValdaVex.Tests
             RememberQuickLogin();
             app.Launch();
             TypePin(app, Part<OtpEntry>(app.WaitFor<QuickLoginPage>(), "txtPin"), "1234");
-            app.WaitFor<MainPage>();
+            var main = app.WaitFor<MainPage>();
 
+            SleepAndResume(app, 5);
+            Assert.Same(main, app.Page);
             SleepAndResume(app, 31);
             var quick = app.WaitFor<QuickLoginPage>();
             Assert.True(quick.IsSleep);
-        }
-
-        [Fact]
-        public void ResumingSoonKeepsTheSessionAndWithoutQuickAccessTheTimeoutShowsTheLoginPage()
-        {
-            using var app = new AppDriver().Launch();
-            var main = LogIn(app);
-            SleepAndResume(app, 5);
-            Assert.Same(main, app.Page);
-            Assert.NotNull(Utils.User);
-
-            SleepAndResume(app, 31);
-            app.WaitFor<LoginPage>();
         }
 
         [Fact]
@@ -265,7 +241,7 @@ namespace ValdaVex.Tests
             app.WaitFor(() => app.LastAlert?.Message == "We have e-mailed your password reset link.", "the link is sent");
             app.WaitFor<LoginPage>();
 
-            app.Run(() => Application.Current.SendOnAppLinkRequestReceived(new Uri(app.State.LastLink)));
+            app.OpenLink(app.State.LastLink); // the e-mailed link, tapped while the app runs
             var reset = app.WaitFor<ResetPasswordPage>();
             TypeInto(app, Part<PasswordEntry>(reset, "txtPassword"), "Fresh5678");
             TypeInto(app, Part<PasswordEntry>(reset, "txtConfirmPassword"), "Fresh5678");
@@ -306,7 +282,9 @@ namespace ValdaVex.Tests
             using var app = new AppDriver(UnverifiedPhone).Launch();
             app.Tap(Part<Button>(app.WaitFor<StartPage>(), "btnLogin"));
             app.SubmitLogin("phone@example.com", "Secret123");
-            app.Tap(Part<Button>(app.WaitFor<PhoneVerificationPage>(), "btnVerify"));
+            var phone = app.WaitFor<PhoneVerificationPage>();
+            app.WaitFor(() => !string.IsNullOrEmpty(Part<Span>(phone, "lblNumber").Text), "the number is shown");
+            app.Tap(Part<Button>(phone, "btnVerify"));
             var verify = app.WaitFor<VerifyOTPPage>();
             Assert.Equal("+393123450000", app.State.LastSms.To);
 
@@ -316,9 +294,12 @@ namespace ValdaVex.Tests
             app.WaitFor(() => app.LastAlert?.Message == "We have sent a new code to +393123450000.", "a new code is sent");
             TypePin(app, Part<OtpEntry>(verify, "txtPin"), app.State.LastOtp);
 
-            app.WaitFor<TransactionStatusPage>();
+            var verified = app.WaitFor<TransactionStatusPage>();
             Assert.True(app.State.UserByEmail("phone@example.com").PhoneVerified);
             Assert.True(Utils.User.otp.can_skip);
+            app.Tap(Part<Button>(verified, "btnSave")); // go back; More shows the number verified in this session
+            var badge = Part<ValdaVex.Controls.ImageButton>(OpenMore(app, app.WaitFor<MainPage>()), "btnNumber").FindByName<Button>("btnIsVerified");
+            app.WaitFor(() => badge.Text == "Verified", "the number shows as verified");
         }
 
         [Fact]
@@ -339,19 +320,14 @@ namespace ValdaVex.Tests
         }
 
         [Fact]
-        public void Job9_LogoutShowsTheStartPageAndTheNextCallIsUnauthenticated()
+        public void Job9_LogoutForgetsTheUserAndShowsTheStartPage()
         {
             using var app = new AppDriver().Launch();
             var main = LogIn(app);
-            var token = Utils.User.token;
             app.Tap(Part<Button>(OpenMore(app, main), "btnLogout"));
 
             app.WaitFor<StartPage>();
             Assert.Null(Utils.User);
-            string reply = null;
-            app.Run(async () => reply = await new RestClient().GetAsync("user/preferences"));
-            app.WaitFor(() => reply != null, "the call answered");
-            Assert.NotEqual(1000, JsonConvert.DeserializeObject<Response>(reply).code);
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using JavaSdks;
 using SkiaSharp;
 using ValdaVex.Controls;
 using ValdaVex.Helpers;
@@ -11,19 +10,10 @@ using Xunit;
 
 namespace ValdaVex.Tests
 {
-    // The Android head: the start through MainActivity, its native services and renderers, and the
-    // two SDK bindings joined to it.
+    // The Android head: its native services and renderers (the start through MainActivity and the
+    // two SDK bindings are walked by the job tests).
     public class AndroidHeadTests
     {
-        [Fact]
-        public void TheAppStartsThroughMainActivityOnItsFirstPageWithTheServersCountry()
-        {
-            using var app = new AppDriver().Launch();
-            app.WaitFor<StartPage>();
-            app.WaitFor(() => Utils.IpCountryCode == app.State.Settings.DefaultGeoCountry, "user/country answered");
-            Assert.Contains(Screen.Shown, p => p is StartPage);
-        }
-
         [Fact]
         public void CompressImageReencodesPicturesAndLeavesPdfsAlone()
         {
@@ -57,31 +47,6 @@ namespace ValdaVex.Tests
                 Assert.Equal((0, 0, 0, 0), (control.PaddingLeft, control.PaddingTop, control.PaddingRight, control.PaddingBottom));
                 Assert.Null(control.Background);
             }
-        }
-
-        [Fact]
-        public void AFraudCheckReachesTheFraudSdkWithTheUserAndTransaction()
-        {
-            using var app = new AppDriver().Launch();
-            var before = FraudEngineStandIn.Checks.Count;
-            app.Run(() => AppServices.PerformFraudCheck("C-1042", "VX7781"));
-            app.WaitFor(() => FraudEngineStandIn.Checks.Count > before, "the fraud check ran");
-            var check = FraudEngineStandIn.Checks.Last();
-            Assert.Contains("C-1042", check.CustomVariables.Values);
-            Assert.Contains("VX7781", check.CustomVariables.Values);
-            Assert.True(check.ResultDelivered);
-        }
-
-        [Fact]
-        public void ADocumentScanEndsWithNothingBecauseTheReadersLicenceIsRefused()
-        {
-            using var app = new AppDriver().Launch();
-            var refusals = DocumentReaderStandIn.Refusals.Count;
-            System.Threading.Tasks.Task<ValdaVex.Models.DocumentData> scan = null;
-            app.Run(() => scan = AppServices.ScanDocument());
-            app.WaitFor(() => scan.IsCompleted, "the scan answered");
-            Assert.Null(scan.Result);
-            Assert.Equal(refusals + 1, DocumentReaderStandIn.Refusals.Count);
         }
     }
 }

@@ -44,13 +44,48 @@ namespace ValdaVex.Tests
             seed?.Invoke(State);
         }
 
-        /// <summary>Opens the app as the launcher does and waits for its first page.</summary>
-        public AppDriver Launch()
+        /// <summary>Opens the app from its icon through the launcher and waits for its first page.</summary>
+        public AppDriver Launch() => Open(null);
+
+        /// <summary>
+        /// The user taps <paramref name="link"/> in a mail: the launcher opens the app with it (a VIEW
+        /// intent), or hands it to the app that runs.
+        /// </summary>
+        public AppDriver OpenLink(string link) => Open(link);
+
+        AppDriver Open(string link)
         {
-            Activity = ActivityThread.Launch(new MainActivity());
+            var running = Activity != null && !Activity.IsDestroyed;
+            Activity = AndroidLauncher.Program.Open(link);
+            if (running)
+                return this;
             WaitFor(() => Screen.Current != null, "the app shows a page");
             ForgetEarlierApps();
             return this;
+        }
+
+        /// <summary>The user closes the app and opens it again, on the same phone and server.</summary>
+        public AppDriver Restart()
+        {
+            Run(() => Activity.Finish());
+            WaitFor(() => Activity.IsDestroyed, "the app is closed");
+            Utils.User = null;
+            Screen.Clear();
+            return Launch();
+        }
+
+        /// <summary>
+        /// On the address lookup page shown (RemitApi's), the user searches <paramref name="query"/>
+        /// and taps the first match containing <paramref name="choice"/>.
+        /// </summary>
+        public void LookUpAddress(string query, string choice)
+        {
+            var view = WaitFor<WebViewPage>().FindByName<WebView>("browser");
+            WaitFor(() => Platform.GetRenderer(view) is WebViewRenderer r && r.Control.Content?.Contains("<form") == true, "the lookup page is loaded");
+            var browser = ((WebViewRenderer)Platform.GetRenderer(view)).Control;
+            Run(() => Assert.True(browser.SubmitForm(new Dictionary<string, string> { ["q"] = query }), "the lookup page has a search form"));
+            WaitFor(() => browser.Content?.Contains(System.Net.WebUtility.HtmlEncode(choice)) == true, "'" + choice + "' is found");
+            Run(() => Assert.True(browser.TapLink(choice), "'" + choice + "' is a link"));
         }
 
         /// <summary>

@@ -187,10 +187,9 @@ namespace ValdaVex.Tests
         }
 
         [Fact]
-        public void ChangingTheLanguageStoresItAppliesTheCultureAndRebuildsTheMainPage()
+        public void ChoosingAnotherLanguageInSettingsShowsTheAppInItAlsoAfterARestart()
         {
             var culture = Plugin.Multilingual.CrossMultilingual.Current.CurrentCultureInfo;
-            var locale = Utils.Locale;
             try
             {
                 using var app = Start();
@@ -203,17 +202,19 @@ namespace ValdaVex.Tests
                 var languages = app.WaitFor<SelectionPage>().FindByName<ListView>("list");
                 app.Run(() => languages.SelectedItem = ((IEnumerable<DataItem>)languages.ItemsSource).First(l => l.id == "it"));
 
-                app.WaitFor<MainPage>(p => p != main);
+                var rebuilt = app.WaitFor<MainPage>(p => p != main);
                 Assert.Equal("it", Preferences.Get("locale", ""));
-                var resourcesCulture = (System.Globalization.CultureInfo)typeof(App).Assembly.GetType("ValdaVex.AppResources")
-                    .GetProperty("Culture", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-                Assert.Equal("it", resourcesCulture.Name);
-                Assert.Single(Application.Current.MainPage.Navigation.NavigationStack);
+                FindView<Label>(rebuilt, l => l.Text == "Invia denaro");
+                app.Tap(rebuilt.FindByName<Button>("btnMore"));
+                app.WaitFor<MorePage>();
+                TapRow(app, "Impostazioni");
+                app.WaitFor<SettingsPage>();
+
+                Assert.Equal("Accedi", app.Restart().WaitFor<StartPage>().FindByName<Button>("btnLogin").Text);
             }
             finally
             {
                 Plugin.Multilingual.CrossMultilingual.Current.CurrentCultureInfo = culture;
-                Utils.Locale = locale;
             }
         }
 

@@ -92,51 +92,33 @@ namespace ValdaVex.Tests
             Assert.Null(Ada(app).Nationality);
         }
 
-        // More → Address → the lookup; the lookup's web page answers by sending the browser to
-        // its result address (the test plays that page: the service itself cannot be had here).
-        static AddressPage LookUpAddress(AppDriver app, string resultQuery)
+        [Fact]
+        public void TheAddressIsFoundOnTheLookupPageOrEnteredByHandAndTheFoundOneIsSavedAsLookedUp()
         {
+            using var app = LoggedIn();
             var page = OpenFromMore<AddressPage>(app, T("address"));
             app.WaitFor(() => page.FindByName<MaterialDropdown>("txtCity").ItemsList != null, "the address page is loaded");
             var lookup = page.FindByName<FetchifyEntry>("txtGoogleAddress");
-            app.Tap(lookup.Children.OfType<Button>().Single());
-            var web = app.WaitFor<WebViewPage>();
-            app.Run(() => web.FindByName<WebView>("browser").Source = "https://remittance.example/app/fetchify/result?" + resultQuery);
-            return app.WaitFor<AddressPage>(p => p == page);
-        }
-
-        [Fact]
-        public void AnAddressEnteredByHandWithTheCityPickedIsSaved()
-        {
-            using var app = LoggedIn();
-            var page = LookUpAddress(app, "house_no=&postal_code=&city=&street_address=Keizersgracht&manually=true");
-            Assert.False(page.FindByName<FetchifyEntry>("txtGoogleAddress").IsVisible);
             var street = page.FindByName<MaterialEntry>("txtAddress");
-            Assert.Equal("Keizersgracht", street.Text);
-            app.Run(() =>
-            {
-                page.FindByName<MaterialEntry>("txtHouseNo").FindByName<Entry>("txt").Text = "221";
-                page.FindByName<MaterialEntry>("txtPostalCode").FindByName<Entry>("txt").Text = "1016DK";
-                page.FindByName<MaterialDropdown>("txtCity").Text = "Amsterdam";
-            });
+
+            app.Tap(lookup.Children.OfType<Button>().Single());
+            app.LookUpAddress("Nowhere Lane", "Enter the address manually");
+            app.WaitFor<AddressPage>(p => p == page);
+            Assert.False(lookup.IsVisible);
+            Assert.True(street.Enabled && street.IsVisible);
+            Assert.Equal("Nowhere Lane", street.Text);
+
+            app.TapGesture(page.FindByName<Label>("lblFindAddress"));
+            app.Tap(lookup.Children.OfType<Button>().Single());
+            app.LookUpAddress("Prinsengracht", "12 Prinsengracht");
+            app.WaitFor<AddressPage>(p => p == page);
+            Assert.Equal("12, Prinsengracht, 1015DV, Amsterdam", lookup.Text);
+            Assert.False(street.Enabled);
             app.Tap(page.FindByName<Button>("btnUpdate"));
             app.WaitFor(() => Screen.Current is MorePage, "the page closes after saving");
             Assert.Contains(Screen.Alerts, a => a.Title == T("success") && a.Message == "Your address has been updated.");
             var ada = Ada(app);
-            Assert.Equal(("NL", "Amsterdam", "Keizersgracht", "221", "1016DK", 0), (ada.AddressCountry, ada.City, ada.Street, ada.House, ada.PostalCode, ada.GoogleCheck));
-        }
-
-        [Fact]
-        public void ALookedUpAddressFillsAndLocksItsPartsAndIsSavedAsLookedUp()
-        {
-            using var app = LoggedIn();
-            var page = LookUpAddress(app, "house_no=12&street_address=Prinsengracht&postal_code=1015DV&city=Amsterdam");
-            Assert.Equal("12, Prinsengracht, 1015DV, Amsterdam", page.FindByName<FetchifyEntry>("txtGoogleAddress").Text);
-            Assert.False(page.FindByName<MaterialEntry>("txtAddress").Enabled);
-            app.Tap(page.FindByName<Button>("btnUpdate"));
-            app.WaitFor(() => Screen.Current is MorePage, "the page closes after saving");
-            var ada = Ada(app);
-            Assert.Equal(("Amsterdam", "Prinsengracht", "12", "1015DV"), (ada.City, ada.Street, ada.House, ada.PostalCode));
+            Assert.Equal(("NL", "Amsterdam", "Prinsengracht", "12", "1015DV"), (ada.AddressCountry, ada.City, ada.Street, ada.House, ada.PostalCode));
             Assert.Equal(("12, Prinsengracht, 1015DV, Amsterdam", 1), (ada.GoogleAddress, ada.GoogleCheck));
         }
 

@@ -165,16 +165,17 @@ namespace ValdaVex.Tests
         }
 
         [Fact]
-        public void SendMoneyToABankAccountByBankTransferShowsOurBankDetailsAndRunsTheFraudCheck()
+        public void SendMoneyForCashPickupByBankTransferShowsOurBankDetailsAndTheCodeAndRunsTheFraudCheck()
         {
             using var app = new AppDriver().Launch();
-            var pay = ToPaymentMethod(app, "Bank Transfer");
+            var calc = Calculate(app, "Philippines", "Cash", "Bayan Cash Pickup", "150", city: "Manila", branch: "Bayan Tondo");
+            var pay = ToPaymentMethod(app, "Bank Transfer", calc);
             var checks = FraudEngineStandIn.Checks.Count;
             app.Tap(pay.FindByName<Button>("btnPaymentMethod"));
 
             var details = app.WaitFor<BankTransferDetailsPage>();
             var payment = app.State.Payments.Single();
-            Assert.Equal(("101", "001234567890", 200m, "1", "T001"), (payment.PayerId, payment.BankAccount, payment.Src, payment.PayinMethodId, payment.Status));
+            Assert.Equal(("102", "S1022", 150m, "1", "T001"), (payment.PayerId, payment.StationId, payment.Src, payment.PayinMethodId, payment.Status));
             Assert.Equal(payment.Code, details.FindByName<Label>("lblTransCode").Text);
             app.WaitFor(() => details.FindByName<StackLayout>("banksStack").Children.OfType<BankDetails>().Any(), "our bank account is shown");
             app.WaitFor(() => FraudEngineStandIn.Checks.Count > checks, "the fraud check ran");
@@ -190,7 +191,8 @@ namespace ValdaVex.Tests
             const string email = "ada@valdavex.test";
             using var app = new AppDriver(s =>
             {
-                var ada = s.AddUser(email, AppDriver.DemoPassword, "+31612345678", "NL", "PH", "Ada", "Visser"); // no birth date, nationality or address
+                var ada = s.AddUser(email, AppDriver.DemoPassword, "+31612345678", "NL", "PH", "Ada", "Visser"); // no birth date or nationality
+                (ada.AddressCountry, ada.City, ada.Street, ada.House, ada.PostalCode) = ("NL", "Utrecht", "Oudegracht", "2", "3511AA");
                 s.VerifyPhone(ada);
                 s.AddDocument(ada);
                 s.AddBeneficiaryBank(s.AddBeneficiary(ada, "Maria", "Santos", "+639171234567", "PH"), "101", "Luzon Savings Bank", "001234567890");
@@ -199,11 +201,13 @@ namespace ValdaVex.Tests
             ChooseMaria(app);
 
             var sender = app.WaitFor<SenderInformationPage>();
-            app.WaitFor(() => sender.FindByName<MaterialEntry>("txtFirstName").Text == "Ada" && sender.FindByName<MaterialDropdown>("txtPOB").ItemsList != null, "the form is loaded");
+            var street = sender.FindByName<MaterialEntry>("txtAddress");
+            app.WaitFor(() => sender.FindByName<MaterialEntry>("txtFirstName").Text == "Ada" && street.Text == "Oudegracht", "the saved profile and address are loaded");
+            app.TapGesture(sender.FindByName<Label>("lblFindAddress")); // another address, from the lookup
             app.Tap(sender.FindByName<FetchifyEntry>("txtGoogleAddress").Children.OfType<Button>().Single());
-            var lookup = app.WaitFor<WebViewPage>(); // the lookup service's page answers with its result address
-            app.Run(() => lookup.FindByName<WebView>("browser").Source = "https://remittance.example/app/fetchify/result?house_no=12&street_address=Prinsengracht&postal_code=1015DV&city=Amsterdam");
+            app.LookUpAddress("1015 DV", "12 Prinsengracht");
             app.WaitFor<SenderInformationPage>(p => p == sender);
+            Assert.Equal("Prinsengracht", street.Text);
             app.Run(() =>
             {
                 sender.FindByName<ValdaVex.Controls.DatePicker>("txtDOB").FindByName<Xamarin.Forms.DatePicker>("datePicker").Date = new DateTime(1985, 3, 21);
@@ -217,7 +221,7 @@ namespace ValdaVex.Tests
             var pay = PickPayin(app, "Bank Transfer");
             var user = app.State.UserByEmail(email);
             Assert.True(app.State.ProfileComplete(user) && app.State.AddressComplete(user), "RemitApi holds the completed profile");
-            Assert.Equal(("1985-03-21", "NL", "Amsterdam", "Prinsengracht", "Engineer"), (user.DateOfBirth, user.Nationality, user.City, user.Street, user.Occupation));
+            Assert.Equal(("1985-03-21", "NL", "Amsterdam", "Prinsengracht", "12", "Engineer"), (user.DateOfBirth, user.Nationality, user.City, user.Street, user.House, user.Occupation));
             app.Tap(pay.FindByName<Button>("btnPaymentMethod"));
             app.WaitFor<BankTransferDetailsPage>();
             Assert.Equal(user.Id, app.State.Payments.Single().UserId);
@@ -226,7 +230,7 @@ namespace ValdaVex.Tests
         [Fact]
         public void SendMoneyPaidThroughTheGatewayEndsOnTheStatusPageWithThePaymentTaken()
         {
-            using var app = new AppDriver().Launch();
+            using var app = new AppDriver(s => s.ApproveGatewayPayments = true).Launch();
             var pay = ToPaymentMethod(app, "Instant Bank Payment");
             var checks = FraudEngineStandIn.Checks.Count;
             app.Tap(pay.FindByName<Button>("btnPaymentMethod"));
@@ -249,6 +253,7 @@ namespace ValdaVex.Tests
             {
                 card = new RemitApi.Card { Id = s.NextId(), UserId = s.Users.Single(u => u.Email == "demo@valdavex.test").Id, Brand = "Visa", Last4 = "1111", Expiry = "12/30" };
                 s.Cards.Add(card);
+                s.ApproveGatewayPayments = true;
             }).Launch();
             var pay = ToPaymentMethod(app, "Debit / Credit Card");
             app.Tap(pay.FindByName<Button>("btnPaymentMethod"));
@@ -292,11 +297,11 @@ namespace ValdaVex.Tests
 
             app.WaitFor<TransactionStatusPage>();
             Assert.Contains(Screen.Alerts, a => a.Message.Contains(earlier.Code));
-            Assert.Equal(("T002", "3"), (app.State.Payments.Single().Status, earlier.PayinMethodId));
+            Assert.Equal((earlier, "3"), (app.State.Payments.Single(), earlier.PayinMethodId));
         }
 
         [Fact]
-        public void PayAgainAnUnpaidTransferGoesThroughTheGatewayAndMarksItPaid()
+        public void PayAgainAnUnpaidTransferWhichTheGatewayDeclinesShowsTheFailedPageAndLeavesItUnpaid()
         {
             RemitApi.Payment unpaid = null;
             using var app = new AppDriver(s => unpaid = SeedUnpaidTransfer(s, DateTime.Now.AddHours(-3))).Launch();
@@ -312,8 +317,10 @@ namespace ValdaVex.Tests
             app.Tap(pay.FindByName<Button>("btnPaymentMethod"));
 
             var status = app.WaitFor<TransactionStatusPage>();
-            Assert.Equal(unpaid.Code, status.TransactionCode);
-            Assert.Equal(("T002", "3"), (unpaid.Status, unpaid.PayinMethodId));
+            Assert.Equal((string)new TranslateExtension { Text = "transFailed" }.ProvideValue(null), status.FindByName<Label>("txtHeading").Text);
+            Assert.Equal(("T001", "3", (DateTime?)null), (unpaid.Status, unpaid.PayinMethodId, unpaid.PaidAt));
+            Assert.Contains("Payment failed", unpaid.Timeline.Select(t => t.Name));
+            Assert.Empty(app.State.GatewaySessions);
             Assert.Single(app.State.Payments);
         }
 
@@ -336,6 +343,22 @@ namespace ValdaVex.Tests
             var again = app.State.Payments.Single(p => p != earlier);
             Assert.Equal((earlier.BeneficiaryId, earlier.BankId, 200m, "1"), (again.BeneficiaryId, again.BankId, again.Src, again.PayinMethodId));
             Assert.Equal(again.Code, bankDetails.FindByName<Label>("lblTransCode").Text);
+        }
+
+        [Fact]
+        public void RepeatATransferWhoseBeneficiaryIsNoLongerActiveOpensTheCalculatorWithItsAmount()
+        {
+            RemitApi.Payment earlier = null;
+            using var app = new AppDriver(s =>
+            {
+                earlier = SeedUnpaidTransfer(s, DateTime.Now.AddHours(-3));
+                s.Beneficiaries.Single(b => b.Id == earlier.BeneficiaryId).Status = "Inactive";
+            }).Launch();
+            app.Tap(OpenTransfer(app, earlier.Code).FindByName<Button>("btnReuse"));
+
+            var calc = app.WaitFor<TransferCalculatorPage>();
+            app.WaitFor(() => calc.FindByName<AmountEntry>("txtSendAmount").Text == "200.00", "the earlier amount is filled in");
+            Assert.Single(app.State.Payments);
         }
 
         [Fact]
@@ -367,19 +390,6 @@ namespace ValdaVex.Tests
             app.Tap(apply);
             app.WaitFor(() => apply.Text != applyText && !string.IsNullOrWhiteSpace(oldTotal.Text), "the credit is applied");
             Assert.Equal(200m + fee - 5m, decimal.Parse(total.Text, System.Globalization.CultureInfo.InvariantCulture));
-        }
-
-        [Fact]
-        public void SendMoneyForCashPickupAtAChosenPickupPoint()
-        {
-            using var app = new AppDriver().Launch();
-            var calc = Calculate(app, "Philippines", "Cash", "Bayan Cash Pickup", "150", city: "Manila", branch: "Bayan Tondo");
-            var pay = ToPaymentMethod(app, "Bank Transfer", calc);
-            app.Tap(pay.FindByName<Button>("btnPaymentMethod"));
-
-            app.WaitFor<BankTransferDetailsPage>();
-            var payment = app.State.Payments.Single();
-            Assert.Equal(("102", "S1022", 150m), (payment.PayerId, payment.StationId, payment.Src));
         }
 
         [Fact]

@@ -52,9 +52,11 @@ namespace ValdaVex.Controls
                     Analytics.TrackEvent("Google Address - Chat Button Clicked");
                     // The page is handed the inner entry itself, so it can write the chosen
                     // address straight into it. The country code is appended to the query as is.
+                    // The lookup is on the site the setting VALDAVEX_WEB_URL names (as WebViewPage's
+                    // pages are); unset, on the constant's.
                     var webView = new WebViewPage
                     {
-                        WebURL = "https://remittance.example/app/fetchify?country_code=" + CountryISO,
+                        WebURL = (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("VALDAVEX_WEB_URL")) ? "https://remittance.example" : Environment.GetEnvironmentVariable("VALDAVEX_WEB_URL")) + "/app/fetchify?country_code=" + CountryISO,
                         txt = txt,
                         PageTitle = AppResources.enterAddress
                     };

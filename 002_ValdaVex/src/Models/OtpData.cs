@@ -9,6 +9,11 @@ namespace ValdaVex.Models
         public string message { get; set; }
         public bool can_skip { get; set; }
         public bool force { get; set; }
-        public bool isVerifed { get; set; }
+        bool verified;
+        /// <summary>
+        /// Verified as the server says, or once a verification time is set (VerifyOTPPage sets it
+        /// after a right code).
+        /// </summary>
+        public bool isVerifed { get => verified || !string.IsNullOrEmpty(phone_verified_at); set => verified = value; }
     }
 }

@@ -77,7 +77,7 @@ namespace ValdaVex.Views
             // Tapping a picker reloads all lists and saved values, not just this one.
             txtNationality.OnClicked = (object sender, EventArgs e) =>
             {
-                InitializeData();
+                GetDropdownData();
             };
 
             txtNationality.OnSelectionChanged = async (object s, EventArgs e) =>
@@ -120,7 +120,7 @@ namespace ValdaVex.Views
 
             txtCountry.OnClicked = (object sender, EventArgs e) =>
             {
-                InitializeData();
+                GetDropdownData();
             };
 
             txtCountry.OnSelectionChanged = async (object s, EventArgs e) =>
@@ -182,7 +182,7 @@ namespace ValdaVex.Views
 
             txtPOB.OnClicked = (object sender, EventArgs e) =>
             {
-                InitializeData();
+                GetDropdownData();
             };
 
             txtPOB.OnSelectionChanged = async (object s, EventArgs e) =>
@@ -301,7 +301,7 @@ namespace ValdaVex.Views
                 {
                     // Pressing Next before the lists have loaded retries the load instead of
                     // validating against empty pickers.
-                    InitializeData();
+                    GetDropdownData();
                 }
             };
         }
@@ -313,7 +313,7 @@ namespace ValdaVex.Views
         protected override void OnAppearing()
         {
             Analytics.TrackEvent("Sender Information Page Appeared");
-            if (!IsInitialized) InitializeData();
+            if (!IsInitialized) GetDropdownData();
         }
 
         /// <summary>

@@ -326,33 +326,5 @@ namespace ValdaVex.Views
             // value for the running platform, while plain strings are returned as they are.
             return value is OnPlatform<string> onPlatform ? (string)onPlatform : (string)value;
         }
-
-        async void BtnChat_Clicked(object sender, EventArgs e)
-        {
-            Microsoft.AppCenter.Analytics.Analytics.TrackEvent("Support Page - Chat Button Clicked");
-
-            // The chat page opens only when the connection check passes; the analytics event is
-            // still recorded on an offline tap.
-            if (Connectivity.NetworkAccess.Equals(NetworkAccess.Internet))
-            {
-                await Navigation.PushAsync(new WebViewPage { PageTitle = AppResources.chatTitle });
-            }
-        }
-
-        void BtnPhone_Clicked(object sender, EventArgs e)
-        {
-            PhoneDialer.Open(Utils.User?.helpline);
-        }
-
-        async void BtnFaq_ClickedAsync(object sender, EventArgs e)
-        {
-            // Disabling the scroll view also disables the FAQ frame through its IsEnabled binding,
-            // so the FAQ button cannot start a second push while this one runs.
-            scrollView.IsEnabled = false;
-
-            await Navigation.PushAsync(new WebViewPage { PageTitle = btnFaq.Text });
-
-            scrollView.IsEnabled = true;
-        }
     }
 }

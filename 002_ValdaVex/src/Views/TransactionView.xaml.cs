@@ -77,36 +77,7 @@ namespace ValdaVex.Views
                 }
                 catch { }
             };
-            btnSend.Clicked += async (s, e) =>
-            {
-                Analytics.TrackEvent("Trx List - Search Button Click");
-                try
-                {
-                    // The same button toggles: the first press shows the date picker and clears
-                    // the list, the second hides it and loads transactions.
-                    if (!datePeriod.IsVisible)
-                    {
-                        list.IsRefreshing = true;
-                        list.ItemsSource = null;
-                        IsInitialized = true;
-                        btnSend.IsVisible = true;
-                        datePeriod.IsVisible = true;
-
-                    }
-                    else
-                    {
-                        btnSend.IsVisible = false;
-                        datePeriod.IsVisible = false;
-                        list.IsRefreshing = true;
-                        list.ItemsSource = null;
-                        // The user's ticket_id is passed without a null check; an exception here
-                        // is swallowed, so the list stays empty.
-                        list.ItemsSource = await model.GetTransactions(Utils.User.ticket_id);
-                    }
-                }
-                catch { }
-
-            };
+            btnSend.Clicked += SendBtn_ClickedAsync;
             lblFrom.TextChanged += (s, e) =>
             {
                 txtFrom.Text = lblFrom.Text;

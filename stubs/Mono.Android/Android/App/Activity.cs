@@ -57,6 +57,7 @@ namespace Android.App
 		internal void PerformStop () => OnStop ();
 		internal void PerformDestroy () => OnDestroy ();
 		internal void PerformActivityResult (int requestCode, Result resultCode, Intent data) => OnActivityResult (requestCode, resultCode, data);
+		internal void PerformNewIntent (Intent intent) => OnNewIntent (intent);
 
 		protected virtual void OnCreate (Bundle savedInstanceState)
 		{
@@ -87,6 +88,11 @@ namespace Android.App
 		}
 
 		protected virtual void OnActivityResult (int requestCode, Result resultCode, Intent data)
+		{
+		}
+
+		/// <summary>A new intent for this running (single-task or single-top) activity.</summary>
+		protected virtual void OnNewIntent (Intent intent)
 		{
 		}
 

@@ -80,6 +80,23 @@ namespace Android.App
 			return activity;
 		}
 
+		/// <summary>Delivers <paramref name="intent"/> to the running <paramref name="activity"/>, as
+		/// Android does for a single-task activity: paused, OnNewIntent, resumed (restarted first
+		/// when stopped).</summary>
+		public static void NewIntent (Activity activity, Intent intent)
+		{
+			Looper.MainLooper.Post (() => {
+				Pause (activity);
+				if (activity.LifecycleState == State.Stopped) {
+					activity.PerformRestart ();
+					activity.PerformStart ();
+					activity.LifecycleState = State.Started;
+				}
+				activity.PerformNewIntent (intent);
+				Resume (activity);
+			});
+		}
+
 		static void Create (Activity activity)
 		{
 			lock (Sync)

@@ -34,6 +34,7 @@ namespace Android.App
 		public bool MainLauncher { get; set; }
 		public bool Exported { get; set; }
 		public string Name { get; set; }
+		public Android.Content.PM.LaunchMode LaunchMode { get; set; }
 	}
 
 	/// <summary>Declares the intents a component receives.</summary>
@@ -48,5 +49,21 @@ namespace Android.App
 		public string [] Actions { get; }
 		public string [] Categories { get; set; }
 		public int Priority { get; set; }
+		public string DataScheme { get; set; }
+		public string DataHost { get; set; }
+		public string [] DataPathPrefixes { get; set; }
+	}
+}
+
+namespace Android.Content.PM
+{
+	/// <summary>How an activity is started: a single-task (or single-top) activity that is running gets
+	/// a new intent in OnNewIntent instead of a second instance.</summary>
+	public enum LaunchMode
+	{
+		Multiple = 0,
+		SingleTop = 1,
+		SingleTask = 2,
+		SingleInstance = 3,
 	}
 }

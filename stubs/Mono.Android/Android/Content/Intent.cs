@@ -1,5 +1,5 @@
 // Stands in for android.content.Intent: an action or an explicit component (the managed activity
-// type), categories, flags and extras that keep their values.
+// type), a data address, categories, flags and extras that keep their values.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,7 +20,10 @@ namespace Android.Content
 	public class Intent : Java.Lang.Object
 	{
 		public const string ActionMain = "android.intent.action.MAIN";
+		public const string ActionView = "android.intent.action.VIEW";
 		public const string CategoryAppEmail = "android.intent.category.APP_EMAIL";
+		public const string CategoryDefault = "android.intent.category.DEFAULT";
+		public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
 
 		readonly List<string> categories = new List<string> ();
 		Bundle extras;
@@ -32,6 +35,12 @@ namespace Android.Content
 		public Intent (string action)
 		{
 			Action = action;
+		}
+
+		public Intent (string action, Android.Net.Uri uri)
+		{
+			Action = action;
+			Data = uri;
 		}
 
 		public Intent (Context packageContext, Type type)
@@ -47,6 +56,17 @@ namespace Android.Content
 		public ICollection<string> Categories => categories.Count == 0 ? null : categories.ToList ();
 
 		public ActivityFlags Flags { get; set; }
+
+		/// <summary>The address the intent acts on (a VIEW intent's link), or null.</summary>
+		public Android.Net.Uri Data { get; private set; }
+
+		public string DataString => Data?.ToString ();
+
+		public Intent SetData (Android.Net.Uri data)
+		{
+			Data = data;
+			return this;
+		}
 
 		public ComponentName Component { get; private set; }
 
@@ -91,6 +111,8 @@ namespace Android.Content
 				parts.Add ("act=" + Action);
 			if (categories.Count > 0)
 				parts.Add ("cat=[" + string.Join (",", categories) + "]");
+			if (Data != null)
+				parts.Add ("dat=" + Data);
 			if (Flags != 0)
 				parts.Add ("flg=0x" + ((int) Flags).ToString ("x"));
 			if (Component != null)

@@ -1,11 +1,14 @@
 // Stands in for android.webkit.WebView / WebViewClient / WebSettings: the web view "loads" an
-// address with HttpClient, following redirects itself, and tells its WebViewClient as a browser
-// does: OnPageStarted for the address loaded, ShouldOverrideUrlLoading for each address it is
+// address with HttpClient, following redirects itself, keeps the page (the user can tap its links
+// and submit its form), and tells its WebViewClient as a browser does: OnPageStarted for the address loaded, ShouldOverrideUrlLoading for each address it is
 // redirected to (true stops the load there), OnReceivedError when the address cannot be reached,
 // and OnPageFinished for the address the load ended on. Callbacks run on the main thread queue.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Android.Content;
 using Android.Graphics;
@@ -97,6 +100,54 @@ namespace Android.Webkit
 		/// <summary>The address of the page shown (or being loaded).</summary>
 		public string Url { get; private set; }
 
+		/// <summary>The page shown, as its server sent it, or null.</summary>
+		public string Content { get; private set; }
+
+		/// <summary>The user taps the first link of the page shown whose text contains
+		/// <paramref name="text"/>: the view goes to its address as a browser does. False when the
+		/// page has no such link.</summary>
+		public bool TapLink (string text)
+		{
+			var link = Regex.Matches (Content ?? "", "<a\\s[^>]*href=\"([^\"]*)\"[^>]*>(.*?)</a>", RegexOptions.Singleline | RegexOptions.IgnoreCase)
+				.FirstOrDefault (m => WebUtility.HtmlDecode (Regex.Replace (m.Groups [2].Value, "<[^>]*>", "")).Contains (text));
+			if (link == null)
+				return false;
+			Open (WebUtility.HtmlDecode (link.Groups [1].Value));
+			return true;
+		}
+
+		/// <summary>The user types <paramref name="values"/> (field name, text) into the first form of
+		/// the page shown and submits it; its other fields keep their values. A GET form: the view
+		/// goes to its action with the fields as the query. False when the page has no form.</summary>
+		public bool SubmitForm (IDictionary<string, string> values)
+		{
+			var form = Regex.Match (Content ?? "", "<form[^>]*>(.*?)</form>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+			if (!form.Success)
+				return false;
+			string Attribute (string tag, string name) {
+				var m = Regex.Match (tag, "\\s" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+				return m.Success ? WebUtility.HtmlDecode (m.Groups [1].Value) : null;
+			}
+			var fields = Regex.Matches (form.Groups [1].Value, "<input[^>]*>", RegexOptions.IgnoreCase)
+				.Select (m => (name: Attribute (m.Value, "name"), value: Attribute (m.Value, "value") ?? ""))
+				.Where (f => f.name != null)
+				.Select (f => f.name + "=" + Uri.EscapeDataString (values != null && values.TryGetValue (f.name, out var typed) ? typed : f.value));
+			var action = Attribute (Regex.Match (form.Value, "<form[^>]*>").Value, "action") ?? Url;
+			Open (action.Split ('?') [0] + "?" + string.Join ("&", fields));
+			return true;
+		}
+
+		// A link or form address, relative to the page shown: asked of the client first, as a tap on
+		// a link is, then loaded.
+		void Open (string address)
+		{
+			var next = new Uri (new Uri (Url), address).ToString ();
+			Looper.MainLooper.RunOrPost (() => {
+				if (!client.ShouldOverrideUrlLoading (this, next))
+					LoadUrl (next);
+			});
+		}
+
 		public void SetWebViewClient (WebViewClient client)
 		{
 			this.client = client ?? new WebViewClient ();
@@ -142,6 +193,7 @@ namespace Android.Webkit
 			if (gen != generation)
 				return;
 			var current = url;
+			Content = null;
 			for (int hop = 0; hop <= MaxRedirects; hop++) {
 				if (!Uri.TryCreate (current, UriKind.Absolute, out var uri)) {
 					client.OnReceivedError (this, ClientError.BadUrl, "net::ERR_INVALID_URL", current);
@@ -177,6 +229,9 @@ namespace Android.Webkit
 						Url = next;
 						continue;
 					}
+					Content = await response.Content.ReadAsStringAsync ();
+					if (gen != generation)
+						return;
 				}
 				break;
 			}

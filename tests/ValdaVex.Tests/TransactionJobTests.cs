@@ -127,6 +127,17 @@ namespace ValdaVex.Tests
         }
 
         [Fact]
+        public void AnEmptyHistoryOffersToMakeATransactionWhichOpensTheCalculator()
+        {
+            using var app = new AppDriver().Launch();
+            var view = (TransactionView)HistoryList(app, app.LogIn(Email, Password)).Parent;
+            var notFound = view.FindByName<Grid>("notFound");
+            app.WaitFor(() => notFound.IsVisible, "the empty history is shown");
+            app.Tap(view.FindByName<Button>("btnSend"));
+            app.WaitFor<TransferCalculatorPage>();
+        }
+
+        [Fact]
         public void TransferDetailsShowStatusTimelineNoteReceiptShareAndCopy()
         {
             Payment p = null;

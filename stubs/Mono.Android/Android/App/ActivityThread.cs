@@ -87,11 +87,7 @@ namespace Android.App
 		{
 			Looper.MainLooper.Post (() => {
 				Pause (activity);
-				if (activity.LifecycleState == State.Stopped) {
-					activity.PerformRestart ();
-					activity.PerformStart ();
-					activity.LifecycleState = State.Started;
-				}
+				Restart (activity);
 				activity.PerformNewIntent (intent);
 				Resume (activity);
 			});
@@ -111,6 +107,16 @@ namespace Android.App
 			if (activity.IsFinishing)
 				return;
 			Resume (activity);
+		}
+
+		// A stopped activity coming back: OnRestart, OnStart.
+		static void Restart (Activity activity)
+		{
+			if (activity.LifecycleState != State.Stopped)
+				return;
+			activity.PerformRestart ();
+			activity.PerformStart ();
+			activity.LifecycleState = State.Started;
 		}
 
 		static void Resume (Activity activity)
@@ -191,11 +197,7 @@ namespace Android.App
 				if (caller != null && !caller.IsDestroyed)
 					caller.PerformActivityResult (activity.RequestCode, activity.ResultCode, activity.ResultData);
 				if (next != null && !next.IsFinishing) {
-					if (next.LifecycleState == State.Stopped) {
-						next.PerformRestart ();
-						next.PerformStart ();
-						next.LifecycleState = State.Started;
-					}
+					Restart (next);
 					if (next.LifecycleState != State.Resumed)
 						Resume (next);
 				}

@@ -428,7 +428,10 @@ namespace ValdaVex
                             if (Utils.User != null)
                                 await Current.MainPage.Navigation.PushAsync(mappedPage);
                             else
+                            {
+                                Utils.RedirectQuery = uri.Query?.TrimStart('?');
                                 Utils.RedirectPage = SegmentPage;
+                            }
                         }
                         else if(uri.Segments.Length > 1)
                         {

@@ -376,6 +376,18 @@ namespace ValdaVex.Tests
         }
 
         [Fact]
+        public void ATransferLinkOpenedBeforeLoginOpensTheTransferAfterLogin()
+        {
+            Payment payment = null;
+            using var app = new AppDriver(s => payment = AddPayment(s)).Launch();
+            app.OpenLink("https://api.remitportal.example/transfer-details?page=transfer-details&transaction_code=" + payment.Code);
+            app.Settle();
+            app.Tap(app.WaitFor<StartPage>().FindByName<Button>("btnLogin"));
+            app.SubmitLogin(Email, Password);
+            app.WaitFor<TransactionDetails>(d => d.TransactionCode == payment.Code);
+        }
+
+        [Fact]
         public void TheDashboardShowsTheLastTransferAndOpensIt()
         {
             Payment last = null;

@@ -65,7 +65,7 @@ namespace ValdaVex.Controls
         {
             set
             {
-                if (!this.txt.Text.Equals(value))
+                if (!string.Equals(this.txt.Text, value))
                 {
                     // Set before the assignment, so the TextChanged pass it causes skips
                     // conversion and debounce and then clears the flag. When the text is unchanged
@@ -204,7 +204,7 @@ namespace ValdaVex.Controls
                 // A comma typed after a point already exists is rejected by restoring the old
                 // text. That assignment raises TextChanged again, and that pass finds no trailing
                 // comma.
-                if (e.NewTextValue.EndsWith(",") && e.OldTextValue.Contains("."))
+                if (e.NewTextValue.EndsWith(",") && (e.OldTextValue ?? "").Contains("."))
                 {
                     txt.Text = e.OldTextValue;
 
@@ -290,7 +290,7 @@ namespace ValdaVex.Controls
         {
             txt.Focus();
             // Puts the cursor after the last character.
-            txt.CursorPosition = txt.Text.Length;
+            txt.CursorPosition = txt.Text?.Length ?? 0;
         }
     }
 }

@@ -51,8 +51,7 @@ namespace ValdaVex.Controls
                     else if (value == 1)
                     {
                         // With one button, the choice depends on the success button's current
-                        // text. Display only overwrites that text when it is given a non-blank
-                        // value.
+                        // text. Display clears that text when it is given a blank value.
                         if (!string.IsNullOrWhiteSpace(btnSuccess.Text))
                         {
                             btnError.IsVisible = false;
@@ -115,6 +114,10 @@ namespace ValdaVex.Controls
                 if (!string.IsNullOrWhiteSpace(SuccessButton))
                 {
                     ButtonSuccessText = SuccessButton; i++;
+                }
+                else
+                {
+                    ButtonSuccessText = "";
                 }
                 if (!string.IsNullOrWhiteSpace(ErrorButton))
                 { ErrorButtonText = ErrorButton; i++; }

@@ -211,7 +211,7 @@ namespace ValdaVex.Controls
 		void EntryButton_Clicked(object sender, EventArgs e)
 		{
 			// Unfocus then Focus forces the keyboard to reappear with the cursor at the end.
-			txt.CursorPosition = txt.Text.Length;
+			txt.CursorPosition = txt.Text?.Length ?? 0;
 			txt.Unfocus();
 			txt.Focus();
 		}

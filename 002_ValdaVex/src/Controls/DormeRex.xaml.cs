@@ -23,7 +23,7 @@ namespace ValdaVex.Controls
 
         public string Text
         {
-            get { return txt.Text.Trim(); }
+            get { return txt.Text?.Trim(); }
             set { txt.Text = value; }
         }
         public string ErrorText

@@ -45,7 +45,7 @@ namespace ValdaVex.Controls
                 {
                     // Assigning the same text raises no TextChanged, so NoSearch would stay set
                     // and swallow the next real edit; equal values are ignored here.
-                    if (!txt.Text.Equals(value))
+                    if (!string.Equals(txt.Text, value))
                     {
                         // Set before assigning so the resulting TextChanged skips the search and
                         // leaves SelectedPlace intact; the handler clears the flag again.

@@ -159,6 +159,7 @@ namespace ValdaVex.Controls
                 {
                     Button btn = (Button)sender;
                     GeneralItem selectedItem = (GeneralItem)btn.Parent.Parent;
+                    IsEnabled = false;
                     // The row scales to 1.02 and back over 250 ms each, 500 ms in all, before the
                     // dialog reacts.
                     await selectedItem.ScaleTo(1.02, 250, Easing.SinIn);
@@ -229,6 +230,7 @@ namespace ValdaVex.Controls
                 }
             }
             catch { }
+            finally { IsEnabled = true; }
         }
 
         /// <summary>
@@ -602,8 +604,8 @@ namespace ValdaVex.Controls
                 Client.RestClient client = new Client.RestClient();
                 string responseStr = await client.GetAsync("beneficiaries/" + payerId);
                 Response response = JsonConvert.DeserializeObject<Response>(responseStr);
-                // Code 1000 is the only success code handled here. Any other code shows an alert
-                // and leaves the list untouched.
+                // Code 1000 is the only success code handled here. Any other code shows the error
+                // state and an alert.
                 if(response.code == 1000)
                 {
                     if (response.data != null)
@@ -627,9 +629,14 @@ namespace ValdaVex.Controls
                             ItemsList = null;
                         }
                     }
+                    else
+                    {
+                        ItemsList = null;
+                    }
                 }
                 else
                 {
+                    ItemsList = null;
                     if(response.errors != null && response.errors.Count() > 0)
                     {
                         // When field errors are present, the first message of the first error key
@@ -683,9 +690,14 @@ namespace ValdaVex.Controls
                             ItemsList = null;
                         }
                     }
+                    else
+                    {
+                        ItemsList = null;
+                    }
                 }
                 else
                 {
+                    ItemsList = null;
                     if (response.errors != null && response.errors.Count() > 0)
                     {
                         response.message = response.errors.Values.ToArray()[0][0];

@@ -101,7 +101,7 @@ namespace ValdaVex.Controls
                             var selectItem = new MultipleSelection { Name = item.name };
                             // Checked items come from a substring test against the current text. A
                             // name contained in another selected name is also shown as checked.
-                            if (txt.Text.Contains(item.name))
+                            if (txt.Text != null && txt.Text.Contains(item.name))
                             {
                                 selectItem.Image = "check.svg";
                             }
@@ -197,7 +197,7 @@ namespace ValdaVex.Controls
             {
                 // Items are matched by substring against the text the multi-select popup wrote.
                 // The result is null when ItemsList is null.
-                return ItemsList?.Where(i => txt.Text.Contains(i.name)).Select(i => i.name).ToList();
+                return ItemsList?.Where(i => txt.Text != null && txt.Text.Contains(i.name)).Select(i => i.name).ToList();
             }
         }
         public List<DataItem> RecentList { get; set; }

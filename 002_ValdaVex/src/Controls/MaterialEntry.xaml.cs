@@ -43,7 +43,7 @@ namespace ValdaVex.Controls
         public String Text
         {
             // Text is trimmed both ways. A null value passed to the setter throws here.
-            get => txt.Text.Trim();
+            get => (txt.Text ?? "").Trim();
             set => txt.Text = value.Trim();
         }
         public bool Enabled
@@ -149,7 +149,7 @@ namespace ValdaVex.Controls
                         {
                             // A placeholder containing the fiscal text gets the tax-ID message
                             // instead of the generic one.
-                            if (!this.txt.Placeholder.Contains(AppResources.fiscal))
+                            if (this.txt.Placeholder == null || !this.txt.Placeholder.Contains(AppResources.fiscal))
                             {
                                 lblError.Text = AppResources.regexError + RegexError;
                             }

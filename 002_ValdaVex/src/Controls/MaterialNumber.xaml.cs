@@ -280,8 +280,7 @@ namespace ValdaVex.Controls
             try
             {
                 // Disabling the control during the animation and the contact picker blocks
-                // repeated taps; it is enabled again on every path except the early return for a
-                // single-number contact.
+                // repeated taps; it is enabled again on every path.
                 IsEnabled = false;
 
                 await btnPickContact.ScaleTo(1.02, 250, Easing.SinIn);
@@ -308,6 +307,8 @@ namespace ValdaVex.Controls
                         }
 
                         Text = Phone.Replace(Code, "");
+
+                        IsEnabled = true;
 
                         return;
                     }

@@ -93,7 +93,7 @@ namespace ValdaVex.Controls
                         // the lookup yields null, the dereference below throws, and the empty
                         // catch swallows it with Text already set to the unmatched value.
                         var SelectedItem = (PayoutMethodItem)grid.Children.Where(x => ((PayoutMethodItem)x).Text == value).FirstOrDefault();
-                        Text = value;
+                        Text = value ?? "";
                         var selectedItems = grid.Children.Where(x => ((PayoutMethodItem)x).IsChecked).ToList();
                         foreach (PayoutMethodItem item in selectedItems)
                         {

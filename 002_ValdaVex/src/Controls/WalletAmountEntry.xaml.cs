@@ -125,7 +125,7 @@ namespace ValdaVex.Controls
                 // A comma typed while a point already exists restores the old text, so the value
                 // never gets a second decimal separator. Setting Text raises TextChanged again,
                 // and the return skips checks on the discarded value.
-                if (e.NewTextValue.EndsWith(",") && e.OldTextValue.Contains("."))
+                if (e.NewTextValue.EndsWith(",") && (e.OldTextValue ?? "").Contains("."))
                 {
                     txt.Text = e.OldTextValue;
                     return;

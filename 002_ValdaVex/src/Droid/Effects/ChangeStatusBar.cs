@@ -65,9 +65,13 @@ namespace ValdaVex.Droid.Effects
 
         public void SetFlag()
         {
-            // Throws unless the element is a navigation page whose root is a content page sitting
+            // Does nothing unless the element is a navigation page whose root is a content page sitting
             // three parents below an AppShell.
-            var page = (AppShell)((Element as NavigationPage).RootPage as ContentPage).Parent.Parent.Parent;
+            var page = ((Element as NavigationPage)?.RootPage as ContentPage)?.Parent?.Parent?.Parent as AppShell;
+            if(page == null)
+            {
+                return;
+            }
             // Setting NotFullscreen under the Fullscreen mask clears fullscreen, so the flag
             // follows hideStatusBar on every attach.
             if(page.hideStatusBar)

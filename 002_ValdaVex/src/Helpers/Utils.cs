@@ -180,7 +180,7 @@ namespace ValdaVex.Helpers
         {
             try
             {
-                text = Convert.ToDouble(text).ToString("##,0.00", CultureInfo.InvariantCulture);
+                text = Convert.ToDouble(text, CultureInfo.InvariantCulture).ToString("##,0.00", CultureInfo.InvariantCulture);
             }
             catch
             {

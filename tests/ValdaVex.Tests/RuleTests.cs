@@ -17,6 +17,7 @@ namespace ValdaVex.Tests
             Assert.True(Validator.IsValidNumber("39", "3123456789"));
             Assert.False(Validator.IsValidNumber("+39", "12"));
             Assert.False(Validator.IsValidNumber("+39", "not a number"));
+            Assert.False(Validator.IsValidNumber("", "3123456789"));
             Assert.Equal("+39 312 345 6789", Validator.GetNumber("+39", "3123456789"));
             Assert.Equal("garbage", Validator.GetNumber("x", "garbage"));
         }

@@ -54,6 +54,10 @@ namespace ValdaVex.Helpers
             {
                 b = false;
             }
+            catch (FormatException)
+            {
+                b = false;
+            }
 
             return b;
         }

@@ -44,7 +44,7 @@ namespace ValdaVex.Models
                 if (!string.IsNullOrWhiteSpace(country))
                     queryTags += "&components=country:" + country;
                 System.Uri uri = new System.Uri(string.Format(BaseUrl + "api/place/autocomplete/json?" + queryTags, string.Empty));
-                HttpResponseMessage response = client.GetAsync(uri).Result;
+                HttpResponseMessage response = await client.GetAsync(uri).ConfigureAwait(false);
                 if (response.IsSuccessStatusCode)
                 {
                     var str = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
@@ -74,7 +74,7 @@ namespace ValdaVex.Models
                 if (!string.IsNullOrWhiteSpace(sessionId))
                     url += "&sessiontoken=" + sessionId;
                 System.Uri uri = new System.Uri(string.Format(url, string.Empty));
-                HttpResponseMessage response = client.GetAsync(uri).Result;
+                HttpResponseMessage response = await client.GetAsync(uri).ConfigureAwait(false);
                 if (response.IsSuccessStatusCode)
                 {
                     // Counts only successful details responses, before the body is read or parsed.

@@ -281,6 +281,7 @@ namespace ValdaVex.Tests
 
             TapRow(app, list, 0);
             var edit = app.WaitFor<AddBenePage>(a => Inner<Entry>(a, "txtLastName").Text == "Santos");
+            Assert.True(edit.FindByName<MaterialEntry>("txtLastName").Enabled, "the name can be corrected");
             app.Run(() => Inner<Entry>(edit, "txtLastName").Text = "Santos Cruz");
             app.Tap(edit.FindByName<Button>("btnSave"));
             app.WaitFor<MainPage>();

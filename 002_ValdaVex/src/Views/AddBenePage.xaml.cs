@@ -230,9 +230,9 @@ namespace ValdaVex.Views
         {
             try
             {
-                txtFirstName.Enabled = fields.Where(f => f.name.Equals("first_name") && f.disabled == true).Select(f => f.disabled == false).FirstOrDefault();
-                txtMiddleName.Enabled = fields.Where(f => f.name.Equals("middle_name") && f.disabled == true).Select(f => f.disabled == false).FirstOrDefault();
-                txtLastName.Enabled = fields.Where(f => f.name.Equals("last_name") && f.disabled == true).Select(f => f.disabled == false).FirstOrDefault();
+                txtFirstName.Enabled = !fields.Any(f => f.name.Equals("first_name") && f.disabled == true);
+                txtMiddleName.Enabled = !fields.Any(f => f.name.Equals("middle_name") && f.disabled == true);
+                txtLastName.Enabled = !fields.Any(f => f.name.Equals("last_name") && f.disabled == true);
             }
             catch { }
         }

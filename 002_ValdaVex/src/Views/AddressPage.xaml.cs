@@ -246,14 +246,17 @@ namespace ValdaVex.Views
                             txtCountry.Text = countryObj?.name;
                             txtGoogleAddress.CountryISO = countryObj?.iso2_code;
                             txtCity.ItemsList = null;
-                            // Uses the country set just above; if the cities call returns null the
-                            // Select throws and the catch skips the rest of the profile setup.
+                            // Uses the country set just above; when the cities call returns null
+                            // the list stays empty and the rest of the profile setup still runs.
                             var cities = await Utils.GetCities(txtCountry.SelectedValue);
-                            txtCity.ItemsList = cities.Select(c => new DataItem
+                            if (cities != null)
                             {
-                                id = c.id,
-                                name = c.name
-                            }).ToList();
+                                txtCity.ItemsList = cities.Select(c => new DataItem
+                                {
+                                    id = c.id,
+                                    name = c.name
+                                }).ToList();
+                            }
                         }
                         FetchifyEntry.SelectedPlace = new FetchifyPlace
                         {
@@ -411,8 +414,8 @@ namespace ValdaVex.Views
                     await DisplayAlert(AppResources.error, AppResources.msgSomethingWrong, AppResources.ok);
                 }
             }
-            // Scrolling is turned back on only when validation fails in the click handler; after a
-            // save attempt only the loader is hidden here.
+            // After a save attempt scrolling is turned back on and the loader is hidden here.
+            scroll.IsEnabled = true;
             loader.IsVisible = false;
         }
         private void FindAddress_Tapped(object sender, EventArgs e)

@@ -241,7 +241,7 @@ namespace ValdaVex.Views
                             Utils.User = JsonConvert.DeserializeObject<UserData>(response.data.ToString());
                             MessagingCenter.Send((App)Application.Current, "Login");
                             Utils.CheckQualification();
-                            if (Preferences.Get("notifyConsent", true))
+                            if (Preferences.Get("notifyConsent", true) && !string.IsNullOrWhiteSpace(Utils.User?.country))
                             {
                                 if (!CrossFirebasePushNotification.Current.SubscribedTopics.Contains(Utils.User?.country.ToLower().Replace(" ", "")))
                                 {

@@ -213,6 +213,7 @@ namespace ValdaVex.Views
                 catch
                 {
                     pushed = false;
+                    loader.IsVisible = false;
                 }
             }
         }

@@ -112,7 +112,10 @@ namespace ValdaVex.Views
                            txtBirthCity.Text = "";
                            txtBirthCity.ItemsList = null;
                            var cities = await Utils.GetCities(txtPOB.SelectedValue);
-                           txtBirthCity.ItemsList = cities.Select(c => new DataItem { id = c.id, name = c.name }).ToList();
+                           if (cities != null)
+                           {
+                               txtBirthCity.ItemsList = cities.Select(c => new DataItem { id = c.id, name = c.name }).ToList();
+                           }
                            txtBirthCity.IsEnabled = true;
                        }
                    }
@@ -323,7 +326,10 @@ namespace ValdaVex.Views
                                     txtBirthCity.Text = "";
                                     txtBirthCity.ItemsList = null;
                                     var cities = await Utils.GetCities(txtPOB.SelectedValue);
-                                    txtBirthCity.ItemsList = cities.Select(c => new DataItem { id = c.id, name = c.name }).ToList();
+                                    if (cities != null)
+                                    {
+                                        txtBirthCity.ItemsList = cities.Select(c => new DataItem { id = c.id, name = c.name }).ToList();
+                                    }
                                     txtBirthCity.IsEnabled = true;
                                 }
                             }

@@ -562,7 +562,7 @@ namespace ValdaVex.Views
                                 // verified status ("t") when the stored phone ends with the
                                 // entered digits, meaning the number is unchanged apart from
                                 // formatting or country code.
-                                if (!isVerified && bene != null && bene.phone.EndsWith(rgx.Replace(txtNumber.Text, "")))
+                                if (!isVerified && bene != null && (bene.phone ?? "").EndsWith(rgx.Replace(txtNumber.Text, "")))
                                     isVerified = bene.is_verify.Equals("t");
 
                                 ok = await VerifyWalletAccount();

@@ -27,7 +27,8 @@ namespace ValdaVex.Views
 			{
 				if (bankTempData != null)
 				{
-					txtBeneBank.IsVisible = stackOrAddBank.IsVisible = stackClrBank.IsVisible = false;
+					stackClrBank.IsVisible = false;
+					txtBeneBank.IsVisible = stackOrAddBank.IsVisible = true;
 
 					bankData = bankTempData;
 					// The cached data is consumed once. Clearing it means the next call fetches

@@ -81,6 +81,7 @@ public partial class ReuseTrxPage : ContentPage
                             txtCredit.Text = rate.wallet_packet.wallet_applied_amount.ToString();
                             ApplyDiscount();
                             HandlerAlreadyRunning = 0;
+                            scroll.IsEnabled = true;
                             return;
                         }
                         catch

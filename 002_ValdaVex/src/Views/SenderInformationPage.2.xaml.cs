@@ -220,8 +220,8 @@ namespace ValdaVex.Views
                             }
                             // The Italian birth city field appears only when both the nationality
                             // text and the user's country are Italy. This compares against the
-                            // display name, and Utils.User is not null-checked here.
-                            if (txtNationality.Text.Equals("Italy") && Utils.User.country.Equals("Italy", StringComparison.OrdinalIgnoreCase))
+                            // display name.
+                            if ("Italy".Equals(txtNationality.Text) && string.Equals(Utils.User?.country, "Italy", StringComparison.OrdinalIgnoreCase))
                             {
                                 txtBirthCity.IsVisible = true;
                                 if (!string.IsNullOrWhiteSpace(user.birth_city))

@@ -138,7 +138,7 @@ namespace ValdaVex.Views
 
         public async void FormFading(string address, string HouseNo, string PostalCode, string Country, string city, string nationality)
         {
-            if (address == "" && address == null)
+            if (address != "" && address != null)
             {
                 this.AddressIsPresent();
             }

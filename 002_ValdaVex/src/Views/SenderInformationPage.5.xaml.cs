@@ -54,9 +54,9 @@ namespace ValdaVex.Views
                 }
 
                 var birthplace = await Utils.GetPOBCountries();
-                // This checks country, not birthplace, so a null birthplace still reaches the
-                // Select calls; that throws into the catch, which leaves the country list filled.
-                if (country != null)
+                // Skipped when the birthplace lookup returns null, so the lists that follow
+                // still load.
+                if (birthplace != null)
                 {
                     txtPOB.ItemsList = birthplace.birth_place.Select(c => new DataItem
                     {

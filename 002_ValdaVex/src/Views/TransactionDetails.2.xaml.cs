@@ -84,7 +84,7 @@ namespace ValdaVex.Views
                 {
                     lblBene.Text = Transaction.beneficiary_name + "\n" + Transaction.beneficiary_phone;
                 }
-                lblDate.Text = Transaction.created_at.ToString("dd MMM, yyyy hh:mm:ss");
+                lblDate.Text = Transaction.created_at.ToString("dd MMM, yyyy HH:mm:ss");
                 lblPaymnetMethod.Text = Transaction.sending_method;
                 if (!string.IsNullOrWhiteSpace(Transaction.method_masking))
                 {

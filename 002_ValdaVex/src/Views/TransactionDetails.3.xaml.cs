@@ -96,6 +96,14 @@ namespace ValdaVex.Views
                             {
                                 await Navigation.PushAsync(reuseTrxPage);
                             }
+                            else if (userQualification == null)
+                            {
+                                await Navigation.PushAsync(new TransferCalculatorPage
+                                {
+                                    SendPacket = sendData,
+                                    WalletNo = Transaction.consumer_id
+                                });
+                            }
                             else if (!userQualification.valid_document)
                             {
                                 // Missing document plus missing profile or address leads to

@@ -375,6 +375,11 @@ namespace ValdaVex.Views
 
                 var response = await Utils.GetPayoutCountries();
 
+                if (response == null)
+                {
+                    IsInitialized = false;
+                }
+
                 if (response != null)
                 {
                     NewFlow = response.transaction_flow;
@@ -541,7 +546,7 @@ namespace ValdaVex.Views
                     }
                 }
             }
-            catch { }
+            catch { IsInitialized = false; }
 
             // As in PaymentMethodChanged, the return after a matching country is found skips this
             // line, so scroll stays disabled on that path.

@@ -84,10 +84,14 @@ namespace ValdaVex.Views
                     if (conf && !response.data.redirect)
                     {
                         var qualify = JsonConvert.DeserializeObject<Qualify>(response.data.content);
-                        // Without either form of the token, this returns before the loader is
-                        // reset, so loader.IsLoading stays true and the screen is left in its
-                        // loading state.
-                        if ((qualify.AccessToken == null && qualify.access_token == null)) return;
+                        // Without either form of the token, the loader is reset and this returns
+                        // so the screen leaves its loading state.
+                        if ((qualify.AccessToken == null && qualify.access_token == null))
+                        {
+                            loader.QualifyLoading = false;
+                            loader.Visibility = loader.IsLoading = false;
+                            return;
+                        }
                         var ResendMFAController = Constants.GetBaseAddress() + "ResendMFA";
                         var MFAData = new Dictionary<string, string>
                     {

@@ -82,6 +82,8 @@ namespace ValdaVex.Views
                                         txtCredit.Text = rate.wallet_packet.wallet_applied_amount.ToString();
                                         ApplyDiscount();
                                         HandlerAlreadyRunning = 0;
+                                        scroll.IsEnabled = true;
+                                        loader.IsVisible = false;
                                         return;
                                     }
                                     catch
@@ -92,6 +94,7 @@ namespace ValdaVex.Views
                                 else if (!btn.Equals(AppResources.skip))
                                 {
                                     scroll.IsEnabled = true;
+                                    loader.IsVisible = false;
                                     HandlerAlreadyRunning = 0;
                                     return;
                                 }
@@ -389,16 +392,16 @@ namespace ValdaVex.Views
 
         /// <summary>
         /// Moves focus between the send and receive boxes. The guard blocks overlapping taps during
-        /// the scale animation, and finally always releases it.
+        /// the scale animation; a tap that takes it releases it in finally.
         /// </summary>
         async void NextIcon_Clicked(System.Object sender, System.EventArgs e)
         {
+            if (HandlerAlreadyRunning > 0)
+            {
+                return;
+            }
             try
             {
-                if (HandlerAlreadyRunning > 0)
-                {
-                    return;
-                }
                 HandlerAlreadyRunning++;
                 var img = (SvgCachedImage)sender;
                 await img.ScaleTo(1.2, 250, Easing.SinIn);

@@ -276,13 +276,30 @@ namespace ValdaVex.Views
 
         /// <summary>
         /// Starts a new payment for a transfer that already exists, using the pay-in method chosen
-        /// now. Both resulting pages are marked final. It has no try/catch, so a failed request or
-        /// parse is not caught here.
+        /// now. Both resulting pages are marked final. A failed request or parse of the response
+        /// is reported and the page is reset.
         /// </summary>
         public async void PayAgain(string transactionCode)
         {
-            var response = await new RestClient().GetAsync("payment/gateway/pay-again/" + transactionCode + "/" + txtPayinMethod.SelectedId);
-            var obj = JsonConvert.DeserializeObject<Response>(response);
+            string response;
+            Response obj;
+            try
+            {
+                response = await new RestClient().GetAsync("payment/gateway/pay-again/" + transactionCode + "/" + txtPayinMethod.SelectedId);
+                obj = JsonConvert.DeserializeObject<Response>(response);
+            }
+            catch
+            {
+                if (Device.RuntimePlatform == "Android")
+                    Toast.LongMessage(AppResources.msgSomethingWrong);
+                else
+                    await DisplayAlert(AppResources.error, AppResources.msgSomethingWrong, AppResources.ok);
+
+                HandlerAlreadyRunning = 0;
+                scroll.IsEnabled = true;
+                loader.IsVisible = false;
+                return;
+            }
 
             if (obj.code == 1000)
             {
@@ -310,9 +327,10 @@ namespace ValdaVex.Views
                         nextPage.IsFinal = true;
                         var fd = JsonConvert.DeserializeObject<FormData>(pr.form_data.ToString());
                         if (fd != null)
+                        {
                             nextPage.TransferCode = fd.transaction_code;
-
-                        nextPage.ExternalBrowser = fd.external_browser;
+                            nextPage.ExternalBrowser = fd.external_browser;
+                        }
                         nextPage.Message = SendPacket.MessageToShare;
                         nextPage.Gateway = pr.gateway;
                         var joFd = (JObject)JsonConvert.DeserializeObject(pr.form_data.ToString());

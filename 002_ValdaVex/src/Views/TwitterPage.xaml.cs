@@ -180,7 +180,10 @@ namespace ValdaVex.Views
             // Runs on success and on failure alike, so the page always closes once a callback has
             // been handled.
             await Navigation.PopAsync();
-            Navigation.RemovePage(this);
+            if (Navigation.NavigationStack.Contains(this))
+            {
+                Navigation.RemovePage(this);
+            }
             loader.IsVisible = false;
         }
 

@@ -251,7 +251,8 @@ namespace ValdaVex.Views
                         }
                         // This page is removed after the next page is pushed, so back navigation
                         // cannot return to a used code.
-                        Navigation.RemovePage(this);
+                        if (Navigation.NavigationStack.Contains(this))
+                            Navigation.RemovePage(this);
                     }
                     else
                     {

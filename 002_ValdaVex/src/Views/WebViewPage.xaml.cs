@@ -197,14 +197,14 @@ namespace ValdaVex.Views
                 {
                     // The chat page hides the title bar so the web chat fills the screen.
                     txtTitle.IsVisible = false;
-                    // Profile values are concatenated without URL encoding.
+                    // Free-text profile values are URL-encoded before being concatenated.
                     browser.Source = baseURL + "/app/chat?client_code="
                         + Helpers.Utils.User?.client_code
                         + "&first_name="
-                        + Helpers.Utils.User?.first_name
-                        + "&phone=" + Helpers.Utils.User?.phone
-                        + "&email=" + Helpers.Utils.User?.email
-                        + "&country=" + Helpers.Utils.User?.country
+                        + HttpUtility.UrlEncode(Helpers.Utils.User?.first_name)
+                        + "&phone=" + HttpUtility.UrlEncode(Helpers.Utils.User?.phone)
+                        + "&email=" + HttpUtility.UrlEncode(Helpers.Utils.User?.email)
+                        + "&country=" + HttpUtility.UrlEncode(Helpers.Utils.User?.country)
                         + "&locale=" + Helpers.Utils.Locale
                         + "&id=" + Helpers.Utils.User?.user_id;
                 }

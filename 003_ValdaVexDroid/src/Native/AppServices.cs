@@ -42,14 +42,14 @@ namespace ValdaVex.Droid.Native
 
 
             /// <summary>
-            /// Any request code completes the task, not just the gateway's; a null intent throws
-            /// and is swallowed, leaving the task pending.
+            /// Any request code completes the task, not just the gateway's; a null intent completes
+            /// it with null.
             /// </summary>
             void OnActivityResult(int requestCode, Android.App.Result resultCode, Intent data)
             {
                 try
                 {
-                    var j = data.GetStringExtra("url");
+                    var j = data?.GetStringExtra("url");
                     // TrySetResult makes repeat callbacks harmless, so only the first URL is kept.
                     Complete.TrySetResult(j);
                 }

@@ -204,7 +204,7 @@ namespace ValdaVex.Views
                         {
                             Utils.User = JsonConvert.DeserializeObject<Models.UserData>(results.data.ToString());
 
-                            if (Preferences.Get("notifyConsent", true))
+                            if (Preferences.Get("notifyConsent", true) && !string.IsNullOrWhiteSpace(Utils.User?.country))
                             {
                                 if (!CrossFirebasePushNotification.Current.SubscribedTopics.Contains(Utils.User?.country.ToLower().Replace(" ", "")))
                                 {

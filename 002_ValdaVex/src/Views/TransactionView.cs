@@ -102,7 +102,7 @@ namespace ValdaVex.Views {
 				dateLabel.Style = (Style)Resource("lblSmallStartGrayRubikRegular");
 				// "hh" is the 12-hour clock with no AM/PM marker, so 14:05:09 shows as 02:05:09;
 				// the month name follows the current culture.
-				dateLabel.SetBinding(Label.TextProperty, new Binding("created_at", stringFormat: "{0:dd MMM, yyyy hh:mm:ss}"));
+				dateLabel.SetBinding(Label.TextProperty, new Binding("created_at", stringFormat: "{0:dd MMM, yyyy HH:mm:ss}"));
 				detailsGrid.Children.Add(dateLabel);
 
 				var destAmountLabel = new Label();

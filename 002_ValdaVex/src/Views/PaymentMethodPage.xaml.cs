@@ -422,8 +422,8 @@ namespace ValdaVex.Views
                                 if (tranData != null)
                                 {
                                     payTransferPage.TransferCode = tranData.transaction_code;
+                                    payTransferPage.ExternalBrowser = tranData.external_browser;
                                 }
-                                payTransferPage.ExternalBrowser = tranData.external_browser;
                                 payTransferPage.Message = SendPacket.MessageToShare;
                                 payTransferPage.Gateway = paymentResponse.gateway;
                                 var jObject = (Newtonsoft.Json.Linq.JObject)JsonConvert.DeserializeObject(paymentResponse.form_data.ToString());

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace ValdaVex.Tests
 {
-    // Issue 7: account and sign-in jobs, each walked from the app's first page.
+    // Account and sign-in jobs, each walked from the app's first page.
     public class AccountJobTests
     {
         const string DemoEmail = AppDriver.DemoEmail;
@@ -79,7 +79,7 @@ namespace ValdaVex.Tests
         }
 
         [Fact]
-        public void Job1_SignUpCreatesTheAccountAndShowsTheSuccessPage()
+        public void SignUpCreatesTheAccountAndShowsTheSuccessPage()
         {
             using var app = new AppDriver().Launch();
             app.Tap(Part<Button>(app.WaitFor<StartPage>(), "btnCreateAccount"));
@@ -121,7 +121,7 @@ namespace ValdaVex.Tests
         }
 
         [Fact]
-        public void Job2_TheActivationLinkActivatesTheAccountOnTheLoginPage()
+        public void TheActivationLinkActivatesTheAccountOnTheLoginPage()
         {
             using var app = new AppDriver(s => s.AddUser("fresh@example.com", "Secret123", "+393120000001", "IT", "PH", activated: false));
             app.OpenLink(app.State.LastLink); // the e-mailed link, tapped while the app is closed
@@ -134,7 +134,7 @@ namespace ValdaVex.Tests
         }
 
         [Fact]
-        public void Job3_LogInKeepsTheCredentialsAndShowsTheMainPage()
+        public void LogInKeepsTheCredentialsAndShowsTheMainPage()
         {
             using var app = new AppDriver().Launch();
             LogIn(app);
@@ -160,7 +160,7 @@ namespace ValdaVex.Tests
         }
 
         [Fact]
-        public void Job4_APinSetAfterLoginLogsInFromQuickLogin()
+        public void APinSetAfterLoginLogsInFromQuickLogin()
         {
             using var app = new AppDriver().Launch();
             app.Tap(Part<Button>(app.WaitFor<StartPage>(), "btnLogin"));
@@ -187,7 +187,7 @@ namespace ValdaVex.Tests
         }
 
         [Fact]
-        public void Job4_TheNextStartOffersQuickLoginAndQuickAccessCanBeDisabledWithThePin()
+        public void TheNextStartOffersQuickLoginAndQuickAccessCanBeDisabledWithThePin()
         {
             using var app = new AppDriver();
             RememberQuickLogin();
@@ -213,7 +213,7 @@ namespace ValdaVex.Tests
         }
 
         [Fact]
-        public void Job5_ResumingAfterThirtyMinutesAsleepAsksForTheQuickLoginPin()
+        public void ResumingAfterThirtyMinutesAsleepAsksForTheQuickLoginPin()
         {
             using var app = new AppDriver();
             RememberQuickLogin();
@@ -229,7 +229,7 @@ namespace ValdaVex.Tests
         }
 
         [Fact]
-        public void Job6_AForgottenPasswordIsResetFromTheEmailedLinkAndTheNewOneLogsIn()
+        public void AForgottenPasswordIsResetFromTheEmailedLinkAndTheNewOneLogsIn()
         {
             using var app = new AppDriver().Launch();
             app.Tap(Part<Button>(app.WaitFor<StartPage>(), "btnLogin"));
@@ -252,7 +252,7 @@ namespace ValdaVex.Tests
         }
 
         [Fact]
-        public void Job7_ChangingThePasswordFromSettingsUpdatesTheServerAndTheStoredPassword()
+        public void ChangingThePasswordFromSettingsUpdatesTheServerAndTheStoredPassword()
         {
             using var app = new AppDriver().Launch();
             var main = LogIn(app);
@@ -277,7 +277,7 @@ namespace ValdaVex.Tests
         };
 
         [Fact]
-        public void Job8_ThePhoneIsVerifiedWithTheCodeSentBySmsAndAWrongCodeIsRefused()
+        public void ThePhoneIsVerifiedWithTheCodeSentBySmsAndAWrongCodeIsRefused()
         {
             using var app = new AppDriver(UnverifiedPhone).Launch();
             app.Tap(Part<Button>(app.WaitFor<StartPage>(), "btnLogin"));
@@ -303,7 +303,7 @@ namespace ValdaVex.Tests
         }
 
         [Fact]
-        public void Job8_TheSmsRetrieverPutsTheCodeInTheFieldOnTheChangeNumberPath()
+        public void TheSmsRetrieverPutsTheCodeInTheFieldOnTheChangeNumberPath()
         {
             using var app = new AppDriver(s => s.AddUser("phone@example.com", "Secret123", "+393123450000", "IT", "PH")).Launch();
             var main = LogIn(app, "phone@example.com", "Secret123");
@@ -320,7 +320,7 @@ namespace ValdaVex.Tests
         }
 
         [Fact]
-        public void Job9_LogoutForgetsTheUserAndShowsTheStartPage()
+        public void LogoutForgetsTheUserAndShowsTheStartPage()
         {
             using var app = new AppDriver().Launch();
             var main = LogIn(app);
@@ -331,7 +331,7 @@ namespace ValdaVex.Tests
         }
 
         [Fact]
-        public void Job10_SocialSignInButtonsReachTheirStandInsAndTheAppStaysOnItsPage()
+        public void SocialSignInButtonsReachTheirStandInsAndTheAppStaysOnItsPage()
         {
             using var app = new AppDriver().Launch();
             var toasts = Android.Widget.Toast.Shown.Count;

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace ValdaVex.Tests
 {
-    // Issue 11: messages, feedback, support, settings, invites and rewards, dashboard promotions,
+    // Messages, feedback, support, settings, invites and rewards, dashboard promotions,
     // the privacy update, push notifications and the web pages, each walked from the app's start.
     public class EngagementJobTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace ValdaVex.Tests
 {
-    // Issue 10: profile, address, identity documents, profile picture, saved cards and the
+    // Profile, address, identity documents, profile picture, saved cards and the
     // remittance certificate, each walked from the app's first page.
     public class ProfileJobTests
     {

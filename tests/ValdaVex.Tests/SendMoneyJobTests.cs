@@ -11,7 +11,7 @@ using Xunit;
 
 namespace ValdaVex.Tests
 {
-    // Issue 8: check rates and send money, walked from the app's start through its own pages and RemitApi.
+    // Check rates and send money, walked from the app's start through its own pages and RemitApi.
     public class SendMoneyJobTests
     {
         // A control a page builds in code (no x:Name) is read from the page's field of that name.

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace ValdaVex.Tests
 {
-    // Issue 9: transactions and beneficiaries, each job walked from the app's first page.
+    // Transactions and beneficiaries, each job walked from the app's first page.
     public class TransactionJobTests
     {
         const string Email = AppDriver.DemoEmail;
@@ -19,7 +19,6 @@ namespace ValdaVex.Tests
 
         #region Helpers
 
-        /// <summary>Logs the demo user in through StartPage and LoginPage and waits for the dashboard.</summary>
         /// <summary>Logs in, Beneficiaries tab → Add; the form once its relationships are loaded.</summary>
         static AddBenePage OpenAddBeneficiary(AppDriver app)
         {

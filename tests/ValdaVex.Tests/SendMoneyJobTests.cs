@@ -35,10 +35,10 @@ namespace ValdaVex.Tests
             app.Tap(tile.FindByName<Button>("btn"));
         }
 
-        // Answers the page's own alert control (CyvoNix) with its success (first) or error (second) button.
+        // Answers the page's own alert control (AlertView) with its success (first) or error (second) button.
         static void Answer(AppDriver app, Page page, bool success)
         {
-            var alert = page.FindByName<CyvoNix>("alert");
+            var alert = page.FindByName<AlertView>("alert");
             app.WaitFor(() => alert.IsVisible, "the page's alert is shown");
             app.Tap(alert.FindByName<Button>(success ? "btnSuccess" : "btnError"));
         }

@@ -6,12 +6,12 @@ using Xamarin.Forms.Xaml;
 namespace ValdaVex.Controls
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class CyvoNix : Grid
+    public partial class AlertView : Grid
     {
         private TaskCompletionSource<bool> _clicked;
         private string ClickedBtnText = "";
 
-        public CyvoNix()
+        public AlertView()
         {
             InitializeComponent();
         }

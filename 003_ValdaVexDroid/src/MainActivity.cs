@@ -44,7 +44,7 @@ namespace ValdaVex.Droid
             CrossCurrentActivity.Current.Activity = this;
 
             SYBEFENEntryRenderer.Init();
-            DormeRexRenderer.Init();
+            BorderlessEditorRenderer.Init();
 
             // The shared AppServices asks for the SMS retriever by message; the native service
             // starts it.

@@ -38,7 +38,7 @@ namespace ValdaVex.Tests
             var login = app.WaitFor<LoginPage>();
             var entry = login.FindByName<IconEntry>("txtEmail").FindByName<Entry>("txt");
             app.Run(() => login.Navigation.PushAsync(new FeedbackPage()));
-            var editor = app.WaitFor<FeedbackPage>().FindByName<DormeRex>("txtMessage").FindByName<Editor>("txt");
+            var editor = app.WaitFor<FeedbackPage>().FindByName<MessageEditor>("txtMessage").FindByName<Editor>("txt");
             app.Settle();
 
             foreach (var control in new[] { ((ViewRenderer<Entry, FormsEditText>)Platform.GetRenderer(entry)).Control,

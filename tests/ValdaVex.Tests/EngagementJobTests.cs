@@ -116,7 +116,7 @@ namespace ValdaVex.Tests
             app.WaitFor(() => page.FindByName<Label>("lblbtnUpload").Text == "feedback.jpg", "the picture is attached");
 
             app.TapGesture(page.FindByName<FeebackControl>("feeback").FindByName<View>("rate4"));
-            app.Run(() => page.FindByName<DormeRex>("txtMessage").FindByName<Editor>("txt").Text = "Quick and easy.");
+            app.Run(() => page.FindByName<MessageEditor>("txtMessage").FindByName<Editor>("txt").Text = "Quick and easy.");
             app.Tap(page.FindByName<Button>("btnSave"));
 
             app.WaitFor<MorePage>();
@@ -137,7 +137,7 @@ namespace ValdaVex.Tests
             app.Tap(page.FindByName<Button>("btnSave"));
             app.Settle();
 
-            var message = page.FindByName<DormeRex>("txtMessage");
+            var message = page.FindByName<MessageEditor>("txtMessage");
             Assert.True(message.IsErrorVisible);
             Assert.Equal(T("fieldRequired"), message.ErrorText);
             Assert.Same(page, app.Page);

@@ -5,14 +5,14 @@ using Android.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-[assembly: ExportRenderer(typeof(Editor), typeof(DormeRexRenderer))]
+[assembly: ExportRenderer(typeof(Editor), typeof(BorderlessEditorRenderer))]
 
 
 namespace ValdaVex.Droid.Renderers
 {
-    public class DormeRexRenderer : EditorRenderer
+    public class BorderlessEditorRenderer : EditorRenderer
     {
-        public DormeRexRenderer(Context context) : base(context)
+        public BorderlessEditorRenderer(Context context) : base(context)
         {
 
         }

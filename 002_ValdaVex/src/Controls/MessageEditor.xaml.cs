@@ -6,9 +6,9 @@ using Xamarin.Forms.Xaml;
 namespace ValdaVex.Controls
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class DormeRex : StackLayout
+    public partial class MessageEditor : StackLayout
     {
-        public DormeRex()
+        public MessageEditor()
         {
             InitializeComponent();
             // Re-check only once an error is showing, so typing into a fresh box shows no error

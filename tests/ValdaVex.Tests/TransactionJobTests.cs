@@ -158,7 +158,7 @@ namespace ValdaVex.Tests
             var browser = (ShareStandIn)CrossShare.Current;
             app.WaitFor(() => browser.LastOpened?.Contains("/receipts/" + p.Code + "?key=" + p.ReceiptKey) == true, "the receipt opens");
 
-            app.Tap(details.FindByName<ElroRex>("txtPageTitle").FindByName<Button>("btnItem"));
+            app.Tap(details.FindByName<TitleBar>("txtPageTitle").FindByName<Button>("btnItem"));
             app.WaitFor(() => Xamarin.Essentials.Share.LastShared?.Contains(p.Code) == true, "the details are shared");
 
             app.TapGesture(details.FindByName<Label>("txtCode"));

@@ -85,7 +85,7 @@ namespace ValdaVex.Views
             Grid.SetRowSpan(transferImage, 2);
             rootGrid.Children.Add(transferImage);
 
-            var toolBar = new ElroRex
+            var toolBar = new TitleBar
             {
                 BackImage = ImageSource.FromFile("backarrow.png"),
                 Text = Translate("checkRates")

@@ -63,7 +63,7 @@ namespace ValdaVex.Views
             Grid.SetRowSpan(background, 2);
             root.Children.Add(background);
 
-            var toolBar = new ElroRex
+            var toolBar = new TitleBar
             {
                 BackImage = "backarrow.png",
                 IsFinal = true,

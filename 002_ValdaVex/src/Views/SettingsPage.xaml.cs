@@ -55,7 +55,7 @@ namespace ValdaVex.Views
             Grid.SetRowSpan(background, 2);
             mainGrid.Children.Add(background);
 
-            var toolBar = new ElroRex
+            var toolBar = new TitleBar
             {
                 BackImage = ImageSource.FromFile("backarrow.png"),
                 Text = TranslateText("settings")

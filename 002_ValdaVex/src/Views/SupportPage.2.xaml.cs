@@ -155,7 +155,7 @@ namespace ValdaVex.Views
             Grid.SetRowSpan(headerBox, 3);
             rootGrid.Children.Add(headerBox);
 
-            var toolBar = new ElroRex
+            var toolBar = new TitleBar
             {
                 BackImage = ImageSource.FromFile("backWhite.png"),
                 Text = Translate("support"),

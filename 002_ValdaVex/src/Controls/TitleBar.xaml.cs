@@ -5,11 +5,11 @@ using Xamarin.Forms.Xaml;
 namespace ValdaVex.Controls
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class ElroRex : Grid
+    public partial class TitleBar : Grid
     {
         public Page BackPage { get; set; }
 
-        public ElroRex()
+        public TitleBar()
         {
             InitializeComponent();
 

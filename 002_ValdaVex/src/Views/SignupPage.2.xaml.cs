@@ -50,7 +50,7 @@ namespace ValdaVex.Views
             form.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
             form.RowDefinitions.Add(new RowDefinition { Height = new GridLength(65) });
 
-            var toolBar = new PridaRel { Title = Translate("createAccount") };
+            var toolBar = new CloseTitleBar { Title = Translate("createAccount") };
             AddToRow(form, toolBar, 0);
 
             txtEmail = new IconEntry

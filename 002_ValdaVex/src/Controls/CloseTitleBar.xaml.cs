@@ -6,14 +6,14 @@ using Xamarin.Forms.Xaml;
 namespace ValdaVex.Controls
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class PridaRel : Grid
+    public partial class CloseTitleBar : Grid
     {
 
         /// <summary>
         /// Grid holding a close button and a title; the button's target depends on IsFinal,
         /// BackToLogin and IsModel, checked in that order.
         /// </summary>
-        public PridaRel()
+        public CloseTitleBar()
         {
             InitializeComponent();
 

@@ -34,7 +34,7 @@ namespace ValdaVex.Controls
                         location = 0;
                         for (int i = 0; i < value.Count; i++)
                         {
-                            IxsaLia item = new IxsaLia();
+                            TimelineItem item = new TimelineItem();
 
                             if (i == 0)
                                 item.UpLineIsVisible = false;

@@ -4,9 +4,9 @@ using Xamarin.Forms.Xaml;
 namespace ValdaVex.Controls
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class IxsaLia : Grid
+    public partial class TimelineItem : Grid
     {
-        public IxsaLia()
+        public TimelineItem()
         {
             InitializeComponent();
         }

@@ -28,15 +28,15 @@ namespace ValdaVex.Controls
             {
                 if(value == 0)
                 {
-                    lineUp.BackgroundColor = (Color)Application.Current.Resources["ralviRa"];
-                    lineDown.BackgroundColor = (Color)Application.Current.Resources["ralviRa"];
+                    lineUp.BackgroundColor = (Color)Application.Current.Resources["accentBlue"];
+                    lineDown.BackgroundColor = (Color)Application.Current.Resources["accentBlue"];
                     img.Source = "processingTransaction.svg";
-                    txtStatus.TextColor = (Color)Application.Current.Resources["zaltaZa"];
+                    txtStatus.TextColor = (Color)Application.Current.Resources["lineGray"];
                 }
                 else if(value == 1)
                 {
-                    lineUp.BackgroundColor = (Color)Application.Current.Resources["ralviRa"];
-                    lineDown.BackgroundColor = (Color)Application.Current.Resources["zaltaZa"];
+                    lineUp.BackgroundColor = (Color)Application.Current.Resources["accentBlue"];
+                    lineDown.BackgroundColor = (Color)Application.Current.Resources["lineGray"];
                     // Grows the icon from the XAML 11x11 to 15x15 and drops its 2-unit side
                     // margin, so it still fills the 15-wide first column.
                     img.HeightRequest = img.WidthRequest = 15;
@@ -46,8 +46,8 @@ namespace ValdaVex.Controls
                 }
                 else
                 {
-                    lineUp.BackgroundColor = (Color)Application.Current.Resources["zaltaZa"];
-                    lineDown.BackgroundColor = (Color)Application.Current.Resources["zaltaZa"];
+                    lineUp.BackgroundColor = (Color)Application.Current.Resources["lineGray"];
+                    lineDown.BackgroundColor = (Color)Application.Current.Resources["lineGray"];
                 }
             }
         }

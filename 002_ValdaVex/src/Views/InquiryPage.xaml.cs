@@ -181,14 +181,14 @@ namespace ValdaVex.Views
                         var borderStyle = new Frame
                         {
                             CornerRadius = 5,
-                            BackgroundColor = (Color)Application.Current.Resources["calvoRo"],
+                            BackgroundColor = (Color)Application.Current.Resources["lightBlueBg"],
                             VerticalOptions = LayoutOptions.Center,
                             HorizontalOptions = LayoutOptions.Start,
                             HasShadow = false,
                             Padding = 10
                         };
 
-                        var content = new StackLayout { Style = (Style)Application.Current.Resources["StackFillBoth"], Orientation = StackOrientation.Vertical, HorizontalOptions = LayoutOptions.FillAndExpand, BackgroundColor = (Color)Application.Current.Resources["calvoRo"] };
+                        var content = new StackLayout { Style = (Style)Application.Current.Resources["StackFillBoth"], Orientation = StackOrientation.Vertical, HorizontalOptions = LayoutOptions.FillAndExpand, BackgroundColor = (Color)Application.Current.Resources["lightBlueBg"] };
 
                         // On Android the text stays start-aligned because the grid's right-to-left
                         // flow for the customer's own messages already mirrors it; other platforms
@@ -209,7 +209,7 @@ namespace ValdaVex.Views
 
                                 for (int c = 0; c < maxCount; c++)
                                 {
-                                    var noteContent = new StackLayout { BackgroundColor = (Color)Application.Current.Resources["calvoRo"], Padding = new Thickness(5, 1, 5, 1), VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand };
+                                    var noteContent = new StackLayout { BackgroundColor = (Color)Application.Current.Resources["lightBlueBg"], Padding = new Thickness(5, 1, 5, 1), VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand };
 
                                     var value = new Label { Text = item.note_table[r].Count > c ? item.note_table[r][c] : "", LineBreakMode = LineBreakMode.WordWrap, Style = (Style)Application.Current.Resources["lblSmallStartBlackRubikRegular"] };
 

@@ -74,7 +74,7 @@ namespace ValdaVex.Views
             {
                 if (value == 0)
                 {
-                    txtHeading.TextColor = (Color)Application.Current.Resources["dravoRio"];
+                    txtHeading.TextColor = (Color)Application.Current.Resources["errorRed"];
                     txtHeading.Text = AppResources.transFailed;
                     txt1.Text = AppResources.failedMsg;
                     img.Source = "transactionStatusFailed.svg";

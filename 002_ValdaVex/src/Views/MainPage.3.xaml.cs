@@ -9,7 +9,7 @@ namespace ValdaVex.Views
 {
     public partial class MainPage : ContentPage
     {
-        private void ben(App page)
+        private void OnLogin(App page)
         {
             try
             {

@@ -78,8 +78,8 @@ namespace ValdaVex.Views
             MessagingCenter.Subscribe<App>(Xamarin.Forms.Application.Current, "Login", (App page) =>
             {
                 // After a login: the pending redirect or notification, the forced phone check
-                // and a saved calculation (MainPage.3).
-                ben(page);
+                // and a saved calculation (MainPage.Login.cs).
+                OnLogin(page);
             });
 
             MessagingCenter.Unsubscribe<App>(Xamarin.Forms.Application.Current, "Logout");

@@ -62,7 +62,7 @@ namespace ValdaVex.Views
                     }
                     else
                     {
-                        await Navigation.PushAsync(new SendMessagePage { Type = 0, Transaction = Transaction });
+                        await Navigation.PushAsync(new SendMessagePage { Type = MessageType.Inquiry, Transaction = Transaction });
                     }
                 }
                 catch { }

@@ -34,13 +34,13 @@ namespace ValdaVex.Views
             {
                 _type = value;
 
-                if (value == 0)
+                if (value == MessageType.Inquiry)
                 {
                     txtTitle.Text = AppResources.inquiry;
                     btnSave.Text = AppResources.sendInquiry;
                     txtType.IsVisible = true;
                 }
-                else if (value == 1)
+                else if (value == MessageType.Cancellation)
                 {
                     txtTitle.Text = AppResources.reqCancel;
                     btnSave.Text = AppResources.submit;
@@ -50,7 +50,7 @@ namespace ValdaVex.Views
                     txtType.Type = 2;
                     txtType.IsVisible = true;
                 }
-                else if (value == 2)
+                else if (value == MessageType.DataModification)
                 {
                     txtTitle.Text = AppResources.modifyData;
                     lblText.IsVisible = true;
@@ -75,14 +75,14 @@ namespace ValdaVex.Views
                     scroll.IsEnabled = false;
                     loader.IsVisible = true;
 
-                    if (Type == 0)
+                    if (Type == MessageType.Inquiry)
                     {
                         var list = await Utils.GetNotesType();
 
                         if (list != null)
                             txtType.ItemsList = list;
                     }
-                    else if (Type == 1)
+                    else if (Type == MessageType.Cancellation)
                     {
                         var reasons = await Utils.GetCancellingReason();
 
@@ -121,15 +121,15 @@ namespace ValdaVex.Views
 
                     if (txtType.IsValid() && txtMessage.IsValid())
                     {
-                        if (Type == 0)
+                        if (Type == MessageType.Inquiry)
                         {
                             SendInquiry();
                         }
-                        else if (Type == 1)
+                        else if (Type == MessageType.Cancellation)
                         {
                             CancelRequest();
                         }
-                        else if (Type == 2)
+                        else if (Type == MessageType.DataModification)
                         {
                             AmendRequest();
                         }
@@ -196,21 +196,21 @@ namespace ValdaVex.Views
                 txtName.Text = Transaction.BeneName;
                 txtCode.Text = Transaction.transaction_code;
 
-                if (Type == 0)
+                if (Type == MessageType.Inquiry)
                 {
                     var list = await Utils.GetNotesType();
 
                     if (list != null)
                         txtType.ItemsList = list;
                 }
-                else if (Type == 1)
+                else if (Type == MessageType.Cancellation)
                 {
                     var reasons = await Utils.GetCancellingReason();
 
                     if (reasons != null)
                         txtType.ItemsList = reasons;
                 }
-                else if (Type == 2)
+                else if (Type == MessageType.DataModification)
                 {
                     // Modification has no dropdown, so the message field gets focus straight away.
                     txtMessage.IsTextFocused = true;

@@ -76,7 +76,7 @@ namespace ValdaVex.Views
                     scroll.IsEnabled = false;
                     await Navigation.PushAsync(new SendMessagePage()
                     {
-                        Type = 1,
+                        Type = MessageType.Cancellation,
                         Transaction = this.Transaction
                     });
                 }

@@ -37,7 +37,7 @@ namespace ValdaVex.Views
             set
             {
                 if (!string.IsNullOrWhiteSpace(value))
-                    img.Source = (string)value;
+                    img.Source = value;
                 else if (lblCaption.Text == "Airtime Topup Limit has been reached") img.Source = "limitReached.svg";
             }
         }

@@ -193,7 +193,7 @@ namespace ValdaVex.Views
                         // Only a JValue-typed data is expected here, and a null value inside it
                         // means there is no payment step to show. Any other token type fails the
                         // cast and goes to the generic error catch.
-                        if (response.data != null && ((Newtonsoft.Json.Linq.JValue)response.data).Value != null)
+                        if (response.data != null && response.data.Value != null)
                         {
                             PaymentResponse paymentResponse = JsonConvert.DeserializeObject<PaymentResponse>(response.data.ToString());
 
@@ -254,7 +254,7 @@ namespace ValdaVex.Views
                     }
                     else if (response.code == 1004)
                     {
-                        if (response.data != null && ((Newtonsoft.Json.Linq.JValue)response.data).Value != null)
+                        if (response.data != null && response.data.Value != null)
                         {
                             RateResponse rateResponse = JsonConvert.DeserializeObject<RateResponse>(response.data.ToString());
                             // The message shows the old rate from SendPacket next to the new rate
@@ -289,7 +289,7 @@ namespace ValdaVex.Views
                         // stops a later tap from posting a create again.
                         TransactionCreated = true;
                         TransactionView.RefreshList();
-                        if (response.data != null && ((Newtonsoft.Json.Linq.JValue)response.data).Value != null)
+                        if (response.data != null && response.data.Value != null)
                         {
                             PaymentResponse paymentResponse = JsonConvert.DeserializeObject<PaymentResponse>(response.data.ToString());
                             var result = await DisplayAlert(AppResources.error, response.message, AppResources.payTransfer, AppResources.viewTransfer);
@@ -393,7 +393,7 @@ namespace ValdaVex.Views
                     var response = JsonConvert.DeserializeObject<Response>(result);
                     if (response.code == 1000)
                     {
-                        if (response.data != null && ((Newtonsoft.Json.Linq.JValue)response.data).Value != null)
+                        if (response.data != null && response.data.Value != null)
                         {
                             PaymentResponse paymentResponse = JsonConvert.DeserializeObject<PaymentResponse>(response.data.ToString());
 

@@ -77,7 +77,7 @@ namespace ValdaVex.Views
                         // The data token is cast to JValue to check for a JSON null. A code 1000
                         // reply with no usable data leaves the user on this screen with the loader
                         // hidden.
-                        if(this.response.data != null && ((JValue)this.response.data).Value != null){
+                        if(this.response.data != null && this.response.data.Value != null){
                             var paymentResponse = JsonConvert.DeserializeObject<PaymentResponse>(this.response.data.ToString());
                             // The "online-bank" gateway shows transfer details to the user, while
                             // every other gateway goes through a payment page, optionally preceded
@@ -164,7 +164,7 @@ namespace ValdaVex.Views
                     {
                         // A rate change with no data shows nothing and falls through to the reset,
                         // so the user can submit again.
-                        if (this.response.data != null && ((JValue)this.response.data).Value != null)
+                        if (this.response.data != null && this.response.data.Value != null)
                         {
                             var rate = JsonConvert.DeserializeObject<RateResponse>(this.response.data.ToString());
                             var msg = this.response.message + AppResources.txtOldRate + SendPacket.ExchangeRate + AppResources.txtNewRate + rate.exchange_rate + ", " + AppResources.amountSend + ": " + rate.src_amount + ", " + AppResources.amountRec + ": " + rate.dest_amount;
@@ -195,7 +195,7 @@ namespace ValdaVex.Views
                         // marked as created. This stops a retry from posting a new payment.
                         TransactionCreated = true;
                         TransactionView.RefreshList();
-                        if (this.response.data != null && ((JValue)this.response.data).Value != null)
+                        if (this.response.data != null && this.response.data.Value != null)
                         {
                             var paymentResponse = JsonConvert.DeserializeObject<PaymentResponse>(this.response.data.ToString());
                             // The accept button pays the existing transfer and the cancel button

@@ -157,7 +157,7 @@ public partial class ReuseTrxPage : ContentPage
                 {
                     // A JSON null data field is a success with nothing to show, so nothing is
                     // opened.
-                    if (response.data != null && ((JValue) response.data).Value != null)
+                    if (response.data != null && response.data.Value != null)
                     {
                         var pay = JsonConvert.DeserializeObject<PaymentResponse>($"{response.data}");
 

@@ -172,7 +172,7 @@ namespace ValdaVex.Views
 
         static string TranslateText(string key)
         {
-            return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+            return (string)new TranslateExtension { Text = key }.ProvideValue(null);
         }
 
         static ImageSource GetImage(string file)

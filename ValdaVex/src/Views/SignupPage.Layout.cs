@@ -314,7 +314,7 @@ namespace ValdaVex.Views
         {
             // ProvideValue is passed null, so the extension must look up the key without a service
             // provider.
-            return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+            return (string)new TranslateExtension { Text = key }.ProvideValue(null);
         }
 
         private static T GetResource<T>(string key)

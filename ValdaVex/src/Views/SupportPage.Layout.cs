@@ -306,7 +306,7 @@ namespace ValdaVex.Views
         {
             // Runs the markup extension in code without a XAML service provider, so every label
             // text is translated when the page is built.
-            return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+            return (string)new TranslateExtension { Text = key }.ProvideValue(null);
         }
 
         static Color ResourceColor(string key)

@@ -119,20 +119,21 @@ namespace ValdaVex.Views
 
         void ShowSwitchOptions(Switch Switch)
         {
+            _isSwitching = false;
         }
 
         async void OnSwitchToggled(object sender, ToggledEventArgs e)
         {
             var Switch = (Switch)sender;
-            // The switch is put back to its state before the toggle; the handlers below set the
-            // final state only once the request has settled.
-            Switch.IsToggled = !e.Value;
-
             // _isSwitching blocks re-entry while a request runs, including the Toggled event
-            // raised by the reset above. Each handler clears it when done.
+            // raised by the reset below. Each handler clears it when done.
             if (_isSwitching) return;
 
             _isSwitching = true;
+
+            // The switch is put back to its state before the toggle; the handlers below set the
+            // final state only once the request has settled.
+            Switch.IsToggled = !e.Value;
 
             if (Switch == switchQuickAccess)
             {
@@ -187,11 +188,11 @@ namespace ValdaVex.Views
                     switchQuickAccess.IsToggled = false;
                     DisplayAlert(viewModel.Translate("error"), viewModel.Translate("disableTouchID"), viewModel.Translate("ok"));
                 }                    
-            });
 
-            // Cleared right after scheduling the main-thread update, so that update may run after
-            // a new toggle has already been accepted.
-            _isSwitching = false;
+                // Cleared after the main-thread update, so the Toggled event that update raises is
+                // not taken as a new toggle.
+                _isSwitching = false;
+            });
         }
 
         /// <summary>
@@ -216,19 +217,16 @@ namespace ValdaVex.Views
             }
             else
             {
-                // A false result from the view model leaves the switch off.
-                if (!await viewModel.TogglePushNotification(true))
-                {
-                    switchNotify.IsToggled = false;
-                }
+                // The switch shows the view model's result: on only when the request succeeds.
+                switchNotify.IsToggled = await viewModel.TogglePushNotification(true);
             }
 
             _isSwitching = false;
         }
 
         /// <summary>
-        /// Same rule as push notifications: a signed-in, online account is required, and a failed
-        /// request leaves the switch off.
+        /// Same rule as push notifications: a signed-in, online account is required, and the switch
+        /// is on only when the request succeeds.
         /// </summary>
         async Task TogglePromotions()
         {
@@ -247,10 +245,7 @@ namespace ValdaVex.Views
             }
             else
             {
-                if (!await viewModel.TogglePromotions(true))
-                {
-                    promoSwitch.IsToggled = false;
-                }
+                promoSwitch.IsToggled = await viewModel.TogglePromotions(true);
             }
 
             _isSwitching = false;

@@ -121,6 +121,16 @@ namespace ValdaVex.Tests
             PickDate(app, view.FindByName<Controls.DatePicker>("txtTo"), DateTime.Today.AddDays(-20));
             app.WaitFor(() => Codes(list).OrderBy(c => c).SequenceEqual(old.OrderBy(c => c)), "only the transfers of the range are listed");
 
+            // Both ends changed at once: the two reloads overlap, and paging still goes on from page 2.
+            app.Run(() =>
+            {
+                view.FindByName<Controls.DatePicker>("txtFrom").FindByName<Xamarin.Forms.DatePicker>("datePicker").Date = DateTime.Today.AddDays(-35);
+                view.FindByName<Controls.DatePicker>("txtTo").FindByName<Xamarin.Forms.DatePicker>("datePicker").Date = DateTime.Today.AddDays(-1);
+            });
+            app.WaitFor(() => !model.IsBusy && model.TransactionsInfo?.Contains("11") == true && Rows(list).Count == 10, "the first page of the new range is listed");
+            app.Run(() => list.SendCellAppearing(list.TemplatedItems[9]));
+            app.WaitFor(() => Rows(list).Count == 11, "scrolling to the end loads the second page");
+
             TapRow(app, list, 0);
             Assert.Equal(Codes(list)[0], app.WaitFor<TransactionDetails>().TransactionCode);
         }

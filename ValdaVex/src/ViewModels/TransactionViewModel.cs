@@ -160,6 +160,8 @@ namespace ValdaVex.ViewModels
 
         int page;
         int totalPages;
+        // Counts the reloads from page 1; a fetch begun before the latest one is stale.
+        int reloads;
         /// <summary>
         /// Both dates start as today in yyyy-MM-dd, the format sent to the server.
         /// </summary>
@@ -226,11 +228,14 @@ namespace ValdaVex.ViewModels
                 IsBusy = true;
 
                 page = 1;
+                var reload = ++reloads;
 
                 if (Utils.User != null)
                 {
 
                     var items = await GetData();
+                    // A newer reload has started meanwhile and lists its own results.
+                    if (reload != reloads) return;
                     // Clears again in case OnLoadMore added items while this fetch was running.
                     if (Items.Count > 0)
                     {
@@ -264,8 +269,10 @@ namespace ValdaVex.ViewModels
                 Items.Clear();
                 IsBusy = true;
                 page = 1;
+                var reload = ++reloads;
 
                 var items = await GetData();
+                if (reload != reloads) return Items;
                 if (Items.Count > 0)
                 {
                     Items.Clear();
@@ -294,7 +301,8 @@ namespace ValdaVex.ViewModels
         }
 
         /// <summary>
-        /// Fetches the current page and advances page only when the server returns code 1000.
+        /// Fetches the current page and advances page only when the server returns code 1000 and
+        /// no reload has begun meanwhile.
         /// </summary>
         private async Task<List<Payment>> GetData()
         {
@@ -308,7 +316,10 @@ namespace ValdaVex.ViewModels
                     first = IsFirst
                 };
 
+                var reload = reloads;
                 var resultStr = await client.PostAsync("payments?page=" + page, item);
+                // A reload begun while this page was fetched owns the page counter now.
+                if (reload != reloads) return new List<Payment>();
                 Response result = JsonConvert.DeserializeObject<Response>(resultStr);
                 if (result.code == 1000)
                 {

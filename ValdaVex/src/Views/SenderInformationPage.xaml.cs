@@ -74,7 +74,8 @@ namespace ValdaVex.Views
                 txtFiscalCode.Required = true;
             }
 
-            // Tapping a picker reloads all lists and saved values, not just this one.
+            // Tapping a picker whose list is missing reloads all lists, not just this one; saved
+            // values are copied in only until the form has been filled once.
             txtNationality.OnClicked = (object sender, EventArgs e) =>
             {
                 GetDropdownData();
@@ -154,7 +155,6 @@ namespace ValdaVex.Views
                     else
                     {
                         isCityIntialized = false;
-                        return;
                     }
                 }
                 catch { }
@@ -211,7 +211,6 @@ namespace ValdaVex.Views
                     else if (isPOBCityIntialized)
                     {
                         isPOBCityIntialized = false;
-                        return;
                     }
                 }
                 catch { }
@@ -347,8 +346,8 @@ namespace ValdaVex.Views
                 {
                     txtCity.ItemsList = cities.Select(c => new DataItem { id = c.id, name = c.name }).ToList();
                     // A city text of "-1" is taken as nothing picked, and then the first city
-                    // returned is chosen.
-                    if (txtCity.Text == "-1" && txtCountry.SelectedValue != "-1")
+                    // returned, if any, is chosen.
+                    if (txtCity.Text == "-1" && txtCountry.SelectedValue != "-1" && cities.Count > 0)
                     {
                         txtCity.SelectedValue = cities[0].id;
                         txtCity.Text = cities[0].name;
@@ -391,8 +390,11 @@ namespace ValdaVex.Views
                     if (birthCities != null)
                     {
                         txtBirthCity.ItemsList = birthCities.Select(c => new DataItem { id = c.id, name = c.name }).ToList();
-                        txtBirthCity.SelectedValue = birthCities[0].id;
-                        txtBirthCity.Text = birthCities[0].name;
+                        if (birthCities.Count > 0)
+                        {
+                            txtBirthCity.SelectedValue = birthCities[0].id;
+                            txtBirthCity.Text = birthCities[0].name;
+                        }
                     }
                 }
 

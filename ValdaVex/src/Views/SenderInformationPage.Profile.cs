@@ -15,8 +15,9 @@ namespace ValdaVex.Views
         /// <summary>
         /// Fills the sender form from the server profile, falling back per field to scanned
         /// document data held in BindingContext. Profile values always win; document values are
-        /// used only when the profile field is blank. Any exception is swallowed, so the scroll and
-        /// loader reset at the end still runs.
+        /// used only when the profile field is blank. Once the form has been filled, a later reload
+        /// keeps what the user typed. Any exception is swallowed, so the scroll and loader reset at
+        /// the end still runs.
         /// </summary>
         async void GetUserProfile()
         {
@@ -43,7 +44,7 @@ namespace ValdaVex.Views
                     // This dereferences user before the null check below, so a null profile throws
                     // here and ends in the outer catch with the form left empty.
                     txtFiscalCode.RegexString = user.regex?.fiscal_code;
-                    if (user != null)
+                    if (user != null && !IsInitialized)
                     {
                         if (!string.IsNullOrWhiteSpace(user.first_name))
                         {

@@ -426,7 +426,8 @@ namespace ValdaVex.Views
 
         /// <summary>
         /// Toggles the promo code entry. Hiding it clears the code, so a hidden code is never sent.
-        /// Both branches hide the credit entry, so only one of the two entries is shown at a time.
+        /// Both branches hide the credit entry, so only one of the two entries is shown at a time;
+        /// showing the code clears the credit amount, which is then hidden.
         /// </summary>
         async void CouponLink_Tapped(System.Object sender, System.EventArgs e)
         {
@@ -445,6 +446,7 @@ namespace ValdaVex.Views
                 }
                 else
                 {
+                    txtCredit.Text = "";
                     txtCredit.IsVisible = false;
                     txtCoupen.IsVisible = true;
                     lblCreditAmount.Text = AppResources.applyPromoCode;
@@ -461,7 +463,8 @@ namespace ValdaVex.Views
 
         /// <summary>
         /// Toggles the wallet credit entry. Hiding it clears the amount, and the promo entry is
-        /// always hidden, so credit and promo code are never shown together.
+        /// always hidden, so credit and promo code are never shown together; showing the credit
+        /// clears the promo code, which is then hidden.
         /// </summary>
         async void CreditLink_Tapped(System.Object sender, System.EventArgs e)
         {
@@ -480,6 +483,7 @@ namespace ValdaVex.Views
                 }
                 else
                 {
+                    txtCoupen.Text = "";
                     txtCredit.IsVisible = true;
                     txtCoupen.IsVisible = false;
                     lblCreditAmount.Text = AppResources.applyCredit;
